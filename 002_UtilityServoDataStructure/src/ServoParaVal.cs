@@ -21,7 +21,7 @@ namespace Utility.ServoDataStructure
         /// </summary>
         public int AxisNum;
 
-        public ServoParaVal()
+        public ServoParaVal(string serialNumber) { SerialNumber = serialNumber; } public ServoParaVal()
         {
         }
 
