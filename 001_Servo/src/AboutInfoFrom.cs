@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Servo.ServoPara;
-using Utility;
+using Utility; using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace Servo
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Utility;
+using Utility; using ServoDataStructure = Utility.ServoDataStructure;
 using Ionic.Utils.Zip;
 using Servo;
 using Servo.SerialCommunication;

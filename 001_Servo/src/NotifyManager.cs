@@ -1,4 +1,4 @@
-using Utility;
+using Utility; using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace Servo
 {

@@ -118,7 +118,7 @@ namespace Servo
         private static bool ApplyForAdmin(string[] args)
         {
             // Only folders on the system drive count as protected locations.
-            string root = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System));
+            string root = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System) + Path.DirectorySeparatorChar); // Mono gives "" for System, whose root would throw
             string[] specialPaths = new string[] { 
                 root + "Program Files", 
                 root + "Program Files (x86)", 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Servo.ServoPara;
-using Utility;
+using Utility; using ServoDataStructure = Utility.ServoDataStructure;
 using Utility.ServoDataStructure;
 
 namespace Servo

@@ -1,7 +1,7 @@
 using System;
 using Ionic.Utils.Zip;
 using Servo;
-using Utility;
+using Utility; using ServoDataStructure = Utility.ServoDataStructure;
 
 namespace Servo
 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.IO.Ports;
 using Ionic.Utils.Zip;
-using Utility;
+using Utility; using ServoDataStructure = Utility.ServoDataStructure;
 
 using Servo.CommConfig;
 using Servo.Communication;

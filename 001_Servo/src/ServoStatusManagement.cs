@@ -196,7 +196,7 @@ namespace Servo
         {
             // In multi-axis projects the text gets a 1-based axis prefix: slaveAdd 0 gives
             // "Axis1：msg". Single-axis projects show msg alone.
-            return ServoProject.ServoAxisType != ServoAxisType.SingleAxis ? string.Format("{0}{1}：{2}", Lang.Nation == "zh-CHS" ? "轴" : "Axis", slaveAdd + 1, msg) : msg;
+            return ServoProject.ServoAxisType != AxisType.Single ? string.Format("{0}{1}：{2}", Lang.Nation == "zh-CHS" ? "轴" : "Axis", slaveAdd + 1, msg) : msg;
         }
 
         /// <summary>

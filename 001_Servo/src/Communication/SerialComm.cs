@@ -119,7 +119,7 @@ namespace Servo.Communication
         /// </summary>
         public enum ErrorCode
         {
-            Success,                //  成功
+            Success, None = Success, //  成功
             IllegalFunction,		// 非法功能码
             IllegalAddress,			// 非法地址	
             IllegalData,			// 非法数据

@@ -1,5 +1,5 @@
 using Servo.Communication;
-using Servo.ParametersConfiguration.PDOConfig;
+using Servo.ParametersConfiguration.PDOConfig; using PDOConfig = Servo.ParametersConfiguration.PDOConfig;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

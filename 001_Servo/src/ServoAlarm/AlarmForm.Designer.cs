@@ -1,0 +1,35 @@
+namespace ServoAlarm
+{
+    partial class AlarmForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AlarmForm));
+            this.SuspendLayout();
+            // 
+            // AlarmForm
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Name = "AlarmForm";
+            this.Load += new System.EventHandler(this.AlarmForm_Load);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}

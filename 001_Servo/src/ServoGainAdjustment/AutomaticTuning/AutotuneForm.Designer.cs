@@ -1,0 +1,35 @@
+namespace ServoGainAdjustment.AutomaticTuning
+{
+    partial class AutotuneForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AutotuneForm));
+            this.SuspendLayout();
+            // 
+            // AutotuneForm
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Name = "AutotuneForm";
+            this.Load += new System.EventHandler(this.AutotuneForm_Load);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}

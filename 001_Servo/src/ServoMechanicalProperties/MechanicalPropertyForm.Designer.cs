@@ -1,0 +1,35 @@
+namespace ServoMechanicalProperties
+{
+    partial class MechanicalPropertyForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MechanicalPropertyForm));
+            this.SuspendLayout();
+            // 
+            // MechanicalPropertyForm
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Name = "MechanicalPropertyForm";
+            this.Load += new System.EventHandler(this.MechanicalPropertyForm_Load);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}

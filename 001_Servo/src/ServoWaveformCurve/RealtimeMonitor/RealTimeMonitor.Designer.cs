@@ -1,0 +1,35 @@
+namespace ServoWaveformCurve.RealtimeMonitor
+{
+    partial class RealTimeMonitor
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RealTimeMonitor));
+            this.SuspendLayout();
+            // 
+            // RealTimeMonitor
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Name = "RealTimeMonitor";
+            this.Load += new System.EventHandler(this.RealTimeMonitor_Load);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}
