@@ -83,10 +83,11 @@ namespace Tests
         private static List<Form> WithDialogs(Form owner, Action action)
         {
             var dialogs = new List<Form>();
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (o, e) =>
             {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != owner).ToList())
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != owner && !before.Contains(f)).ToList())
                 {
                     dialogs.Add(f);
                     f.Close();

@@ -52,7 +52,7 @@ namespace Tests
 
         public void Dispose()
         {
-            foreach (Servo servo in Scan().ServoList.Values)
+            foreach (var servo in Scan().ServoList.Values)
             {
                 servo.AxisList.ForEach(axis => Assert.Equal(ErrorCode.Success, servo.Restore(axis)));
             }
@@ -79,7 +79,7 @@ namespace Tests
         [Fact]
         public void WrittenParametersReadBackFromTheDrive()
         {
-            Servo servo = Scan().ServoList[1003];
+            var servo = Scan().ServoList[1003];
             servo.SetValue(1, "P0-61", 55);
             servo.SetValue(1, "P7-11.2", 0);
             servo.SetValue(1, "P0-92～P0-93", 123456);
@@ -87,7 +87,7 @@ namespace Tests
             Assert.Equal("", servo.WriteChanged());
             Assert.Equal(0, servo.ChangedCount);
 
-            Servo again = Scan().ServoList[1003];
+            var again = Scan().ServoList[1003];
             Assert.Equal(55, again.GetValue(1, "P0-61"));
             Assert.Equal(0, again.GetValue(1, "P7-11.2"));
             Assert.Equal(9, again.GetValue(1, "P7-11.0～1"));
@@ -99,7 +99,7 @@ namespace Tests
         public void ReadFetchesTheSelectedDrives()
         {
             NetworkManager manager = Scan();
-            Servo other = Scan().ServoList[1001];
+            var other = Scan().ServoList[1001];
             other.SetValue(0, "P0-61", 40);
             Assert.Equal("", other.WriteChanged());
 
@@ -115,7 +115,7 @@ namespace Tests
         [Fact]
         public void RestoreBringsBackTheFactoryValues()
         {
-            Servo servo = Scan().ServoList[1002];
+            var servo = Scan().ServoList[1002];
             servo.SetValue(0, "P0-61", 66);
             Assert.Equal("", servo.WriteChanged());
             Assert.Equal(ErrorCode.Success, servo.Restore(0));

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Servo;
+using Servo.ServoPara;
+using Utility.ServoDataStructure;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The program's own start path (Program.Main up to Application.Run), run once per test process.
+    /// </summary>
+    public static class ProgramStart
+    {
+        private static bool _started;
+
+        public static void Ensure()
+        {
+            lock (typeof(ProgramStart))
+            {
+                if (_started) return;
+                Lang.Nation = ServoConfig.ReadString("General", "language", "", ServoProject.SoftSetupIniPath).StartsWith("zh", StringComparison.Ordinal) ? "zh-CHS" : "en";
+                ServoProject.Init();
+                ServoGainAdjustmentConfig.Init();
+                _started = true;
+            }
+        }
+
+        /// <summary>The main window, created and shown as Application.Run would.</summary>
+        public static MainForm ShowMainForm()
+        {
+            Ensure();
+            var form = MainForm.Instance;
+            if (!form.Visible) form.Show();
+            Application.DoEvents();
+            return form;
+        }
+    }
+
+    public class StartTests
+    {
+        [Fact]
+        public void MainWindowTakesItsTitleAndStatusFromTheShippedFiles()
+        {
+            var form = ProgramStart.ShowMainForm();
+
+            var oem = File.ReadAllLines(Path.Combine(Application.StartupPath, "Serial/oem.ini"))
+                .SkipWhile(l => l != "[en]").First(l => l.StartsWith("SoftDescription="));
+            Assert.Equal(oem.Substring("SoftDescription=".Length), form.Text);
+
+            var english = XDocument.Load(Path.Combine(Application.StartupPath, "config/LanguagePack.xml"))
+                .Descendants("LanguagePackage").First(p => (string)p.Element("CH_String") == "通信状态：离线")
+                .Element("EN_String").Value;
+            var status = form.Controls.OfType<StatusStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
+                .First(i => i.Name == "tslblComm");
+            Assert.Equal(english, status.Text);
+            Assert.Contains(form.Controls.OfType<StatusStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()),
+                i => i.Text.StartsWith(ServoProject.SoftCurrentVer) && ServoProject.SoftCurrentVer.Length > 0);
+        }
+    }
+}
