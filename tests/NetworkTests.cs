@@ -186,6 +186,22 @@ namespace Tests
         }
 
         [Fact]
+        public void EepromImageIsWrittenIntoTheDrive()
+        {
+            NetworkManager manager = Scan();
+            manager.UpdateEepromInfo.Slave = manager.SlaveInfoList[1002].SlaveStationNo;
+            manager.UpdateEepromInfo.data = Enumerable.Range(0, 4096).Select(i => (byte)i).ToArray();
+            manager.UpdateEepromInfo.SlaveName = manager.ServoList[1002].SlaveName;
+            using (ProgressForm form = new ProgressForm(manager, ProgressType.UpdateEeprom))
+            {
+                Assert.Equal(DialogResult.OK, form.ShowDialog());
+            }
+            byte[] image = new byte[8192];
+            Assert.Equal(4096, DllFunc.ec_eeprom_read(1002, image, image.Length));
+            Assert.Equal(manager.UpdateEepromInfo.data, image.Take(4096));
+        }
+
+        [Fact]
         public void NetworkIsSupportedOnlyWithTheMasterLibrary()
         {
             Assert.True(NetworkManager.IsSupportNetwork());

@@ -140,6 +140,11 @@ namespace ServoNetworkDebug
             IsSerialPortOpen = code == ErrorCode.Success;
             if (!IsSerialPortOpen)
             {
+                // The drive stays listed with one axis that does not answer.
+                AxisList.Add(0);
+                ServoState[0] = ServoStatus.UnComm;
+                Values[0] = new Dictionary<string, int>();
+                Changed[0] = new Dictionary<string, int>();
                 SetName();
                 return string.Format("{0}{1}：{2}", Lang.Tr("站号"), Station, MultiLanguage.Tr(code));
             }

@@ -23,8 +23,6 @@ namespace Drive
         /// The P groups (0x0000-0x0EFF) as a factory reset restores them.
         /// </summary>
         public ushort[] Defaults;
-
-        public int Axis;
     }
 
     internal class Drive
@@ -73,12 +71,15 @@ namespace Drive
                 stations = (model.Series == 1 || model.Series == 2) && model.SerialType == 51 ? 2 : 1;
             for (int axis = 0; axis < stations; axis++)
             {
-                var s = new Station { Axis = axis };
+                var s = new Station();
                 foreach (var item in model.Items)
                 {
                     short[] words = ReadwriteOperation.WriteBit(item, item.DefaultValue, (a, n) => new[] { (short)s.Reg[a] });
                     for (int i = 0; i < words.Length; i++)
+                    {
                         s.Reg[item.ModbusAddress + i] = (ushort)words[i];
+                        _known.Add(item.ModbusAddress + i);
+                    }
                     Lengthen(s, item.ModbusAddress, words.Length);
                 }
                 s.Reg[StationAddress] = (ushort)(axis + 1);

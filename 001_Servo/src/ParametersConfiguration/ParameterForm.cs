@@ -296,10 +296,11 @@ namespace Servo.ParametersConfiguration
         /// <summary>
         /// Selecting fires before SelectedIndex changes, so _currentIndex still names the tab being
         /// left. Its first visible row is copied to every grid, so the new tab opens at the same
-        /// place.
+        /// place. Mono also fires it while the first tab is added, before that tab's grid is listed.
         /// </summary>
         void _tabControl_Selecting(object sender, TabControlCancelEventArgs e)
         {
+            if (_currentIndex >= _dataGridViewEs.Count) return;
             int rowIndex = _dataGridViewEs[_currentIndex].FirstShowRow;
             _dataGridViewEs.ForEach(dg =>
             {

@@ -1,17 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using ServoNetworkDebug.Communication;
+using Utility;
+using Utility.ServoDataStructure;
 
 namespace ServoNetworkDebug.Other
 {
     /// <summary>
-    /// Copies parameters from one drive of the network to others.
+    /// Copies the P parameters of one drive to other drives, axis by axis, as edits that the
+    /// Write command then writes.
     /// </summary>
-    public class ParameterCopyForm : Form
+    public partial class ParameterCopyForm : Form
     {
-        private readonly NetworkManager _manager;
+        private readonly List<Servo> _servos;
 
         public ParameterCopyForm(NetworkManager manager)
         {
-            _manager = manager;
+            _servos = manager.ServoList.Values.ToList();
+            InitializeComponent();
+            cmbSource.Items.AddRange(_servos.Select(s => (object)InteractiveInterface.DomesticConversionToOverseas2(s.SlaveName)).ToArray());
+            if (cmbSource.Items.Count > 0)
+            {
+                cmbSource.SelectedIndex = 0;
+            }
+        }
+
+        private void cmbSource_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            clbTargets.Items.Clear();
+            foreach (Servo servo in _servos.Where((s, i) => i != cmbSource.SelectedIndex))
+            {
+                clbTargets.Items.Add(InteractiveInterface.DomesticConversionToOverseas2(servo.SlaveName));
+            }
+        }
+
+        private void btnCopy_Click(object sender, EventArgs e)
+        {
+            Servo source = _servos[cmbSource.SelectedIndex];
+            List<Servo> targets = _servos.Where((s, i) => i != cmbSource.SelectedIndex).ToList();
+            List<ServoParaVal> values = source.GetValues().Where(v => v.SerialNumber[0] == 'P').ToList();
+            foreach (int index in clbTargets.CheckedIndices)
+            {
+                targets[index].SetValues(values, true);
+            }
+            NotifyManager.RefreshUI.RefreshUI();
+            Util.ShowInfoMsg(Lang.Tr("参数已复制，写入驱动器后生效"));
         }
     }
 }

@@ -24,7 +24,7 @@ namespace ServoNetworkDebug.ParameterConfig
             this.tsbtnSaveAs = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.tslblSearch = new System.Windows.Forms.ToolStripLabel();
-            this.tstxtSearch = new System.Windows.Forms.ToolStripTextBox();
+            this.tstxtSearch = new SearchTextBox();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.tvwSlaveInfo = new System.Windows.Forms.TreeView();
             this.gbxParameter = new System.Windows.Forms.GroupBox();
@@ -88,7 +88,8 @@ namespace ServoNetworkDebug.ParameterConfig
             this.splitContainer1.Name = "splitContainer1";
             this.splitContainer1.Panel1.Controls.Add(this.tvwSlaveInfo);
             this.splitContainer1.Panel2.Controls.Add(this.gbxParameter);
-            this.splitContainer1.SplitterDistance = 220;
+            this.splitContainer1.Size = new System.Drawing.Size(1000, 615);
+            this.splitContainer1.SplitterDistance = 300;
             // 
             // tvwSlaveInfo
             // 
@@ -129,7 +130,7 @@ namespace ServoNetworkDebug.ParameterConfig
         private System.Windows.Forms.ToolStripButton tsbtnSaveAs;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripLabel tslblSearch;
-        private System.Windows.Forms.ToolStripTextBox tstxtSearch;
+        private SearchTextBox tstxtSearch;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.TreeView tvwSlaveInfo;
         private System.Windows.Forms.GroupBox gbxParameter;

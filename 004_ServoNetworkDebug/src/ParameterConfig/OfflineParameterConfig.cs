@@ -102,5 +102,17 @@ namespace ServoNetworkDebug.ParameterConfig
                 tstxtSearch.Focus();
             }
         }
+
+        /// <summary>
+        /// A tool strip text box as wide as its Size: Mono's tool strip sizes a text box by its
+        /// text, so an empty one would have no width.
+        /// </summary>
+        private class SearchTextBox : ToolStripTextBox
+        {
+            public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
+            {
+                return Size;
+            }
+        }
     }
 }

@@ -39,6 +39,7 @@ namespace ServoNetworkDebug.ParameterConfig
             this.splitContainer1.Name = "splitContainer1";
             this.splitContainer1.Panel1.Controls.Add(this.lstGroups);
             this.splitContainer1.Panel2.Controls.Add(this.dgvParams);
+            this.splitContainer1.Size = new System.Drawing.Size(640, 400);
             this.splitContainer1.SplitterDistance = 80;
             // 
             // lstGroups

@@ -7,6 +7,8 @@ namespace Servo.DataGridViewEx.ColumnEx
     /// </summary>
     public class DataGridViewCheckBoxColumnEx : DataGridViewCheckBoxColumn
     {
+        private DataGridView _grid;
+
         public DataGridViewCheckBoxColumnEx()
         {
             HeaderCell = new DataGridViewCheckBoxHeaderCellEx();
@@ -16,6 +18,31 @@ namespace Servo.DataGridViewEx.ColumnEx
         public DataGridViewCheckBoxHeaderCellEx HeaderCellEx
         {
             get { return (DataGridViewCheckBoxHeaderCellEx)HeaderCell; }
+        }
+
+        /// <summary>
+        /// Header clicks come through the grid's ColumnHeaderMouseClick event.
+        /// </summary>
+        protected override void OnDataGridViewChanged()
+        {
+            base.OnDataGridViewChanged();
+            if (_grid != null)
+            {
+                _grid.ColumnHeaderMouseClick -= Grid_ColumnHeaderMouseClick;
+            }
+            _grid = DataGridView;
+            if (_grid != null)
+            {
+                _grid.ColumnHeaderMouseClick += Grid_ColumnHeaderMouseClick;
+            }
+        }
+
+        private void Grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.ColumnIndex == Index && e.Button == MouseButtons.Left)
+            {
+                HeaderCellEx.ToggleAll();
+            }
         }
     }
 }

@@ -4,8 +4,7 @@ using System.Windows.Forms;
 namespace Servo.DataGridViewEx.ColumnEx
 {
     /// <summary>
-    /// Column header cell drawn as a check box. A click toggles it and gives every row of the
-    /// column that is not read-only the new checked state.
+    /// Column header cell drawn as a check box; a click on the header runs ToggleAll.
     /// </summary>
     public class DataGridViewCheckBoxHeaderCellEx : DataGridViewColumnHeaderCell
     {
@@ -35,13 +34,12 @@ namespace Servo.DataGridViewEx.ColumnEx
             ControlPaint.DrawCheckBox(graphics, GetCheckBoxBounds(cellBounds), state | ButtonState.Flat);
         }
 
-        protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
+        /// <summary>
+        /// Switches between checked and unchecked and gives every row that is not read-only the
+        /// new state.
+        /// </summary>
+        internal void ToggleAll()
         {
-            base.OnMouseClick(e);
-            if (e.Button != MouseButtons.Left || DataGridView == null)
-            {
-                return;
-            }
             CheckedAllState = _checkedAllState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
             DataGridView.EndEdit();
             foreach (DataGridViewRow row in DataGridView.Rows)

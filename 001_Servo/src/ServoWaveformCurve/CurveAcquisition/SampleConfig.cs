@@ -22,11 +22,31 @@ namespace ServoWaveformCurve.CurveAcquisition
     public class SaveConfigHolder
     {
         /// <summary>
+        /// The connected axes and the station number (P7-10) of each.
+        /// </summary>
+        public readonly List<byte> Axes = new List<byte>();
+
+        public readonly Dictionary<int, short> StationNo = new Dictionary<int, short>();
+
+        /// <summary>
         /// Rebuilds the channel configuration and curve names for the given axes and their P group
         /// values.
         /// </summary>
         public void InitChannelConfig(List<byte> slaveAdds, Dictionary<int, List<ServoParaVal>> pGroup)
         {
+            Axes.Clear();
+            Axes.AddRange(slaveAdds);
+            StationNo.Clear();
+            foreach (var axis in slaveAdds)
+            {
+                ServoParaVal station = null;
+                List<ServoParaVal> paras;
+                if (pGroup.TryGetValue(axis, out paras))
+                {
+                    station = paras.Find(o => o.SerialNumber == "P7-10");
+                }
+                StationNo[axis] = (short)(station != null ? station.Value : axis + 1);
+            }
         }
     }
 }

@@ -1,0 +1,67 @@
+// Stands in for the drive's test-run (jog) motion: a simulated motor that runs at the jog speed
+// while the test run's "drive allow" is on and a jog command is held, and shows it in its speed
+// and position monitor values (the registers of 001_Servo/src/ServoTestRun/TestRunForm.cs).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+
+namespace Drive
+{
+    internal static class TestRun
+    {
+        private const int DriveAllow = 0x2100;      // F1-00: 1 = servo on for the test run
+        private const int JogCommand = 0x2105;      // F1-05: 2 forward, 3 reverse
+        private const int StopCommand = 0x2107;     // F1-07: 0x0A00 stops the motor
+        private const int JogSpeed = 0x0312;        // P3-18 点动速度, r/min
+        private const int MotorSpeed = 0x1000;      // U0-00 电机转速, U0-01 速度指令
+        private const int Position = 0x1039;        // U0-57～U0-60, 64 bits, low word first
+        private const int EncoderBits = 0x1307;     // U3-07: 2^n pulses per turn
+        private const int StateWord = 0x1F0A;       // bits 1-3: 1 idle, 2 run
+        private const int Idle = 1 << 1, Run = 2 << 1;
+
+        private static readonly Stopwatch Clock = Stopwatch.StartNew();
+
+        /// <summary>
+        /// Per station: the time of the last update (s) and the speed since then (r/min).
+        /// </summary>
+        private static readonly Dictionary<Station, double[]> Motors = new Dictionary<Station, double[]>();
+
+        /// <summary>
+        /// After a write: the stop command ends the jog; the motor follows the new command.
+        /// </summary>
+        public static void Write(Station s, int address, ushort value)
+        {
+            if (address == StopCommand && value == 0x0A00)
+                s.Reg[JogCommand] = 0;
+            Update(s);
+        }
+
+        /// <summary>
+        /// Moves the position on by the time since the last update at the speed held since, then
+        /// takes the speed the registers now command: the jog speed while the test run is on (the
+        /// axis shows run) and a jog is commanded, else 0.
+        /// </summary>
+        public static void Update(Station s)
+        {
+            double now = Clock.Elapsed.TotalSeconds;
+            double[] motor;
+            if (!Motors.TryGetValue(s, out motor))
+                Motors[s] = motor = new[] { now, 0.0 };
+
+            long position = 0;
+            for (int i = 0; i < 4; i++)
+                position |= (long)s.Reg[Position + i] << 16 * i;
+            position += (long)Math.Round(motor[1] / 60 * (now - motor[0]) * Math.Pow(2, Math.Min((int)s.Reg[EncoderBits], 40)));
+            for (int i = 0; i < 4; i++)
+                s.Reg[Position + i] = (ushort)(position >> 16 * i);
+
+            if (s.Reg[DriveAllow] == 1 && s.Reg[StateWord] == Idle)
+                s.Reg[StateWord] = Run;
+            int jog = s.Reg[StateWord] != Run || s.Reg[DriveAllow] != 1 ? 0
+                : s.Reg[JogCommand] == 2 ? 1 : s.Reg[JogCommand] == 3 ? -1 : 0;
+            motor[0] = now;
+            motor[1] = jog * s.Reg[JogSpeed];
+            s.Reg[MotorSpeed] = s.Reg[MotorSpeed + 1] = (ushort)(short)motor[1];
+        }
+    }
+}
