@@ -184,7 +184,7 @@ namespace Tests
         /// ServoCommunication's Connect, then MainForm.tsbtnComm_Click's ID, parameter file and
         /// project setup, ending online.
         /// </summary>
-        private static void Connect(string port)
+        internal static void Connect(string port)
         {
             var config = ServoProject.SpConfig;
             config.PortName = port;
@@ -207,7 +207,7 @@ namespace Tests
         }
 
         /// <summary>One pass of the status poll for an axis: the ID check, then the status words.</summary>
-        private static ServoStatus Poll(byte axis)
+        internal static ServoStatus Poll(byte axis)
         {
             bool idChanged;
             Assert.Equal(SerialComm.ErrorCode.Success, ServoProject.CheckServoId(out idChanged));
@@ -218,7 +218,7 @@ namespace Tests
         }
 
         /// <summary>Polls every 100 ms, for at most 3 s, until the axis shows the state.</summary>
-        private static ServoStatus WaitFor(byte axis, ServoStatus expected)
+        internal static ServoStatus WaitFor(byte axis, ServoStatus expected)
         {
             var status = Poll(axis);
             for (int i = 0; i < 30 && status != expected; i++)

@@ -1,31 +1,177 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Servo;
 using Servo.Communication;
 using Servo.ServoAndMotorInfo;
+using Servo.ServoPara;
+using ServoTestRun;
+using Utility.ServoDataStructure;
 using Xunit;
 
 namespace Tests
 {
-    public class TestRunTests
+    /// <summary>
+    /// The test-run window (toolbar Test run) against the stand-in drive, connected as the program
+    /// connects: servo on, jog while a button is held, closing.
+    /// </summary>
+    public class TestRunTests : IDisposable
     {
-        [Fact]
-        public void Probe()
+        private readonly Project _project = ServoProject.BackgroundProject;
+        private readonly AxisType _axisType = ServoProject.ServoAxisType;
+        private readonly string _portName = ServoProject.SpConfig.PortName;
+        private readonly int _axisCount = ServoProject.SpConfig.AxisCount;
+        private readonly MainForm _main;
+        private readonly StandInDrive _drive;
+        private readonly TestRunForm _form;
+
+        public TestRunTests()
         {
-            ProgramStart.Ensure();
-            using (var drive = new StandInDrive("DS5L1-20P7-PTA"))
+            _main = ProgramStart.ShowMainForm();
+            _drive = new StandInDrive("DS5L1-20P7-PTA");
+            DriveTests.Connect(_drive.Port);
+            // The parameters as MainForm's connect reads them into the project.
+            var project = ServoProject.BackgroundProject;
+            project.PgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "P");
+            project.UgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "U");
+            project.CanOpenConfigInfo = ServoInformation.GetPdoConfig(ServoProject.GetAxisCount());
+            ServoInformation.ServoDataProcessing(project);
+            _form = TestRunForm.Instance;
+            _form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            _form.Dispose();
+            ServoProject.InitServoState();
+            ServoProject.SerialPortState = false;
+            SerialComm.Dispose();
+            _drive.Dispose();
+            ServoProject.BackgroundProject = _project;
+            ServoProject.ServoAxisType = _axisType;
+            ServoProject.SpConfig.PortName = _portName;
+            ServoProject.SpConfig.AxisCount = _axisCount;
+        }
+
+        [Fact]
+        public void JogForwardAndReverseMoveTheDrivePositionAtTheJogSpeed()
+        {
+            Control<NumericUpDown>("nudJogSpeed").Value = 300;
+            Control<CheckBox>("chkServoOn").Checked = true;
+            Assert.True(ServoProject.ServoEnable[0]);
+            Assert.Equal(1, Word(TestRunForm.DriveAllow));
+
+            long start = Position();
+            double seconds;
+            Assert.Equal(300, Hold("btnForward", out seconds));
+            long forward = Position();
+            Thread.Sleep(300);
+            Assert.Equal(forward, Position());
+            // 300 r/min on the motor's 2^U3-07 pulses per turn.
+            double expected = 300 / 60.0 * seconds * Math.Pow(2, Word(ServoProject.BackgroundProject.AllParas.FindParam("U3-07").ModbusAddress));
+            Assert.InRange(forward - start, expected * 0.8, expected * 1.2);
+
+            Assert.Equal(-300, Hold("btnReverse", out seconds));
+            Assert.InRange(Position(), long.MinValue, forward - 1);
+            // The jog speed written is the project's value too.
+            Assert.Equal(300, Utility.InteractiveInterface.GetParamVal(0, TestRunForm.JogSpeed).Value);
+        }
+
+        [Fact]
+        public void ClosingTheProgramWhileTheTestRunIsOnIsRefused()
+        {
+            Control<CheckBox>("chkServoOn").Checked = true;
+
+            var dialogs = WithDialogs(() => _main.Close());
+
+            Assert.Equal(Lang.Tr("请先关闭试运行使能"), Text(dialogs[0]));
+            Assert.True(_main.Visible);
+        }
+
+        [Fact]
+        public void ClosingTheWindowStopsTheMotorAndTurnsTheTestRunOff()
+        {
+            Control<CheckBox>("chkServoOn").Checked = true;
+            Mouse("btnForward", "OnMouseDown");
+
+            _form.Close();
+
+            Assert.False(ServoProject.ServoEnable[0]);
+            Assert.Equal(0, Word(TestRunForm.DriveAllow));
+            Assert.Equal(TestRunForm.Stop, Word(TestRunForm.StopCommand));
+            Assert.Equal(0, ServoComm.Read(0, new ServoParaVal(TestRunForm.MotorSpeed)).Value);
+        }
+
+        /// <summary>
+        /// Holds the jog button for half a second; gives the motor speed read meanwhile and the time
+        /// held.
+        /// </summary>
+        private int Hold(string button, out double seconds)
+        {
+            var held = Stopwatch.StartNew();
+            Mouse(button, "OnMouseDown");
+            Thread.Sleep(500);
+            int speed = ServoComm.Read(0, new ServoParaVal(TestRunForm.MotorSpeed)).Value;
+            Mouse(button, "OnMouseUp");
+            seconds = held.Elapsed.TotalSeconds;
+            return speed;
+        }
+
+        private void Mouse(string button, string method)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Control<Button>(button), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+        }
+
+        /// <summary>U0-57～U0-60, the drive's absolute position: four words, low first.</summary>
+        private static long Position()
+        {
+            var words = new short[4];
+            SerialComm.ReadWords(0, ServoProject.BackgroundProject.AllParas.FindParam("U0-57～U0-60").ModbusAddress, words);
+            return words.Select((w, i) => (long)(ushort)w << 16 * i).Sum();
+        }
+
+        private static int Word(ushort address)
+        {
+            var word = new short[1];
+            SerialComm.ReadWords(0, address, word);
+            return (ushort)word[0];
+        }
+
+        private T Control<T>(string name) where T : Control
+        {
+            return (T)_form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Runs the action; every message box it opens is recorded and closed.</summary>
+        private static List<Form> WithDialogs(System.Action action)
+        {
+            var dialogs = new List<Form>();
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
             {
-                var config = ServoProject.SpConfig;
-                config.PortName = drive.Port;
-                config.AxisCount = 1;
-                ServoProject.ServoAxisType = config.GetAxisType();
-                config.InitSerialPort(ServoProject.SerialPort, 200);
-                SerialComm.Init(ServoProject.SerialPort);
-                ServoInformation.ReadDeviceInfo(ServoProject.GetAxisCount()[0]);
-                var info = ServoInformation.SerMotInfo;
-                Console.WriteLine("PROBE {0} {1} [{2}] [{3}]", info.Servoseries, info.SerialNo, info.Servotype, info.Firmversion);
-                Console.WriteLine("PROBE " + string.Join(",", ServoProject.ParaLibZip.EntryFileNames));
-                SerialComm.Dispose();
-            }
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && !dialogs.Contains(f)).ToList())
+                {
+                    dialogs.Add(f);
+                    f.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return dialogs;
+        }
+
+        /// <summary>The message of Mono's message box form.</summary>
+        private static string Text(Form messageBox)
+        {
+            return (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
         }
     }
 }

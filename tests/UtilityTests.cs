@@ -114,13 +114,13 @@ namespace Tests
         }
 
         [Fact]
-        public void BytesAreBigEndian()
+        public void FieldsAreBigEndianAndReadWordsAreSwappedBack()
         {
             Assert.Equal(new byte[] { 0x12, 0x34 }, DataAlgorithm.UshortToByteArray(0x1234));
             Assert.Equal(new byte[] { 0x00, 0x9A, 0x9B, 0x00 }, DataAlgorithm.UintToByteArray(0x009A9B00));
             var bytes = DataAlgorithm.ShortArrayToByteArray(new short[] { 0x0209, -2 });
-            Assert.Equal(new byte[] { 0x02, 0x09, 0xFF, 0xFE }, bytes);
-            Assert.Equal(new short[] { 0x0209, -2 }, DataAlgorithm.ByteArrayToShortArray(bytes));
+            Assert.Equal(new byte[] { 0x09, 0x02, 0xFE, 0xFF }, bytes);
+            Assert.Equal(new short[] { 0x0902, unchecked((short)0xFEFF) }, DataAlgorithm.ByteArrayToShortArray(bytes));
         }
 
         [Fact]

@@ -150,30 +150,15 @@ namespace Tests
         }
 
         /// <summary>
-        /// ServoCommunication's Connect, then MainForm's reads of the identity and the P and U groups
-        /// and ServoDataProcessing, ending online.
+        /// DriveTests.Connect, then MainForm's reads of the P and U groups and ServoDataProcessing.
         /// </summary>
         private static void Connect(string port)
         {
-            var config = ServoProject.SpConfig;
-            config.PortName = port;
-            config.AxisCount = 1;
-            ServoProject.ServoAxisType = config.GetAxisType();
-            config.InitSerialPort(ServoProject.SerialPort, 200);
-            SerialComm.Init(ServoProject.SerialPort);
-            var info = ServoInformation.SerMotInfo;
-            ServoInformation.ReadDeviceInfo(ServoProject.GetAxisCount()[0]);
-            ServoInformation.ReadMotorInfo(ServoProject.GetAxisCount(), (short)info.Servoseries, (short)info.SerialNo);
-            ServoProject.InitServoId();
-            ServoProject.InitServoState();
-            var project = new Project();
-            ServoProject.BackgroundProject = project;
-            project.InitServoParameter(info.Servoseries, info.SerialNo, info.Servotype, info.Firmversion);
+            DriveTests.Connect(port);
+            var project = ServoProject.BackgroundProject;
             project.PgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "P");
             project.UgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "U");
-            project.SData.Init(info);
             project.SData.Ver = (int)ServoProject.ServoAxisType;
-            ServoProject.SerialPortState = true;
             ServoInformation.ServoDataProcessing(project);
         }
 

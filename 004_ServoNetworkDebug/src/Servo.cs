@@ -125,18 +125,20 @@ namespace ServoNetworkDebug
 
         private string ReadIdentity()
         {
-            short series, firmware, modelLow, modelHigh, servoType;
-            ErrorCode code = ReadWord(0, SeriesAddress, out series);
-            if (code == ErrorCode.Success) code = ReadWord(0, FirmwareAddress, out firmware); else firmware = 0;
-            if (code == ErrorCode.Success) code = ReadWord(0, ModelAddress, out modelLow); else modelLow = 0;
-            if (code == ErrorCode.Success) code = ReadWord(0, (ushort)(ModelAddress + 1), out modelHigh); else modelHigh = 0;
-            if (code == ErrorCode.Success) code = ReadWord(0, ServoTypeAddress, out servoType); else servoType = 0;
+            ushort[] addresses = { SeriesAddress, FirmwareAddress, ModelAddress, (ushort)(ModelAddress + 1), ServoTypeAddress };
+            short[] words = new short[addresses.Length];
+            ErrorCode code = ErrorCode.Success;
+            for (int i = 0; i < addresses.Length && code == ErrorCode.Success; i++)
+            {
+                code = ReadWord(0, addresses[i], out words[i]);
+            }
             Info = new DeviceInfo();
-            Info.Servoseries = series;
-            Info.SerialNo = servoType;
-            Info.ServoModelVal = (ushort)modelLow + ((ushort)modelHigh << 16);
-            Info.Firmversion = ((ushort)firmware).ToString("X4");
+            Info.Servoseries = words[0];
+            Info.Firmversion = ((ushort)words[1]).ToString("X4");
+            Info.ServoModelVal = (ushort)words[2] + ((ushort)words[3] << 16);
+            Info.SerialNo = words[4];
             Info.Servotype = FindModelName();
+            SetName();
             IsSerialPortOpen = code == ErrorCode.Success;
             if (!IsSerialPortOpen)
             {
@@ -145,8 +147,7 @@ namespace ServoNetworkDebug
                 ServoState[0] = ServoStatus.UnComm;
                 Values[0] = new Dictionary<string, int>();
                 Changed[0] = new Dictionary<string, int>();
-                SetName();
-                return string.Format("{0}{1}：{2}", Lang.Tr("站号"), Station, MultiLanguage.Tr(code));
+                return string.Format("{0}：{1}", SlaveName, MultiLanguage.Tr(code));
             }
 
             // Axis n answers on its own objects; the first axis that does not ends the list.
@@ -156,15 +157,13 @@ namespace ServoNetworkDebug
                 AxisList.Add(axis);
                 ServoState[axis] = ServoStatus.Init;
             }
-            SetName();
             ReadStatus();
             return LoadParams();
         }
 
         private string FindModelName()
         {
-            List<ServoSerial> serials = ServoNetworkDebugComm.GetServoSerial == null ? null : ServoNetworkDebugComm.GetServoSerial();
-            ServoSerial serial = serials == null ? null : serials.Find(s => s.SerialVal == Info.Servoseries && s.SerialType == Info.SerialNo);
+            ServoSerial serial = ServoNetworkDebugComm.GetServoSerial().Find(s => s.SerialVal == Info.Servoseries && s.SerialType == Info.SerialNo);
             ServoType type = serial == null ? null : serial.Types.Find(t => t.ModelVal == Info.ServoModelVal);
             return type == null ? "" : type.Name;
         }

@@ -45,7 +45,7 @@ namespace Drive
         {
             { 0x0E29, 1 }, { 0x0F00, 11 }, { 0x1300, 13 }, { 0x1308, 11 }, { 0x1325, 4 }, { 0x132D, 12 },
             { 0x1E01, 16 }, { 0x1E12, 6 }, { 0x1F00, 16 }, { 0x2001, 1 }, { 0x2100, 2 }, { 0x2105, 3 },
-            { 0x2E04, 1 }, { 0xF600, 8 }, { 0xF50C, 5 },
+            { 0x2E04, 1 }, { 0xF600, 8 }, { 0xF50C, 5 }, { Waveform.State, 1 }, { Waveform.Data, 0x4000 },
         };
 
         public readonly List<Station> Stations = new List<Station>();
@@ -271,6 +271,12 @@ namespace Drive
                     break;
                 // Registers that later modules define beside their own code (alarm reset, test run,
                 // sampling, tuning): add their cases here.
+                case Alarm.Reset: Alarm.Write(s, value); break;
+                case TestRun.DriveAllow: case TestRun.JogCommand: case TestRun.StopCommand: case TestRun.JogSpeed:
+                    TestRun.Write(s, address, value);
+                    break;
+                case Waveform.Command: Waveform.Write(s, value); break;
+                case Tuning.Command: Tuning.Write(s, value); break;
             }
         }
 
@@ -290,6 +296,9 @@ namespace Drive
             bool alarm = s.Reg[AlarmCode] != 0;
             s.Reg[StatusWord] = (ushort)(s.Reg[StatusWord] & ~0x10 | (alarm ? 0x10 : 0));
             s.Reg[StateWord] = (ushort)((PowerOff ? 4 : alarm ? 3 : s.Reg[Enable] == 1 ? 2 : 1) << 1);
+            TestRun.Update(s);
+            Waveform.Update(s);
+            Tuning.Update(s);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace Drive
 
         /// <summary>
         /// The named model (or the first one in ServoSerial.xml that has a parameter folder) with the
-        /// given firmware folder (or its first one).
+        /// given firmware folder (or the first of its series' FileVersions that has one, else its first).
         /// </summary>
         public static LibModel Load(string lib, string name, string version)
         {
@@ -40,8 +40,8 @@ namespace Drive
                     string dir = type.Name.Contains("ZJ") ? Path.Combine(lib, "ZJ", type.Name) : Path.Combine(lib, type.Name);
                     if (!Directory.Exists(dir))
                         continue;
-                    string ver = version ?? Directory.GetDirectories(dir).Select(Path.GetFileName)
-                        .Where(v => File.Exists(Path.Combine(dir, v, "AllPara.xml"))).OrderBy(v => v, StringComparer.Ordinal).FirstOrDefault();
+                    string ver = version ?? serial.FileVersions.Concat(Directory.GetDirectories(dir).Select(Path.GetFileName).OrderBy(v => v, StringComparer.Ordinal))
+                        .Where(v => File.Exists(Path.Combine(dir, v, "AllPara.xml"))).FirstOrDefault();
                     string file = Path.Combine(dir, ver ?? "", "AllPara.xml");
                     if (ver == null || !File.Exists(file))
                         continue;

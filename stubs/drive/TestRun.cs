@@ -9,10 +9,10 @@ namespace Drive
 {
     internal static class TestRun
     {
-        private const int DriveAllow = 0x2100;      // F1-00: 1 = servo on for the test run
-        private const int JogCommand = 0x2105;      // F1-05: 2 forward, 3 reverse
-        private const int StopCommand = 0x2107;     // F1-07: 0x0A00 stops the motor
-        private const int JogSpeed = 0x0312;        // P3-18 点动速度, r/min
+        public const int DriveAllow = 0x2100;       // F1-00: 1 = servo on for the test run
+        public const int JogCommand = 0x2105;       // F1-05: 2 forward, 3 reverse
+        public const int StopCommand = 0x2107;      // F1-07: 0x0A00 stops the motor
+        public const int JogSpeed = 0x0312;         // P3-18 点动速度, r/min
         private const int MotorSpeed = 0x1000;      // U0-00 电机转速, U0-01 速度指令
         private const int Position = 0x1039;        // U0-57～U0-60, 64 bits, low word first
         private const int EncoderBits = 0x1307;     // U3-07: 2^n pulses per turn

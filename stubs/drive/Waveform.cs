@@ -4,7 +4,7 @@
 // Reg[R] + 1000·sin(2π·(1 + R % 8)·t), rounded; sample i lies at t = (trigger tick + i·ratio) / 8000.
 using System;
 using System.Collections.Generic;
-using System.Threading;
+using System.Diagnostics;
 
 namespace Drive
 {
@@ -14,27 +14,25 @@ namespace Drive
         // condition (0 rising, 1 falling), CH1-CH4 registers (0 unused); then the command (1 start,
         // 0 stop) and the state (0 idle, 1 waiting or sampling, 2 done). Channel n's samples from
         // Data + 0x1000·n.
-        private const int Settings = 0x2800, Command = 0x280A, State = 0x280B, Data = 0x3000;
+        public const int Settings = 0x2800, Command = 0x280A, State = 0x280B, Data = 0x3000;
         private const int BaseFrequency = 8000;
 
-        /// <summary>
-        /// The pending end of each station's capture.
-        /// </summary>
-        private static readonly Dictionary<Station, Timer> Timers = new Dictionary<Station, Timer>();
+        private static readonly Stopwatch Clock = Stopwatch.StartNew();
 
         /// <summary>
-        /// After a write: the start command samples the channels into the data registers and shows
-        /// the state done once the capture's time has passed; a trigger that does not come within
-        /// 10 s of signal waits until the stop command.
+        /// The time (ms) each station's capture ends.
         /// </summary>
-        public static void Write(Station s, int address, ushort value)
+        private static readonly Dictionary<Station, long> Ends = new Dictionary<Station, long>();
+
+        /// <summary>
+        /// The start command samples the channels into the data registers; the state shows done
+        /// once the capture's time has passed. A trigger that does not come within 10 s of signal
+        /// waits until the stop command.
+        /// </summary>
+        public static void Write(Station s, ushort value)
         {
-            if (address != Command)
-                return;
-            Timer timer;
-            if (Timers.TryGetValue(s, out timer))
-                timer.Dispose();
-            s.Reg[State] = (ushort)value;
+            Ends.Remove(s);
+            s.Reg[State] = value;
             if (value != 1)
                 return;
             int ratio = Math.Max(1, (int)s.Reg[Settings + 1]), count = s.Reg[Settings + 2];
@@ -59,8 +57,20 @@ namespace Drive
                 for (int i = 0; reg != 0 && i < count; i++)
                     s.Reg[Data + 0x1000 * ch + i] = (ushort)Signal(s, reg, start + (long)i * ratio);
             }
-            long ms = (start + (long)count * ratio) * 1000 / BaseFrequency;
-            Timers[s] = new Timer(_ => s.Reg[State] = 2, null, ms, Timeout.Infinite);
+            Ends[s] = Clock.ElapsedMilliseconds + (start + (long)count * ratio) * 1000 / BaseFrequency;
+        }
+
+        /// <summary>
+        /// Before a read: a capture whose time has passed is done.
+        /// </summary>
+        public static void Update(Station s)
+        {
+            long end;
+            if (Ends.TryGetValue(s, out end) && Clock.ElapsedMilliseconds >= end)
+            {
+                Ends.Remove(s);
+                s.Reg[State] = 2;
+            }
         }
 
         private static short Signal(Station s, int reg, long tick)

@@ -32,7 +32,7 @@ namespace Servo.CommConfig
             // and the same rule applies to the CanOpen settings.
             ParamsConfigComm.CheckParamVal = (slaveAdd, parm) =>
             {
-                if (Compare.ProPara != null && Compare.ProPara.Group != null)
+                if (Compare.ProPara != null && Compare.ProPara.Group != null && Compare.ProPara.Group.Count != 0)
                 {
                     if (Compare.ProPara.Group.Exists(o => parm.IsUnEqualValue(o) && o.AxisNum == slaveAdd))
                     {
@@ -48,7 +48,7 @@ namespace Servo.CommConfig
 
                 }
                 //处理CanOpen的参数
-                if (Compare.ProPara != null && Compare.ProPara.CanOpenConfig != null)
+                if (Compare.ProPara != null && Compare.ProPara.CanOpenConfig != null && Compare.ProPara.CanOpenConfig.Count != 0)
                 {
                     if (Compare.ProPara.CanOpenConfig.Exists(o => parm.IsUnEqualValue(o) && o.AxisNum == slaveAdd))
                     {

@@ -16,5 +16,17 @@ namespace Servo.DataGridViewEx
                 CommitEdit(DataGridViewDataErrorContexts.Commit);
             }
         }
+
+        /// <summary>
+        /// Mono sizes an AllCells column only when rows are added, before their values are set.
+        /// </summary>
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            base.OnCellValueChanged(e);
+            if (e.ColumnIndex >= 0 && Columns[e.ColumnIndex].InheritedAutoSizeMode == DataGridViewAutoSizeColumnMode.AllCells)
+            {
+                AutoResizeColumn(e.ColumnIndex, DataGridViewAutoSizeColumnMode.AllCells);
+            }
+        }
     }
 }

@@ -487,7 +487,7 @@ namespace Servo.ParametersConfiguration
             });
             // Reopens the port with the default baud rate, stop bits and parity, so the link
             // matches the settings just written to the drives.
-            Communication.SerialComm.RefreshPort(axisList, baudRate, stopBits, parity);
+            Communication.SerialComm.RefreshPort(axisList, baudRate, parity, stopBits);
             // CRC checking is turned off only for this one write and turned back on after it. The
             // port is reinitialised in finally, even when the write throws.
             slaveAdds.ForEach(slaveAdd =>

@@ -719,6 +719,7 @@ namespace Servo.ParametersConfiguration
         private void CheckLabel(DataGridView dataGridView, Label labelTip)
         {
             int isChecked = dataGridView.Rows.Count;
+            labelTip.Visible = false;
             for (int i = 0; i < isChecked; i++)
             {
                 if (!Convert.ToBoolean(dataGridView.Rows[i].Cells[0].Value))

@@ -99,6 +99,7 @@ namespace ServoAlarm
             colAxis.Visible = axes.Count > 1;
             dgvAlarm.Rows.Clear();
             rows.ForEach(r => dgvAlarm.Rows.Add(r));
+            dgvAlarm.ClearSelection();
         }
 
         /// <summary>

@@ -43,6 +43,7 @@ namespace ServoTestRun
             // cboAxis
             // 
             this.cboAxis.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboAxis.FormattingEnabled = true;
             resources.ApplyResources(this.cboAxis, "cboAxis");
             this.cboAxis.Name = "cboAxis";
             this.cboAxis.SelectedIndexChanged += new System.EventHandler(this.cboAxis_SelectedIndexChanged);

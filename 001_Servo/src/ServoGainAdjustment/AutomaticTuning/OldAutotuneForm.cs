@@ -1,16 +1,22 @@
-using System;
-using System.Windows.Forms;
+using System.Collections.Generic;
+using Utility;
+using Utility.ServoDataStructure;
 
 namespace ServoGainAdjustment.AutomaticTuning
 {
-    public partial class OldAutotuneForm : Form
+    /// <summary>
+    /// Auto-tuning of firmware before 360A: the drive identifies the load inertia only; the tool
+    /// then writes the gains of the chosen rigidity level from the drive's tuning values
+    /// (TurningData).
+    /// </summary>
+    public class OldAutotuneForm : AutotuneForm
     {
         private static OldAutotuneForm _mInstance;
 
         /// <summary>
         /// A disposed form is replaced by a new one on the next access.
         /// </summary>
-        public static OldAutotuneForm Instance
+        public new static OldAutotuneForm Instance
         {
             get
             {
@@ -22,14 +28,15 @@ namespace ServoGainAdjustment.AutomaticTuning
             }
         }
 
-        public OldAutotuneForm()
+        protected override void ApplyTuning(byte axis, int level)
         {
-            InitializeComponent();
-        }
-
-        private void OldAutotuneForm_Load(object sender, EventArgs e)
-        {
-            Icon = ServoGainAdjustmentComm.GetIcon();
+            TurningData.ReadParaTune(new List<byte> { axis }, null);
+            short[] gains = TurningData.Gains(axis, level);
+            InteractiveInterface.WriteMultParam(axis, new List<ServoParaVal>
+            {
+                new ServoParaVal("P2-10", gains[0]),
+                new ServoParaVal("P2-12", gains[1])
+            });
         }
     }
 }

@@ -1,11 +1,19 @@
 using System;
 using System.Windows.Forms;
+using Utility;
+using Utility.ServoDataStructure;
 
 namespace ServoGainAdjustment.QuickAdjusting
 {
+    /// <summary>
+    /// Quick adjust: the gain parameters of the auto-tuning table with the drive's values; a rigidity
+    /// level or gain the user changes is written to the drive at once.
+    /// </summary>
     public partial class QuickAdjustingForm : Form
     {
         private static QuickAdjustingForm _mInstance;
+
+        private AutoTuneParas _paras;
 
         /// <summary>
         /// A disposed form is replaced by a new one on the next access.
@@ -27,9 +35,75 @@ namespace ServoGainAdjustment.QuickAdjusting
             InitializeComponent();
         }
 
+        private byte Axis
+        {
+            get { return (byte)cboAxis.SelectedItem; }
+        }
+
         private void QuickAdjustingForm_Load(object sender, EventArgs e)
         {
             Icon = ServoGainAdjustmentComm.GetIcon();
+            _paras = AutoTune.ReadParas();
+            // Axes count from 0; they show from 1, as the status bar shows them.
+            cboAxis.Format += (o, a) => a.Value = Convert.ToInt32(a.ListItem) + 1;
+            cboAxis.DataSource = InteractiveInterface.GetAxisCount();
+        }
+
+        private void cboAxis_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            dgvParams.Rows.Clear();
+            _paras.RelatedParas.ForEach(serialNumber =>
+            {
+                var item = InteractiveInterface.GetParamInfo(serialNumber);
+                dgvParams.Rows[dgvParams.Rows.Add(serialNumber, item.Name, "", item.Unit)].Tag = item;
+            });
+            Send(ReadBack);
+        }
+
+        /// <summary>
+        /// Reads the parameters of the axis from the drive into the project and shows them.
+        /// </summary>
+        private void ReadBack()
+        {
+            var values = InteractiveInterface.ReadMultParam(Axis, _paras.RelatedParas.ConvertAll(s => new ServoParaVal(s)));
+            InteractiveInterface.UpdataMultParams(Axis, values);
+            InteractiveInterface.Notify();
+            foreach (DataGridViewRow row in dgvParams.Rows)
+            {
+                var item = (RealParaItem)row.Tag;
+                row.Cells[colValue.Index].Value = item.GetValue(values.Find(v => v.SerialNumber == item.SerialNumber).Value);
+            }
+        }
+
+        private void dgvParams_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        {
+            string errMsg;
+            var cell = dgvParams[e.ColumnIndex, e.RowIndex];
+            if (!cell.IsInEditMode || ((RealParaItem)dgvParams.Rows[e.RowIndex].Tag).IsValueInvalid(cell, out errMsg))
+            {
+                return;
+            }
+            Util.ShowErrMsg(errMsg);
+            dgvParams.CancelEdit();
+        }
+
+        /// <summary>
+        /// A changed value goes to the drive and the project; the drive's values are read back.
+        /// </summary>
+        private void dgvParams_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            var item = (RealParaItem)dgvParams.Rows[e.RowIndex].Tag;
+            var para = new ServoParaVal(item.SerialNumber, item.GetValue(dgvParams[e.ColumnIndex, e.RowIndex].Value.ToString()));
+            if (para.Value == InteractiveInterface.GetParamVal(Axis, para.SerialNumber).Value)
+            {
+                return;
+            }
+            Send(() =>
+            {
+                InteractiveInterface.WriteSingleParam(Axis, para);
+                InteractiveInterface.UpdataSingleParams(Axis, para);
+                ReadBack();
+            });
         }
 
         /// <summary>
@@ -39,6 +113,18 @@ namespace ServoGainAdjustment.QuickAdjusting
         private void QuickAdjustingForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             ServoGainAdjustmentComm.SetFormState();
+        }
+
+        private static void Send(System.Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (IllegalException exp)
+            {
+                Util.ShowErrMsg(exp.ErrMsg);
+            }
         }
     }
 }

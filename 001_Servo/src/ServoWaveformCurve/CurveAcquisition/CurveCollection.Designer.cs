@@ -42,14 +42,8 @@ namespace ServoWaveformCurve.CurveAcquisition
             ((System.ComponentModel.ISupportInitialize)(this.nudCount)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudThreshold)).BeginInit();
             this.SuspendLayout();
-            // 
-            // zgcCurve
-            // 
             resources.ApplyResources(this.zgcCurve, "zgcCurve");
             this.zgcCurve.Name = "zgcCurve";
-            // 
-            // pnlSettings
-            // 
             resources.ApplyResources(this.pnlSettings, "pnlSettings");
             this.pnlSettings.Controls.Add(this.lblAxis);
             this.pnlSettings.Controls.Add(this.cboAxis);
@@ -70,123 +64,66 @@ namespace ServoWaveformCurve.CurveAcquisition
             this.pnlSettings.Controls.Add(this.btnStop);
             this.pnlSettings.Controls.Add(this.btnSave);
             this.pnlSettings.Name = "pnlSettings";
-            // 
-            // lblAxis
-            // 
             resources.ApplyResources(this.lblAxis, "lblAxis");
             this.lblAxis.Name = "lblAxis";
-            // 
-            // cboAxis
-            // 
             resources.ApplyResources(this.cboAxis, "cboAxis");
             this.cboAxis.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboAxis.Name = "cboAxis";
-            // 
-            // lblFreq
-            // 
             resources.ApplyResources(this.lblFreq, "lblFreq");
             this.lblFreq.Name = "lblFreq";
-            // 
-            // cboFreq
-            // 
             resources.ApplyResources(this.cboFreq, "cboFreq");
             this.cboFreq.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboFreq.Name = "cboFreq";
-            // 
-            // lblCount
-            // 
             resources.ApplyResources(this.lblCount, "lblCount");
             this.lblCount.Name = "lblCount";
-            // 
-            // nudCount
-            // 
             resources.ApplyResources(this.nudCount, "nudCount");
             this.nudCount.Maximum = new decimal(new int[] { 2000, 0, 0, 0 });
             this.nudCount.Minimum = new decimal(new int[] { 10, 0, 0, 0 });
             this.nudCount.Value = new decimal(new int[] { 1000, 0, 0, 0 });
             this.nudCount.Name = "nudCount";
-            // 
-            // lblMode
-            // 
             resources.ApplyResources(this.lblMode, "lblMode");
             this.lblMode.Name = "lblMode";
-            // 
-            // cboMode
-            // 
             resources.ApplyResources(this.cboMode, "cboMode");
             this.cboMode.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboMode.Items.AddRange(new object[] {
             resources.GetString("cboMode.Items"),
             resources.GetString("cboMode.Items1")});
             this.cboMode.Name = "cboMode";
-            // 
-            // lblTrigChannel
-            // 
             resources.ApplyResources(this.lblTrigChannel, "lblTrigChannel");
             this.lblTrigChannel.Name = "lblTrigChannel";
-            // 
-            // cboTrigChannel
-            // 
             resources.ApplyResources(this.cboTrigChannel, "cboTrigChannel");
             this.cboTrigChannel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboTrigChannel.Items.AddRange(new object[] { "CH1", "CH2", "CH3", "CH4" });
             this.cboTrigChannel.Name = "cboTrigChannel";
-            // 
-            // lblThreshold
-            // 
             resources.ApplyResources(this.lblThreshold, "lblThreshold");
             this.lblThreshold.Name = "lblThreshold";
-            // 
-            // nudThreshold
-            // 
             resources.ApplyResources(this.nudThreshold, "nudThreshold");
             this.nudThreshold.Maximum = new decimal(new int[] { 32767, 0, 0, 0 });
             this.nudThreshold.Minimum = new decimal(new int[] { 32768, 0, 0, -2147483648 });
             this.nudThreshold.Name = "nudThreshold";
-            // 
-            // lblCondition
-            // 
             resources.ApplyResources(this.lblCondition, "lblCondition");
             this.lblCondition.Name = "lblCondition";
-            // 
-            // cboCondition
-            // 
             resources.ApplyResources(this.cboCondition, "cboCondition");
             this.cboCondition.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboCondition.Items.AddRange(new object[] {
             resources.GetString("cboCondition.Items"),
             resources.GetString("cboCondition.Items1")});
             this.cboCondition.Name = "cboCondition";
-            // 
-            // grpChannels
-            // 
             resources.ApplyResources(this.grpChannels, "grpChannels");
             this.grpChannels.Name = "grpChannels";
             this.grpChannels.TabStop = false;
-            // 
-            // btnStart
-            // 
             resources.ApplyResources(this.btnStart, "btnStart");
             this.btnStart.Name = "btnStart";
             this.btnStart.UseVisualStyleBackColor = true;
             this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
-            // 
-            // btnStop
-            // 
             resources.ApplyResources(this.btnStop, "btnStop");
             this.btnStop.Name = "btnStop";
             this.btnStop.UseVisualStyleBackColor = true;
             this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
-            // 
-            // btnSave
-            // 
             resources.ApplyResources(this.btnSave, "btnSave");
             this.btnSave.Name = "btnSave";
             this.btnSave.UseVisualStyleBackColor = true;
             this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
-            // 
-            // CurveCollection
-            // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Controls.Add(this.zgcCurve);

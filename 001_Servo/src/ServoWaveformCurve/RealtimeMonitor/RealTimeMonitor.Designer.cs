@@ -21,6 +21,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RealTimeMonitor));
             this.zgcCurve = new ZedGraph.ZedGraphControl();
             this.pnlSettings = new System.Windows.Forms.Panel();
+            this.pnlTop = new System.Windows.Forms.Panel();
+            this.pnlButtons = new System.Windows.Forms.Panel();
             this.lblAxis = new System.Windows.Forms.Label();
             this.cboAxis = new System.Windows.Forms.ComboBox();
             this.lblInterval = new System.Windows.Forms.Label();
@@ -33,6 +35,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
             this.btnSave = new System.Windows.Forms.Button();
             this.tmrDraw = new System.Windows.Forms.Timer(this.components);
             this.pnlSettings.SuspendLayout();
+            this.pnlTop.SuspendLayout();
+            this.pnlButtons.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudInterval)).BeginInit();
             this.SuspendLayout();
             // 
@@ -44,17 +48,29 @@ namespace ServoWaveformCurve.RealtimeMonitor
             // pnlSettings
             // 
             resources.ApplyResources(this.pnlSettings, "pnlSettings");
-            this.pnlSettings.Controls.Add(this.lblAxis);
-            this.pnlSettings.Controls.Add(this.cboAxis);
-            this.pnlSettings.Controls.Add(this.lblInterval);
-            this.pnlSettings.Controls.Add(this.nudInterval);
-            this.pnlSettings.Controls.Add(this.lblRange);
-            this.pnlSettings.Controls.Add(this.lblParams);
             this.pnlSettings.Controls.Add(this.clbParams);
-            this.pnlSettings.Controls.Add(this.btnStart);
-            this.pnlSettings.Controls.Add(this.btnStop);
-            this.pnlSettings.Controls.Add(this.btnSave);
+            this.pnlSettings.Controls.Add(this.pnlButtons);
+            this.pnlSettings.Controls.Add(this.pnlTop);
             this.pnlSettings.Name = "pnlSettings";
+            // 
+            // pnlTop
+            // 
+            resources.ApplyResources(this.pnlTop, "pnlTop");
+            this.pnlTop.Controls.Add(this.lblAxis);
+            this.pnlTop.Controls.Add(this.cboAxis);
+            this.pnlTop.Controls.Add(this.lblInterval);
+            this.pnlTop.Controls.Add(this.nudInterval);
+            this.pnlTop.Controls.Add(this.lblRange);
+            this.pnlTop.Controls.Add(this.lblParams);
+            this.pnlTop.Name = "pnlTop";
+            // 
+            // pnlButtons
+            // 
+            resources.ApplyResources(this.pnlButtons, "pnlButtons");
+            this.pnlButtons.Controls.Add(this.btnStart);
+            this.pnlButtons.Controls.Add(this.btnStop);
+            this.pnlButtons.Controls.Add(this.btnSave);
+            this.pnlButtons.Name = "pnlButtons";
             // 
             // lblAxis
             // 
@@ -94,6 +110,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             // 
             resources.ApplyResources(this.clbParams, "clbParams");
             this.clbParams.CheckOnClick = true;
+            this.clbParams.IntegralHeight = false;
             this.clbParams.Name = "clbParams";
             this.clbParams.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.clbParams_ItemCheck);
             // 
@@ -130,6 +147,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.RealTimeMonitor_FormClosed);
             this.Load += new System.EventHandler(this.RealTimeMonitor_Load);
             this.pnlSettings.ResumeLayout(false);
+            this.pnlTop.ResumeLayout(false);
+            this.pnlButtons.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.nudInterval)).EndInit();
             this.ResumeLayout(false);
 
@@ -139,6 +158,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
         private ZedGraph.ZedGraphControl zgcCurve;
         private System.Windows.Forms.Panel pnlSettings;
+        private System.Windows.Forms.Panel pnlTop;
+        private System.Windows.Forms.Panel pnlButtons;
         private System.Windows.Forms.Label lblAxis;
         private System.Windows.Forms.ComboBox cboAxis;
         private System.Windows.Forms.Label lblInterval;

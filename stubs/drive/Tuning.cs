@@ -1,0 +1,88 @@
+// Stands in for the drive's auto-tuning (the registers of 001_Servo/src/ServoGainAdjustment/AutoTune.cs):
+// started with the test run's "drive allow" on, it runs for two seconds, shows its progress, then
+// identifies the load inertia and, from firmware 360A on, sets the gains of the rigidity level P2-70.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+
+namespace Drive
+{
+    internal static class Tuning
+    {
+        public const int Command = 0x2108;          // F1-08: 1 starts; reads 1 while tuning, 2 done, 0 stopped
+        private const int Progress = 0x2109;        // F1-09: %
+        private const int Values = 0x2200;          // F2-00 inertia ratio %, then per rigidity level 1-30 the
+                                                    // speed-loop and position-loop gain (TurningData)
+        private const int DriveAllow = 0x2100;      // F1-00: the servo is on for the tuning moves
+        private const int StatusWord = 0x1F00, Busy = 0x0200, Alarm = 0x0010;
+        private const int Firmware = 0x1207;
+        private const int SpeedGain = 0x020A, IntegralTime = 0x020B, PositionGain = 0x020C, Rigidity = 0x0246; // P2-10, P2-11, P2-12, P2-70
+        private const double Seconds = 2;
+
+        private static readonly Dictionary<Station, Stopwatch> Running = new Dictionary<Station, Stopwatch>();
+
+        public static void Write(Station s, ushort value)
+        {
+            if (value == 1)
+            {
+                Running[s] = Stopwatch.StartNew();
+                s.Reg[Progress] = 0;
+            }
+            else
+            {
+                Running.Remove(s);
+            }
+            Update(s);
+        }
+
+        /// <summary>
+        /// Seeds the gain table; moves a running tuning on, or ends it when the servo went off or an
+        /// alarm came.
+        /// </summary>
+        public static void Update(Station s)
+        {
+            if (s.Reg[Values + 1] == 0)
+            {
+                for (int level = 1; level <= 30; level++)
+                    s.Reg[Values + 2 * level - 1] = s.Reg[Values + 2 * level] = Gain(level);
+            }
+            Stopwatch clock;
+            if (Running.TryGetValue(s, out clock))
+            {
+                if (s.Reg[DriveAllow] != 1 || (s.Reg[StatusWord] & Alarm) != 0)
+                {
+                    Running.Remove(s);
+                    s.Reg[Command] = 0;
+                }
+                else if (clock.Elapsed.TotalSeconds < Seconds)
+                {
+                    s.Reg[Command] = 1;
+                    s.Reg[Progress] = (ushort)(clock.Elapsed.TotalSeconds / Seconds * 100);
+                }
+                else
+                {
+                    Running.Remove(s);
+                    Finish(s);
+                }
+            }
+            s.Reg[StatusWord] = (ushort)(s.Reg[StatusWord] & ~Busy | (Running.ContainsKey(s) ? Busy : 0));
+        }
+
+        private static void Finish(Station s)
+        {
+            s.Reg[Command] = 2;
+            s.Reg[Progress] = 100;
+            s.Reg[Values] = 250;
+            if (s.Reg[Firmware] < 0x360A)
+                return;
+            int level = Math.Max(1, Math.Min(30, (int)s.Reg[Rigidity]));
+            s.Reg[SpeedGain] = s.Reg[PositionGain] = Gain(level);
+            s.Reg[IntegralTime] = (ushort)(64000 / Gain(level));
+        }
+
+        private static ushort Gain(int level)
+        {
+            return (ushort)Math.Round(10 * Math.Pow(1.12, level - 1));
+        }
+    }
+}
