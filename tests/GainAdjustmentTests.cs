@@ -66,6 +66,23 @@ namespace Tests
         }
 
         [Fact]
+        public void StopEndsTheTuningThroughTheTestRunStopAndLeavesTheGains()
+        {
+            Connect("DS5L1-20P7-PTA");
+            Show(AutotuneForm.Instance);
+            Control<Button>("btnStart").PerformClick();
+            Assert.Equal(1, Word(AutoTune.Command));
+
+            Control<Button>("btnStop").PerformClick();
+
+            Assert.Equal(0, Word(AutoTune.Command));
+            Assert.Equal(0, Word(AutoTune.DriveAllow));
+            Assert.Equal(0, ServoProject.ServoStatusWord(0) & AutoTune.Busy);
+            Assert.Equal(40, Word(0x020A));
+            Assert.True(Control<Button>("btnStart").Enabled);
+        }
+
+        [Fact]
         public void StartingWhileTheDriveRunsOrIsInAlarmIsRefusedWithTheCodesMessage()
         {
             Connect("DS5L1-20P7-PTA");
@@ -119,13 +136,10 @@ namespace Tests
             Application.DoEvents();
             Assert.False(ParameterForm.Instance.Enabled);
 
-            var grid = Control<DataGridView>("dgvParams");
-            var row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "P2-10");
-            grid.CurrentCell = row.Cells[2];
-            grid.BeginEdit(true);
-            grid.EditingControl.Text = "55";
-            grid.EndEdit();
-
+            Edit("P2-10", "55");
+            Assert.Equal(55, Word(0x020A));
+            // A value out of the parameter's range (1-2000) is refused and never written.
+            Assert.Equal(Lang.Tr("设置值超出范围！！！"), Text(WithDialogs(() => Edit("P2-10", "5000")).Single()));
             Assert.Equal(55, Word(0x020A));
             Assert.Equal(55, ServoProject.BackgroundProject.CurrentFormData[0].Find(p => p.SerialNumber == "P2-10").Value);
             _form.Close();
@@ -171,6 +185,15 @@ namespace Tests
                 Thread.Sleep(20);
             }
             Assert.True(start.Enabled, "the tuning did not end");
+        }
+
+        private void Edit(string serialNumber, string text)
+        {
+            var grid = Control<DataGridView>("dgvParams");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == serialNumber).Cells[2];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
         }
 
         private static int Word(ushort address)

@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using ServoNetworkDebug;
 using ServoNetworkDebug.Communication;
 using ServoNetworkDebug.Other;
 using ServoNetworkDebug.ParameterConfig;
+using ServoNetworkDebug.QuickAdjusting;
+using ServoNetworkDebug.TrialRun;
 using Utility.ServoDataStructure;
 using Xunit;
 
@@ -133,9 +136,10 @@ namespace Tests
                 form.Show();
                 DataGridView grid = Descendants(control).OfType<DataGridView>().Single();
 
-                control.Search("P7-10");
+                Assert.Empty(Answer(() => control.Search("P7-10"), null));
                 Assert.Equal("P7-10", grid.CurrentRow.Cells[0].Value);
-                control.Search("使能方式");
+                // Names show in the current language.
+                Assert.Empty(Answer(() => control.Search(Lang.Tr("使能方式")), null));
                 Assert.Equal("P0-03", grid.CurrentRow.Cells[0].Value);
             }
         }
@@ -219,6 +223,239 @@ namespace Tests
             Assert.False((bool)domain.GetData("support"));
             AppDomain.Unload(domain);
             Directory.Delete(bare, true);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
+            throw new MissingFieldException(name);
+        }
+
+        private static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Runs action while every dialog it opens is answered: a message box is closed and its
+        /// text returned, a file dialog gets path, any other form goes to answer (null: left alone).
+        /// No test blocks on a modal dialog.
+        /// </summary>
+        private static List<string> Answer(Action action, Action<Form> answer, string path = null)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        texts.Add(Field<string>(f, "msgbox_text"));
+                        Field<Button[]>(f, "buttons")[0].PerformClick();
+                    }
+                    else if (f.GetType().Name == "DialogForm")
+                    {
+                        FileDialog dialog = Field<FileDialog>(f, "owner");
+                        Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                        Field<Button>(dialog, "openSaveButton").PerformClick();
+                    }
+                    else if (answer != null)
+                    {
+                        answer(f);
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            Application.DoEvents();
+            return texts;
+        }
+
+        [Fact]
+        public void CopyMakesASecondDriveOfTheModelEqualTheFirst()
+        {
+            var first = Scan().ServoList[1001];
+            first.SetValue(0, "P0-61", 45);
+            Assert.Equal("", first.WriteChanged());
+
+            NetworkManager manager = Scan();
+            using (ParameterCopyForm form = new ParameterCopyForm(manager))
+            {
+                form.Show();
+                CheckedListBox targets = Field<CheckedListBox>(form, "clbTargets");
+                Assert.Equal(new object[] { manager.ServoList[1002].SlaveName }, targets.Items.Cast<object>());
+                targets.SetItemChecked(0, true);
+                Assert.Single(Answer(Field<Button>(form, "btnCopy").PerformClick, null));
+            }
+            Assert.Equal("", manager.ServoList[1002].WriteChanged());
+            Assert.Equal(45, Scan().ServoList[1002].GetValue(0, "P0-61"));
+        }
+
+        [Fact]
+        public void CompareListsAChangedParameter()
+        {
+            NetworkManager manager = Scan();
+            manager.ServoList[1002].SetValue(0, "P0-61", 50);
+            using (ParameterComparisonForm form = new ParameterComparisonForm(manager))
+            {
+                DataGridView grid = Field<DataGridView>(form, "dgvDiff");
+                Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[1].Value == "P0-03");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "P0-61");
+                RealParaItem item = manager.ServoList[1001].FindParam("P0-61");
+                Assert.Equal(new object[] { item.GetValue(30), item.GetValue(50) }, new[] { row.Cells[3].Value, row.Cells[4].Value });
+            }
+        }
+
+        private static NetworkConfigForm ShowNetwork(NetworkManager manager)
+        {
+            NetworkConfigForm form = new NetworkConfigForm(manager);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void RestoreBringsBackTheDefaultsAndReportsARunningDrive()
+        {
+            var servo = Scan().ServoList[1002];
+            servo.SetValue(0, "P0-61", 66);
+            Assert.Equal("", servo.WriteChanged());
+            NetworkManager manager = Scan();
+            Assert.Equal(0, DllFunc.ec_sdo_write(1001, 0x2021, 0x00, 1));   // F1-00: servo on
+            manager.ReadServoStatus();
+            try
+            {
+                using (NetworkConfigForm form = ShowNetwork(manager))
+                {
+                    List<string> texts = Answer(() => Invoke(form, "tsbtnRestore_Click", null, null),
+                        f => { if (f is RestoreFactoryForm) Field<Button>(f, "btnOk").PerformClick(); });
+                    Assert.Equal(new[] { Lang.Tr("恢复出厂设置失败！错误信息如下\r\n") + manager.ServoList[1001].SlaveName + "：" + Lang.Tr("请先关闭使能，再恢复出厂设置！") + "\r\n" }, texts);
+                    Assert.Equal(30, manager.ServoList[1002].GetValue(0, "P0-61"));
+                    form.Close();
+                }
+            }
+            finally
+            {
+                Scan();
+                Assert.Equal(0, DllFunc.ec_sdo_write(1001, 0x2021, 0x00, 0));
+            }
+        }
+
+        [Fact]
+        public void EepromUpdateRefusesATooLargeBinAndWritesAnImage()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllBytes(Path.Combine(dir, "large.bin"), new byte[128 * 1024 + 1]);
+            byte[] data = Enumerable.Range(0, 1000).Select(i => (byte)(i * 7)).ToArray();
+            File.WriteAllBytes(Path.Combine(dir, "image.bin"), data);
+            NetworkManager manager = Scan();
+            using (NetworkConfigForm form = ShowNetwork(manager))
+            {
+                TreeView tree = Field<TreeView>(form, "tvwSlaveInfo");
+                tree.SelectedNode = tree.Nodes[0].Nodes[2];
+                foreach (string file in new[] { "large.bin", "image.bin" })
+                {
+                    List<string> texts = Answer(() => Invoke(form, "tsbtnUpdateEeporm_Click", null, null), f =>
+                    {
+                        if (f is ServoNetworkDebug.UpdateEeprom.UpdateEepromForm)
+                        {
+                            Field<TextBox>(f, "txtFile").Text = Path.Combine(dir, file);
+                            Field<Button>(f, "btnOk").PerformClick();
+                        }
+                    });
+                    Assert.Equal(new[] { Lang.Tr(file == "large.bin" ? "bin文件过大,无法进行烧写\n" : "更新EEPROM成功\n") }, texts);
+                }
+                form.Close();
+            }
+            byte[] image = new byte[2048];
+            Scan();
+            Assert.Equal(data.Length, DllFunc.ec_eeprom_read(1003, image, image.Length));
+            Assert.Equal(data, image.Take(data.Length));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void FirmwareDownloadChangesTheFirmwareTheDrivesReport()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "DS5L1_3790.bin");
+            File.WriteAllBytes(file, new byte[4096]);
+            try
+            {
+                using (NetworkConfigForm form = ShowNetwork(Scan()))
+                {
+                    Assert.Empty(Answer(() => Invoke(form, "tsbtnDownload_Click", null, null), null, file));
+                    form.Close();
+                }
+                Assert.Equal("3790", Scan().ServoList[1001].Info.Firmversion);
+            }
+            finally
+            {
+                Scan();
+                Assert.Equal(0, DllFunc.ec_foe_write(1001, "DS5L1_3770.bin", new byte[1], 1));
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void JogMovesTheDriveWhileTheServoIsOn()
+        {
+            NetworkManager manager = Scan();
+            using (TestRunForm form = new TestRunForm(manager.ServoList))
+            {
+                form.Show();
+                Field<ComboBox>(form, "cmbAxis").SelectedIndex = 3;                 // 1003 axis 2
+                Field<NumericUpDown>(form, "nudSpeed").Value = 300;
+                Field<CheckBox>(form, "chkServoOn").Checked = true;
+                Button forward = form.Controls[0].Controls.OfType<Button>().First();
+                Invoke(forward, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                int speed, low, high;
+                Assert.Equal(0, DllFunc.ec_sdo_read(1003, 0x2800 + 0x10, 0x00, out speed));
+                Assert.Equal(300, speed);
+                System.Threading.Thread.Sleep(300);
+                Invoke(forward, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(0, DllFunc.ec_sdo_read(1003, 0x2800 + 0x10, 0x39, out low));
+                Assert.Equal(0, DllFunc.ec_sdo_read(1003, 0x2800 + 0x10, 0x3A, out high));
+                Assert.InRange(high << 16 | low, 100000, 300000);          // 5 r/s for about 0.3 s at 2^17 a turn
+                Assert.Equal(0, DllFunc.ec_sdo_read(1003, 0x2800 + 0x10, 0x00, out speed));
+                Assert.Equal(0, speed);
+                form.Close();
+            }
+            Assert.Equal(ServoStatus.Idle, Scan().ServoList[1003].ServoState[1]);
+        }
+
+        [Fact]
+        public void GainChangedInQuickAdjustReadsBack()
+        {
+            NetworkManager manager = Scan();
+            using (QuickAdjustingForm form = new QuickAdjustingForm(manager.ServoList))
+            {
+                form.Show();
+                Field<ComboBox>(form, "cmbAxis").SelectedIndex = 3;                 // 1003 axis 2
+                DataGridView grid = Field<DataGridView>(form, "dgvGains");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "P2-10");
+                RealParaItem item = manager.ServoList[1003].FindParam("P2-10");
+                int value = item.GetValue(row.Cells[2].Value.ToString()) + 5;
+                row.Cells[2].Value = item.GetValue(value);
+                Assert.Empty(Answer(form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Last().PerformClick, null));
+                Assert.Equal(value, Scan().ServoList[1003].GetValue(1, "P2-10"));
+            }
         }
     }
 }

@@ -19,16 +19,22 @@ namespace Tests
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "project-test-" + Guid.NewGuid().ToString("N"));
         private readonly MainForm _main;
+        private readonly AxisType _axisType;
+        private readonly ServoDatas _datas;
 
         public ProjectTests()
         {
             _main = ProgramStart.ShowMainForm();
+            _axisType = ServoProject.ServoAxisType;
+            _datas = ServoProject.ServoDatas;
             Directory.CreateDirectory(_dir);
         }
 
         public void Dispose()
         {
             Answer(() => Menu("tsmiClose").PerformClick());
+            ServoProject.ServoAxisType = _axisType;
+            ServoProject.ServoDatas = _datas;
             Directory.Delete(_dir, true);
         }
 
@@ -40,6 +46,7 @@ namespace Tests
             New(series);
 
             Assert.Equal(model, ServoProject.BackgroundProject.SData.SevroSerial);
+            Assert.EndsWith("3790", Field<ToolStripStatusLabel>(_main, "tsslblFirm").Text);
             Assert.Equal(axes, Grids().Count);
             Assert.All(Grids(), dg =>
             {
@@ -71,6 +78,28 @@ namespace Tests
         }
 
         [Fact]
+        public void ASproOfFirmware3770_OpensWithThatFirmwaresLibrary()
+        {
+            // As saved online with a 3770 drive: File > New lists this series from 3790 on only.
+            var lib = new AllParameter();
+            lib.ReadAllParaXml(ServoProject.FileCheck(57, 49, "DS5L1-20P7-PTA", "3770"));
+            var values = lib.GetServoParaVal(0, 1, "P");
+            values.Single(p => p.SerialNumber == "P0-13").Value = 3;
+            var data = new ServoDatas { PgroupData = new SaveSevroPgroupData { SevroSerial = "DS5L1-20P7-PTA", ServoSerialNum = 57, ServoSerialNo = 49, FileVersion = "3770" } };
+            var none = new Dictionary<int, List<ServoParaVal>>();
+            data.PgroupData.SetGroupVals(new Dictionary<int, List<ServoParaVal>> { { 0, values } }, none, none);
+            ServoProject.ServoAxisType = AxisType.Single;
+            var file = Path.Combine(_dir, "a.spro");
+            data.SaveFile(file);
+
+            Answer(() => Menu("tsmiOpen").PerformClick(), path: file);
+
+            Assert.Equal("3770", ServoProject.BackgroundProject.AllParas.FileVersion);
+            Assert.EndsWith("3770", Field<ToolStripStatusLabel>(_main, "tsslblFirm").Text);
+            Assert.Equal("3", Value(Grids()[0], "P0-13"));
+        }
+
+        [Fact]
         public void AnEditAfterCloseIsStillRecorded_AndSaved()
         {
             New("TDL1");
@@ -84,6 +113,33 @@ namespace Tests
             file = Save("tsmiSave", "b.spro");
             Answer(() => Menu("tsmiOpen").PerformClick(), path: file);
             Assert.Equal("7", Value(Grids()[0], "P0-14"));
+        }
+
+        [Fact]
+        public void ASingleAxisProject_SavesAfterATwoAxisOneWasOpened()
+        {
+            New("TDF");
+            Answer(() => Menu("tsmiOpen").PerformClick(), path: Save("tsmiSave", "a.spro"));
+            New("TDL1");
+
+            Assert.Empty(Answer(() => Menu("tsmiSave").PerformClick(), path: Path.Combine(_dir, "b.spro")));
+            Answer(() => Menu("tsmiOpen").PerformClick(), path: Path.Combine(_dir, "b.spro"));
+            Assert.Equal("DS5L1-20P7-PTA", ServoProject.BackgroundProject.SData.SevroSerial);
+        }
+
+        [Fact]
+        public void TheSvoOfferedBeforeANewProject_KeepsItsOwnAxisCount()
+        {
+            New("TDL1");
+            Edit(Grids()[0], "P0-13", "5");
+            var svo = Path.Combine(_dir, "a.svo");
+            Answer(() => Menu("tsmiNew").PerformClick(), "TDF", svo, true);
+            Assert.Equal(2, Grids().Count);
+
+            Answer(() => Menu("tsmiOpen").PerformClick(), path: svo);
+
+            Assert.Single(Grids());
+            Assert.Equal("5", Value(Grids()[0], "P0-13"));
         }
 
         [Fact]
@@ -160,9 +216,10 @@ namespace Tests
 
         /// <summary>
         /// Runs action, answering what it opens: the model dialog picks series, a file dialog takes
-        /// path, a question is declined and a message closed. Returns the messages' texts.
+        /// path, a question is accepted when yes (else declined) and a message closed. Returns the
+        /// messages' texts.
         /// </summary>
-        private static List<string> Answer(Action action, string series = null, string path = null)
+        private static List<string> Answer(Action action, string series = null, string path = null, bool yes = false)
         {
             var texts = new List<string>();
             var seen = Application.OpenForms.Cast<Form>().ToList();
@@ -191,7 +248,7 @@ namespace Tests
                             // Mono's message box keeps its text in a private field.
                             texts.Add(f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
                                 .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f)).First(s => !string.IsNullOrEmpty(s)));
-                            f.DialogResult = DialogResult.Cancel;
+                            f.DialogResult = yes ? DialogResult.OK : DialogResult.Cancel;
                         }
                     }));
                 }

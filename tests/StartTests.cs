@@ -34,6 +34,8 @@ namespace Tests
         {
             Ensure();
             var form = MainForm.Instance;
+            // Mono's finalizer of the shown progress bar can crash the runner at exit.
+            GC.SuppressFinalize(form.DataReadProgress);
             if (!form.Visible) form.Show();
             Application.DoEvents();
             return form;
@@ -49,7 +51,8 @@ namespace Tests
 
             var oem = File.ReadAllLines(Path.Combine(Application.StartupPath, "Serial/oem.ini"))
                 .SkipWhile(l => l != "[en]").First(l => l.StartsWith("SoftDescription="));
-            Assert.Equal(oem.Substring("SoftDescription=".Length), form.Text);
+            // An opened or saved file adds its path after the description.
+            Assert.StartsWith(oem.Substring("SoftDescription=".Length), form.Text);
 
             var english = XDocument.Load(Path.Combine(Application.StartupPath, "config/LanguagePack.xml"))
                 .Descendants("LanguagePackage").First(p => (string)p.Element("CH_String") == "通信状态：离线")

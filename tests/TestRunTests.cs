@@ -33,7 +33,16 @@ namespace Tests
         {
             _main = ProgramStart.ShowMainForm();
             _drive = new StandInDrive("DS5L1-20P7-PTA");
-            DriveTests.Connect(_drive.Port);
+            try
+            {
+                DriveTests.Connect(_drive.Port);
+            }
+            catch
+            {
+                // xunit calls no Dispose after a failed constructor.
+                _drive.Dispose();
+                throw;
+            }
             // The parameters as MainForm's connect reads them into the project.
             var project = ServoProject.BackgroundProject;
             project.PgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "P");

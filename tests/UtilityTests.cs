@@ -6,8 +6,16 @@ using Xunit;
 
 namespace Tests
 {
-    public class UtilityTests
+    public class UtilityTests : System.IDisposable
     {
+        // ReadTable replaces the program's lib loader; later tests of the same run need it back.
+        private readonly Func<string, AllXmlParameter> _libLoader = Comm.GetAllXmlParameter;
+
+        public void Dispose()
+        {
+            Comm.GetAllXmlParameter = _libLoader;
+        }
+
         private static XMLParaItem Para(string serial, string def = "0", string min = "0", string max = "100", bool hex = false, string fitMode = null)
         {
             return new XMLParaItem { SerialNumber = serial, Name = serial, DefaultValue = def, Min = min, Max = max, IsHex = hex, IsWR = true, FitMode = fitMode };

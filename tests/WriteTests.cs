@@ -36,6 +36,9 @@ namespace Tests
             var c = ServoProject.SpConfig;
             _config = new object[] { c.PortName, c.BaudRate, c.StopBits, c.Parity, c.AxisCount };
             Main = ProgramStart.ShowMainForm();
+            // The connect shows the status bar's progress bar; Mono's finalizer of a painted
+            // ToolStripControlHost throws when the test domain unloads and kills the runner.
+            GC.SuppressFinalize(Main.DataReadProgress);
             _drive = new StandInDrive(model);
             c.PortName = _drive.Port;
             c.BaudRate = 115200;
@@ -59,9 +62,6 @@ namespace Tests
             c.Parity = (int)_config[3];
             c.AxisCount = (int)_config[4];
             c.WriteXml();
-            // Forms the program dropped are finalized while the display is still there.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
         }
 
         /// <summary>A value entered in the parameter view, recorded as the grid records it.</summary>

@@ -387,7 +387,7 @@ namespace Servo
             var filepath = savefiledialog.FileName;
 
             ServoProject.BackgroundProject.SData.SetGroupVals(ServoProject.BackgroundProject.PgroupInfo, ServoProject.BackgroundProject.UgroupInfo, ServoProject.BackgroundProject.CanOpenConfigInfo);
-            ServoProject.BackgroundProject.SData.Ver = (int)ServoProject.ServoAxisType;
+            ServoProject.BackgroundProject.SData.Ver = ServoProject.BackgroundProject.PgroupInfo.Count - 1; // one P set per axis: New/Open may have switched ServoAxisType already
             ServoInformation.UpdateChangedPara(ServoProject.BackgroundProject.ModifiedParas, ServoProject.BackgroundProject.SData.Group);
             ServoInformation.UpdateChangedPara(ServoProject.BackgroundProject.ModifiedParas, ServoProject.BackgroundProject.SData.CanOpenConfig);
 

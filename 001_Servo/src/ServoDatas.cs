@@ -63,7 +63,7 @@ namespace Servo
             XMLFile.WriteZip(SampData, filepath, "SampData.xml");
             if (ServoProject.ServoAxisType != AxisType.Single)
                 XMLFile.WriteZip(MechanicalSampData, filepath, "MachData.xml");
-            else if (MechanicalSampData == null || MechanicalSampData.MechDatas == null)
+            else if (MechanicalSampData == null || MechanicalSampData.MechDatas == null || MechanicalSampData.MechDatas.Count == 0)
                 XMLFile.WriteZip(null, filepath, "MachData.xml");
             else
                 XMLFile.WriteZip(MechanicalSampData.MechDatas[0], filepath, "MachData.xml");

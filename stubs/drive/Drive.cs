@@ -46,6 +46,8 @@ namespace Drive
             { 0x0E29, 1 }, { 0x0F00, 11 }, { 0x1300, 13 }, { 0x1308, 11 }, { 0x1325, 4 }, { 0x132D, 12 },
             { 0x1E01, 16 }, { 0x1E12, 6 }, { 0x1F00, 16 }, { 0x2001, 1 }, { 0x2100, 2 }, { 0x2105, 3 },
             { 0x2E04, 1 }, { 0xF600, 8 }, { 0xF50C, 5 }, { Waveform.State, 1 }, { Waveform.Data, 0x4000 },
+            { Tuning.Command, 2 }, { Tuning.Values, 61 },
+            { Mechanical.Settings, 5 }, { Mechanical.Data, 6 * Mechanical.Count },
         };
 
         public readonly List<Station> Stations = new List<Station>();
@@ -277,6 +279,7 @@ namespace Drive
                     break;
                 case Waveform.Command: Waveform.Write(s, value); break;
                 case Tuning.Command: Tuning.Write(s, value); break;
+                case Mechanical.Command: Mechanical.Write(s, value); break;
             }
         }
 
@@ -299,6 +302,7 @@ namespace Drive
             TestRun.Update(s);
             Waveform.Update(s);
             Tuning.Update(s);
+            Mechanical.Update(s);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Drive
     {
         public const int Command = 0x2108;          // F1-08: 1 starts; reads 1 while tuning, 2 done, 0 stopped
         private const int Progress = 0x2109;        // F1-09: %
-        private const int Values = 0x2200;          // F2-00 inertia ratio %, then per rigidity level 1-30 the
+        public const int Values = 0x2200;           // F2-00 inertia ratio %, then per rigidity level 1-30 the
                                                     // speed-loop and position-loop gain (TurningData)
         private const int DriveAllow = 0x2100;      // F1-00: the servo is on for the tuning moves
         private const int StatusWord = 0x1F00, Busy = 0x0200, Alarm = 0x0010;

@@ -12,6 +12,10 @@
  * NETMASTER_LIB (default: the folder given to gcc as -DNETMASTER_LIB_DEFAULT).
  * Side effects as on the serial drive: F1-05 enables (run) and disables (idle), F0-01 = 1
  * restores the defaults, FE-04 copies a word to UF-09; U words are read-only.
+ * Test run (ServoNetworkDebug.TrialRun): F1-00 = 1 servo on (run), F1-05 = 2/3 jogs forward/reverse
+ * at P3-18 r/min while on, F1-07 = 0x0A00 stops; the motor speed is U0-00 and the position
+ * U0-57..60 (64 bits, 2^17 pulses a turn). A firmware file named <name>_<hex version>.bin
+ * becomes the firmware the drive reports (U2-07).
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -20,6 +24,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 #include <unistd.h>
 
 #ifndef NETMASTER_LIB_DEFAULT
@@ -59,6 +64,7 @@ typedef struct
     int eeprom_len;
     char firmware_file[256];     /* last file downloaded by FoE */
     int firmware_len;
+    double motion_time[MAX_AXES];
 } slave_t;
 
 static slave_t slaves[MAX_SLAVES];
@@ -200,6 +206,23 @@ static void load_defaults(slave_t *s, const char *lib)
     free(xml);
     for (int g = 0; g < 16; g++) s->defaults[0x1E01 + g] = (uint16_t)plen[g];
     for (int g = 0; g < 6; g++) s->defaults[0x1E12 + g] = (uint16_t)ulen[g];
+}
+
+/* Moves the position on at the speed held since the last call, then takes the commanded speed. */
+static void motion(slave_t *s, int axis)
+{
+    uint16_t *w = s->words[axis];
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    double now = t.tv_sec + t.tv_nsec / 1e9;
+    int64_t pos = 0;
+    for (int i = 0; i < 4; i++) pos |= (int64_t)w[0x1039 + i] << (16 * i);
+    if (s->motion_time[axis] > 0) pos += (int64_t)((int16_t)w[0x1000] / 60.0 * (now - s->motion_time[axis]) * (1 << 17));
+    for (int i = 0; i < 4; i++) w[0x1039 + i] = (uint16_t)(pos >> (16 * i));
+    s->motion_time[axis] = now;
+    int on = w[0x2100] == 1 && ((w[0x1F0A] >> 1) & 7) == ST_RUN;
+    int dir = !on ? 0 : w[0x2105] == 2 ? 1 : w[0x2105] == 3 ? -1 : 0;
+    w[0x1000] = w[0x1001] = (uint16_t)(dir * w[0x0312]);
 }
 
 /* Factory state of one axis: P defaults, identity, group lengths, idle. */
@@ -361,7 +384,11 @@ int ec_sdo_read(uint16_t station, uint16_t index, uint8_t sub, int32_t *value)
     if (!is_open) rc = EC_NOT_OPEN;
     else if (s == NULL) rc = EC_NO_SLAVE;
     else if (!map_object(s, index, sub, &axis, &addr)) rc = EC_NO_OBJECT;
-    else *value = s->words[axis][addr];
+    else
+    {
+        motion(s, axis);
+        *value = s->words[axis][addr];
+    }
     pthread_mutex_unlock(&lock);
     return rc;
 }
@@ -386,10 +413,15 @@ int ec_sdo_write(uint16_t station, uint16_t index, uint8_t sub, int32_t value)
             if (running) rc = EC_DEVICE_STATE;
             else reset_axis(s, axis);
         }
-        else if (addr == 0x2105)
+        else if (addr == 0x2105 || addr == 0x2100)
         {
             w[addr] = (uint16_t)value;
-            set_status(s, axis, value == 1 ? ST_RUN : ST_IDLE);
+            if (value <= 1) set_status(s, axis, w[0x2100] == 1 || w[0x2105] == 1 ? ST_RUN : ST_IDLE);
+        }
+        else if (addr == 0x2107 && value == 0x0A00)
+        {
+            w[addr] = (uint16_t)value;
+            w[0x2105] = 0;
         }
         else if (addr == 0x2E04)
         {
@@ -400,6 +432,7 @@ int ec_sdo_write(uint16_t station, uint16_t index, uint8_t sub, int32_t value)
         {
             w[addr] = (uint16_t)value;
         }
+        motion(s, axis);
     }
     pthread_mutex_unlock(&lock);
     return rc;
@@ -450,6 +483,13 @@ int ec_foe_write(uint16_t station, const char *name, const uint8_t *data, int le
     {
         snprintf(s->firmware_file, sizeof s->firmware_file, "%s", name);
         s->firmware_len = length;
+        const char *v = strrchr(name, '_');
+        unsigned version;
+        if (v != NULL && sscanf(v + 1, "%4x", &version) == 1)
+        {
+            s->firmware = (uint16_t)version;
+            for (int a = 0; a < s->axes; a++) s->words[a][0x1207] = s->firmware;
+        }
     }
     pthread_mutex_unlock(&lock);
     return rc;

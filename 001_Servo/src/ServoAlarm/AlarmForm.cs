@@ -18,7 +18,7 @@ namespace ServoAlarm
         /// <summary>
         /// F1-02: writing 1 resets the drive's alarm.
         /// </summary>
-        internal const ushort AlarmReset = 0x2102;
+        private const ushort AlarmReset = 0x2102;
 
         private static AlarmForm _mInstance;
 

@@ -11,6 +11,7 @@ namespace ServoGainAdjustment
     {
         public const ushort DriveAllow = 0x2100;    // F1-00 驱动允许: the servo is on for the tuning moves
         public const ushort Command = 0x2108;       // F1-08 自整定命令: 1 starts; reads 1 while tuning, 2 done, 0 stopped
+        public const short Done = 2;
         public const ushort Progress = 0x2109;      // F1-09 整定进度: %
         public const ushort TuningValues = 0x2200;  // F2-00…F2-60: firmware before 365C keeps its tuning values here
         public const short Busy = 0x0200;           // status word (0x1F00) bit 9: tuning in progress

@@ -11,7 +11,7 @@ namespace ServoGainAdjustment
     /// </summary>
     public class TurningData
     {
-        public const int Count = 61;
+        private const int Count = 61;
 
         /// <summary>
         /// The values of each axis, as last read.

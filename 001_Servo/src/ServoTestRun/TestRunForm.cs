@@ -15,7 +15,7 @@ namespace ServoTestRun
         // write them.
         public const ushort DriveAllow = 0x2100;    // F1-00 驱动允许: 1 = servo on for the test run
         public const ushort DriveAllow2 = 0x2101;   // F1-01
-        public const ushort JogCommand = 0x2105;    // F1-05 点动命令: 0 normal, 2 forward, 3 reverse
+        public const ushort JogCommand = 0x2105;    // F1-05 点动命令: 0 normal, 2 forward, 3 reverse (1 is the status bar's enable)
         public const ushort StopCommand = 0x2107;   // F1-07: 0x0A00 stops the motor
         public const int JogForward = 2, JogReverse = 3, Stop = 0x0A00;
 
@@ -44,6 +44,8 @@ namespace ServoTestRun
         public TestRunForm()
         {
             InitializeComponent();
+            // Axes count from 0; they show from 1, as the status bar shows them.
+            cboAxis.Format += (o, a) => a.Value = Convert.ToInt32(a.ListItem) + 1;
         }
 
         private byte Axis
@@ -60,8 +62,6 @@ namespace ServoTestRun
             nudJogSpeed.Minimum = jog.Min;
             nudJogSpeed.Maximum = jog.Max;
             _speedUnit = InteractiveInterface.GetParamInfo(MotorSpeed).Unit;
-            // Axes count from 0; they show from 1, as the status bar shows them.
-            cboAxis.Format += (o, a) => a.Value = Convert.ToInt32(a.ListItem) + 1;
             cboAxis.DataSource = InteractiveInterface.GetAxisCount();
             timer1.Start();
         }

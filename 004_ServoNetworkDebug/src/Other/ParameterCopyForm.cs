@@ -9,7 +9,7 @@ using Utility.ServoDataStructure;
 namespace ServoNetworkDebug.Other
 {
     /// <summary>
-    /// Copies the P parameters of one drive to other drives, axis by axis, as edits that the
+    /// Copies the P parameters of one drive to other drives of its model, axis by axis, as edits that the
     /// Write command then writes.
     /// </summary>
     public partial class ParameterCopyForm : Form
@@ -30,16 +30,25 @@ namespace ServoNetworkDebug.Other
         private void cmbSource_SelectedIndexChanged(object sender, EventArgs e)
         {
             clbTargets.Items.Clear();
-            foreach (Servo servo in _servos.Where((s, i) => i != cmbSource.SelectedIndex))
+            foreach (Servo servo in Targets())
             {
                 clbTargets.Items.Add(InteractiveInterface.DomesticConversionToOverseas2(servo.SlaveName));
             }
         }
 
+        /// <summary>
+        /// The other drives of the source's model.
+        /// </summary>
+        private List<Servo> Targets()
+        {
+            Servo source = _servos[cmbSource.SelectedIndex];
+            return _servos.Where(s => s != source && s.Info.Servotype == source.Info.Servotype).ToList();
+        }
+
         private void btnCopy_Click(object sender, EventArgs e)
         {
             Servo source = _servos[cmbSource.SelectedIndex];
-            List<Servo> targets = _servos.Where((s, i) => i != cmbSource.SelectedIndex).ToList();
+            List<Servo> targets = Targets();
             List<ServoParaVal> values = source.GetValues().Where(v => v.SerialNumber[0] == 'P').ToList();
             foreach (int index in clbTargets.CheckedIndices)
             {

@@ -35,53 +35,27 @@ namespace ServoGainAdjustment.AutomaticTuning
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.nudRigidity)).BeginInit();
             this.SuspendLayout();
-            // 
-            // lblAxis
-            // 
             resources.ApplyResources(this.lblAxis, "lblAxis");
             this.lblAxis.Name = "lblAxis";
-            // 
-            // cboAxis
-            // 
             this.cboAxis.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboAxis.FormattingEnabled = true;
             resources.ApplyResources(this.cboAxis, "cboAxis");
             this.cboAxis.Name = "cboAxis";
             this.cboAxis.SelectedIndexChanged += new System.EventHandler(this.cboAxis_SelectedIndexChanged);
-            // 
-            // lblRigidity
-            // 
             resources.ApplyResources(this.lblRigidity, "lblRigidity");
             this.lblRigidity.Name = "lblRigidity";
-            // 
-            // nudRigidity
-            // 
             resources.ApplyResources(this.nudRigidity, "nudRigidity");
             this.nudRigidity.Name = "nudRigidity";
-            // 
-            // btnStart
-            // 
             resources.ApplyResources(this.btnStart, "btnStart");
             this.btnStart.Name = "btnStart";
             this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
-            // 
-            // btnStop
-            // 
             resources.ApplyResources(this.btnStop, "btnStop");
             this.btnStop.Name = "btnStop";
             this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
-            // 
-            // progressBar1
-            // 
             resources.ApplyResources(this.progressBar1, "progressBar1");
             this.progressBar1.Name = "progressBar1";
-            // 
-            // lblState
-            // 
             resources.ApplyResources(this.lblState, "lblState");
             this.lblState.Name = "lblState";
-            // 
-            // lvParams
-            // 
             this.lvParams.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.colSerial,
             this.colName,
@@ -96,14 +70,8 @@ namespace ServoGainAdjustment.AutomaticTuning
             resources.ApplyResources(this.colName, "colName");
             resources.ApplyResources(this.colValue, "colValue");
             resources.ApplyResources(this.colUnit, "colUnit");
-            // 
-            // timer1
-            // 
             this.timer1.Interval = 200;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
-            // 
-            // AutotuneForm
-            // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Controls.Add(this.lvParams);

@@ -95,7 +95,7 @@ namespace ServoGainAdjustment.AutomaticTuning
 
         /// <summary>
         /// Follows the tuning through the status word; when its busy bit clears, the servo goes off
-        /// and the tuned gains are read into the project.
+        /// and, if the tuning is done, the tuned gains are read into the project.
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
@@ -107,9 +107,15 @@ namespace ServoGainAdjustment.AutomaticTuning
                 return;
             }
             SetRunning(false);
+            // A tuning the drive broke off (servo off, alarm) leaves the gains as they were.
+            bool done = Read(AutoTune.Command) == AutoTune.Done;
             Send(() =>
             {
                 ServoGainAdjustmentComm.StopTestRun(_axis);
+                if (!done)
+                {
+                    return;
+                }
                 ApplyTuning(_axis, (int)nudRigidity.Value);
                 ServoGainAdjustmentComm.UpDataGroupParams(_axis, "P");
                 InteractiveInterface.Notify();

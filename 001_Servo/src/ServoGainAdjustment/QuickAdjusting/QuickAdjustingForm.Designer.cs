@@ -27,21 +27,13 @@ namespace ServoGainAdjustment.QuickAdjusting
             this.colUnit = new System.Windows.Forms.DataGridViewTextBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.dgvParams)).BeginInit();
             this.SuspendLayout();
-            // 
-            // lblAxis
-            // 
             resources.ApplyResources(this.lblAxis, "lblAxis");
             this.lblAxis.Name = "lblAxis";
-            // 
-            // cboAxis
-            // 
             this.cboAxis.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboAxis.FormattingEnabled = true;
             resources.ApplyResources(this.cboAxis, "cboAxis");
             this.cboAxis.Name = "cboAxis";
             this.cboAxis.SelectedIndexChanged += new System.EventHandler(this.cboAxis_SelectedIndexChanged);
-            // 
-            // dgvParams
-            // 
             this.dgvParams.AllowUserToAddRows = false;
             this.dgvParams.AllowUserToDeleteRows = false;
             this.dgvParams.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
@@ -53,33 +45,17 @@ namespace ServoGainAdjustment.QuickAdjusting
             this.dgvParams.Name = "dgvParams";
             this.dgvParams.RowHeadersVisible = false;
             this.dgvParams.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvParams_CellEndEdit);
-            this.dgvParams.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dgvParams_CellValidating);
-            // 
-            // colSerial
-            // 
             resources.ApplyResources(this.colSerial, "colSerial");
             this.colSerial.Name = "colSerial";
             this.colSerial.ReadOnly = true;
-            // 
-            // colName
-            // 
             resources.ApplyResources(this.colName, "colName");
             this.colName.Name = "colName";
             this.colName.ReadOnly = true;
-            // 
-            // colValue
-            // 
             resources.ApplyResources(this.colValue, "colValue");
             this.colValue.Name = "colValue";
-            // 
-            // colUnit
-            // 
             resources.ApplyResources(this.colUnit, "colUnit");
             this.colUnit.Name = "colUnit";
             this.colUnit.ReadOnly = true;
-            // 
-            // QuickAdjustingForm
-            // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Controls.Add(this.dgvParams);

@@ -75,26 +75,24 @@ namespace ServoGainAdjustment.QuickAdjusting
             }
         }
 
-        private void dgvParams_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
-        {
-            string errMsg;
-            var cell = dgvParams[e.ColumnIndex, e.RowIndex];
-            if (!cell.IsInEditMode || ((RealParaItem)dgvParams.Rows[e.RowIndex].Tag).IsValueInvalid(cell, out errMsg))
-            {
-                return;
-            }
-            Util.ShowErrMsg(errMsg);
-            dgvParams.CancelEdit();
-        }
-
         /// <summary>
-        /// A changed value goes to the drive and the project; the drive's values are read back.
+        /// A changed value goes to the drive and the project; the drive's values are read back. A
+        /// value out of the parameter's range is refused and the project's shown again.
         /// </summary>
         private void dgvParams_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             var item = (RealParaItem)dgvParams.Rows[e.RowIndex].Tag;
-            var para = new ServoParaVal(item.SerialNumber, item.GetValue(dgvParams[e.ColumnIndex, e.RowIndex].Value.ToString()));
-            if (para.Value == InteractiveInterface.GetParamVal(Axis, para.SerialNumber).Value)
+            var cell = dgvParams[e.ColumnIndex, e.RowIndex];
+            int value = InteractiveInterface.GetParamVal(Axis, item.SerialNumber).Value;
+            string errMsg;
+            if (!item.IsValueInvalid(cell, out errMsg))
+            {
+                Util.ShowErrMsg(errMsg);
+                cell.Value = item.GetValue(value);
+                return;
+            }
+            var para = new ServoParaVal(item.SerialNumber, item.GetValue(cell.Value.ToString()));
+            if (para.Value == value)
             {
                 return;
             }
