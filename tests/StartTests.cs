@@ -22,6 +22,8 @@ namespace Tests
             lock (typeof(ProgramStart))
             {
                 if (_started) return;
+                // Mono's file dialog opens on the desktop folder and will not close while it is missing.
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
                 Lang.Nation = ServoConfig.ReadString("General", "language", "", ServoProject.SoftSetupIniPath).StartsWith("zh", StringComparison.Ordinal) ? "zh-CHS" : "en";
                 ServoProject.Init();
                 ServoGainAdjustmentConfig.Init();

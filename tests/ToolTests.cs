@@ -25,7 +25,7 @@ namespace Tests
         private static void ClickMenu(string itemName, Action<Form> handle)
         {
             var main = ProgramStart.ShowMainForm();
-            var item = Items(main.Controls.OfType<MenuStrip>().Single().Items).First(i => i.Name == itemName);
+            var item = Items(Find<MenuStrip>(main, "menuStrip1").Items).First(i => i.Name == itemName);
             var seen = Application.OpenForms.Cast<Form>().ToList();
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (o, e) =>
