@@ -15,10 +15,7 @@ namespace Tests
     /// </summary>
     public class AlarmTests : IDisposable
     {
-        private readonly Project _project = ServoProject.BackgroundProject;
-        private readonly AxisType _axisType = ServoProject.ServoAxisType;
-        private readonly string _portName = ServoProject.SpConfig.PortName;
-        private readonly int _axisCount = ServoProject.SpConfig.AxisCount;
+        private readonly SavedConnection _saved = new SavedConnection();
         private readonly StandInDrive _drive;
 
         public AlarmTests()
@@ -31,13 +28,7 @@ namespace Tests
         public void Dispose()
         {
             AlarmForm.Instance.Close();
-            ServoProject.SerialPortState = false;
-            SerialComm.Dispose();
-            _drive.Dispose();
-            ServoProject.BackgroundProject = _project;
-            ServoProject.ServoAxisType = _axisType;
-            ServoProject.SpConfig.PortName = _portName;
-            ServoProject.SpConfig.AxisCount = _axisCount;
+            _saved.Restore(_drive);
         }
 
         [Fact]

@@ -78,16 +78,35 @@ namespace Tests
         }
     }
 
+    /// <summary>The program's connection settings, saved when a test starts and put back, offline, when it ends.</summary>
+    internal sealed class SavedConnection
+    {
+        private readonly Project _project = ServoProject.BackgroundProject;
+        private readonly AxisType _axisType = ServoProject.ServoAxisType;
+        private readonly string _portName = ServoProject.SpConfig.PortName;
+        private readonly int _axisCount = ServoProject.SpConfig.AxisCount;
+
+        public void Restore(StandInDrive drive)
+        {
+            ServoProject.SerialPortState = false;
+            // The port closes while the drive's end is still there.
+            SerialComm.Dispose();
+            if (drive != null)
+                drive.Dispose();
+            ServoProject.BackgroundProject = _project;
+            ServoProject.ServoAxisType = _axisType;
+            ServoProject.SpConfig.PortName = _portName;
+            ServoProject.SpConfig.AxisCount = _axisCount;
+        }
+    }
+
     /// <summary>
     /// The program's connect (as the ServoCommunication dialog and MainForm.tsbtnComm_Click do it) and
     /// its status polling (as MainForm.ReadServoStatus does it) against the stand-in drive.
     /// </summary>
     public class DriveTests : IDisposable
     {
-        private readonly Project _project = ServoProject.BackgroundProject;
-        private readonly AxisType _axisType = ServoProject.ServoAxisType;
-        private readonly string _portName = ServoProject.SpConfig.PortName;
-        private readonly int _axisCount = ServoProject.SpConfig.AxisCount;
+        private readonly SavedConnection _saved = new SavedConnection();
         private StandInDrive _drive;
 
         public DriveTests()
@@ -99,15 +118,7 @@ namespace Tests
 
         public void Dispose()
         {
-            ServoProject.SerialPortState = false;
-            // The port closes while the drive's end is still there.
-            SerialComm.Dispose();
-            if (_drive != null)
-                _drive.Dispose();
-            ServoProject.BackgroundProject = _project;
-            ServoProject.ServoAxisType = _axisType;
-            ServoProject.SpConfig.PortName = _portName;
-            ServoProject.SpConfig.AxisCount = _axisCount;
+            _saved.Restore(_drive);
         }
 
         [Fact]

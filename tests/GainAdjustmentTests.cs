@@ -23,10 +23,7 @@ namespace Tests
     /// </summary>
     public class GainAdjustmentTests : IDisposable
     {
-        private readonly Project _project = ServoProject.BackgroundProject;
-        private readonly AxisType _axisType = ServoProject.ServoAxisType;
-        private readonly string _portName = ServoProject.SpConfig.PortName;
-        private readonly int _axisCount = ServoProject.SpConfig.AxisCount;
+        private readonly SavedConnection _saved = new SavedConnection();
         private readonly MainForm _main = ProgramStart.ShowMainForm();
         private StandInDrive _drive;
         private Form _form;
@@ -36,14 +33,7 @@ namespace Tests
             if (_form != null)
                 _form.Dispose();
             ServoProject.InitServoState();
-            ServoProject.SerialPortState = false;
-            SerialComm.Dispose();
-            if (_drive != null)
-                _drive.Dispose();
-            ServoProject.BackgroundProject = _project;
-            ServoProject.ServoAxisType = _axisType;
-            ServoProject.SpConfig.PortName = _portName;
-            ServoProject.SpConfig.AxisCount = _axisCount;
+            _saved.Restore(_drive);
         }
 
         [Fact]

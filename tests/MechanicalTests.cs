@@ -21,10 +21,7 @@ namespace Tests
     /// </summary>
     public class MechanicalTests : IDisposable
     {
-        private readonly Project _project = ServoProject.BackgroundProject;
-        private readonly Servo.AxisType _axisType = ServoProject.ServoAxisType;
-        private readonly string _portName = ServoProject.SpConfig.PortName;
-        private readonly int _axisCount = ServoProject.SpConfig.AxisCount;
+        private readonly SavedConnection _saved = new SavedConnection();
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "mech-test-" + Guid.NewGuid().ToString("N"));
         private StandInDrive _drive;
 
@@ -37,14 +34,7 @@ namespace Tests
         public void Dispose()
         {
             MechanicalPropertyForm.Instance.Close();
-            ServoProject.SerialPortState = false;
-            SerialComm.Dispose();
-            if (_drive != null)
-                _drive.Dispose();
-            ServoProject.BackgroundProject = _project;
-            ServoProject.ServoAxisType = _axisType;
-            ServoProject.SpConfig.PortName = _portName;
-            ServoProject.SpConfig.AxisCount = _axisCount;
+            _saved.Restore(_drive);
             ServoProject.ServoDatas = new ServoDatas();
             Directory.Delete(_dir, true);
         }

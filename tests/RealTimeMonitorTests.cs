@@ -22,10 +22,7 @@ namespace Tests
     /// </summary>
     public class RealTimeMonitorTests : IDisposable
     {
-        private readonly Project _project = ServoProject.BackgroundProject;
-        private readonly Servo.AxisType _axisType = ServoProject.ServoAxisType;
-        private readonly string _portName = ServoProject.SpConfig.PortName;
-        private readonly int _axisCount = ServoProject.SpConfig.AxisCount;
+        private readonly SavedConnection _saved = new SavedConnection();
         private readonly string _title;
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "rtmonitor-test-" + Guid.NewGuid().ToString("N"));
         private readonly StandInDrive _drive;
@@ -42,13 +39,7 @@ namespace Tests
         public void Dispose()
         {
             RealTimeMonitor.Instance.Close();
-            ServoProject.SerialPortState = false;
-            SerialComm.Dispose();
-            _drive.Dispose();
-            ServoProject.BackgroundProject = _project;
-            ServoProject.ServoAxisType = _axisType;
-            ServoProject.SpConfig.PortName = _portName;
-            ServoProject.SpConfig.AxisCount = _axisCount;
+            _saved.Restore(_drive);
             ServoProject.ServoDatas = new ServoDatas();
             // Saving and opening show the file's path in the title.
             MainForm.Instance.Text = _title;

@@ -21,10 +21,7 @@ namespace Tests
     /// </summary>
     public class TestRunTests : IDisposable
     {
-        private readonly Project _project = ServoProject.BackgroundProject;
-        private readonly AxisType _axisType = ServoProject.ServoAxisType;
-        private readonly string _portName = ServoProject.SpConfig.PortName;
-        private readonly int _axisCount = ServoProject.SpConfig.AxisCount;
+        private readonly SavedConnection _saved = new SavedConnection();
         private readonly MainForm _main;
         private readonly StandInDrive _drive;
         private readonly TestRunForm _form;
@@ -58,13 +55,7 @@ namespace Tests
         {
             _form.Dispose();
             ServoProject.InitServoState();
-            ServoProject.SerialPortState = false;
-            SerialComm.Dispose();
-            _drive.Dispose();
-            ServoProject.BackgroundProject = _project;
-            ServoProject.ServoAxisType = _axisType;
-            ServoProject.SpConfig.PortName = _portName;
-            ServoProject.SpConfig.AxisCount = _axisCount;
+            _saved.Restore(_drive);
         }
 
         [Fact]
