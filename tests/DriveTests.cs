@@ -6,6 +6,7 @@ using System.Threading;
 using Servo;
 using Servo.Communication;
 using Servo.ServoAndMotorInfo;
+using ServoGainAdjustment;
 using Utility.ServoDataStructure;
 using Xunit;
 
@@ -215,6 +216,32 @@ namespace Tests
             project.InitServoParameter(info.Servoseries, info.SerialNo, info.Servotype, info.Firmversion);
             project.SData.Init(info);
             ServoProject.SerialPortState = true;
+        }
+
+        /// <summary>
+        /// Connect, then the reads of MainForm.tsbtnComm_Click: P and U groups, the tuning values of
+        /// firmware before 365C, the PDO configuration, the project's values.
+        /// </summary>
+        internal static void ConnectAndRead(string port)
+        {
+            Connect(port);
+            var project = ServoProject.BackgroundProject;
+            var axes = ServoProject.GetAxisCount();
+            project.PgroupInfo = ServoInformation.GroupData(axes, "P");
+            project.UgroupInfo = ServoInformation.GroupData(axes, "U");
+            if (!ServoInformation.VersionAfter365C())
+                TurningData.ReadParaTune(axes, n => { });
+            project.CanOpenConfigInfo = ServoInformation.GetPdoConfig(axes);
+            project.SData.Ver = (int)ServoProject.ServoAxisType;
+            ServoInformation.ServoDataProcessing(project);
+        }
+
+        /// <summary>A register of axis 0 as the drive holds it.</summary>
+        internal static int Word(ushort address)
+        {
+            var word = new short[1];
+            SerialComm.ReadWords(0, address, word);
+            return (ushort)word[0];
         }
 
         /// <summary>One pass of the status poll for an axis: the ID check, then the status words.</summary>

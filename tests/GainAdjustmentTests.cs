@@ -14,6 +14,7 @@ using ServoGainAdjustment.AutomaticTuning;
 using ServoGainAdjustment.QuickAdjusting;
 using Utility.ServoDataStructure;
 using Xunit;
+using static Tests.Dialogs;
 
 namespace Tests
 {
@@ -46,13 +47,13 @@ namespace Tests
             Tune();
 
             // The drive set the gains of level 20; the project (and so the parameter view) holds them.
-            Assert.Equal(86, Word(0x020A));
+            Assert.Equal(86, DriveTests.Word(0x020A));
             Assert.Equal(86, ServoProject.BackgroundProject.CurrentFormData[0].Find(p => p.SerialNumber == "P2-10").Value);
             Assert.Equal(20, ServoProject.BackgroundProject.PgroupInfo[0].Find(p => p.SerialNumber == "P2-70").Value);
             Assert.Contains(Control<ListView>("lvParams").Items.Cast<ListViewItem>(), i => i.Text == "P2-10" && i.SubItems[2].Text == "86");
             Assert.Equal(100, Control<ProgressBar>("progressBar1").Value);
             // The servo went off again.
-            Assert.Equal(0, Word(AutoTune.DriveAllow));
+            Assert.Equal(0, DriveTests.Word(AutoTune.DriveAllow));
         }
 
         [Fact]
@@ -61,14 +62,14 @@ namespace Tests
             Connect("DS5L1-20P7-PTA");
             Show(AutotuneForm.Instance);
             Control<Button>("btnStart").PerformClick();
-            Assert.Equal(1, Word(AutoTune.Command));
+            Assert.Equal(1, DriveTests.Word(AutoTune.Command));
 
             Control<Button>("btnStop").PerformClick();
 
-            Assert.Equal(0, Word(AutoTune.Command));
-            Assert.Equal(0, Word(AutoTune.DriveAllow));
+            Assert.Equal(0, DriveTests.Word(AutoTune.Command));
+            Assert.Equal(0, DriveTests.Word(AutoTune.DriveAllow));
             Assert.Equal(0, ServoProject.ServoStatusWord(0) & AutoTune.Busy);
-            Assert.Equal(40, Word(0x020A));
+            Assert.Equal(40, DriveTests.Word(0x020A));
             Assert.True(Control<Button>("btnStart").Enabled);
         }
 
@@ -90,7 +91,7 @@ namespace Tests
             Thread.Sleep(300);
             Assert.Equal(Lang.Tr("处于报警或POT/NOT状态，无法开始整定"), Text(WithDialogs(Control<Button>("btnStart").PerformClick).Single()));
 
-            Assert.Equal(0, Word(AutoTune.Command));
+            Assert.Equal(0, DriveTests.Word(AutoTune.Command));
             Assert.True(Control<Button>("btnStart").Enabled);
         }
 
@@ -111,7 +112,7 @@ namespace Tests
             Assert.Equal(250, TurningData.Values[0][0]);
             short[] gains = TurningData.Gains(0, 5);
             Assert.Equal(new[] { 16, 16 }, gains.Select(g => (int)g));
-            Assert.Equal(16, Word(0x020A));
+            Assert.Equal(16, DriveTests.Word(0x020A));
             Assert.Equal(16, ServoProject.BackgroundProject.CurrentFormData[0].Find(p => p.SerialNumber == "P2-12").Value);
             Assert.Contains("250", Control<Label>("lblState").Text);
         }
@@ -127,31 +128,20 @@ namespace Tests
             Assert.False(ParameterForm.Instance.Enabled);
 
             Edit("P2-10", "55");
-            Assert.Equal(55, Word(0x020A));
+            Assert.Equal(55, DriveTests.Word(0x020A));
             // A value out of the parameter's range (1-2000) is refused and never written.
             Assert.Equal(Lang.Tr("设置值超出范围！！！"), Text(WithDialogs(() => Edit("P2-10", "5000")).Single()));
-            Assert.Equal(55, Word(0x020A));
+            Assert.Equal(55, DriveTests.Word(0x020A));
             Assert.Equal(55, ServoProject.BackgroundProject.CurrentFormData[0].Find(p => p.SerialNumber == "P2-10").Value);
             _form.Close();
             Assert.True(ParameterForm.Instance.Enabled);
         }
 
-        /// <summary>
-        /// The stand-in drive (model and options), the connect, the reads of MainForm.tsbtnComm_Click:
-        /// P and U groups, the tuning values of firmware before 365C, the project's values.
-        /// </summary>
+        /// <summary>The stand-in drive (model and options), connected and read.</summary>
         private void Connect(string model)
         {
             _drive = new StandInDrive(model);
-            DriveTests.Connect(_drive.Port);
-            var project = ServoProject.BackgroundProject;
-            var axes = ServoProject.GetAxisCount();
-            project.PgroupInfo = ServoInformation.GroupData(axes, "P");
-            project.UgroupInfo = ServoInformation.GroupData(axes, "U");
-            if (!ServoInformation.VersionAfter365C())
-                TurningData.ReadParaTune(axes, n => { });
-            project.CanOpenConfigInfo = ServoInformation.GetPdoConfig(axes);
-            ServoInformation.ServoDataProcessing(project);
+            DriveTests.ConnectAndRead(_drive.Port);
         }
 
         private Form Show(Form form)
@@ -186,42 +176,9 @@ namespace Tests
             grid.EndEdit();
         }
 
-        private static int Word(ushort address)
-        {
-            var word = new short[1];
-            SerialComm.ReadWords(0, address, word);
-            return (ushort)word[0];
-        }
-
         private T Control<T>(string name) where T : Control
         {
             return (T)_form.Controls.Find(name, true)[0];
-        }
-
-        /// <summary>Runs the action; every message box it opens is recorded and closed.</summary>
-        private static List<Form> WithDialogs(System.Action action)
-        {
-            var dialogs = new List<Form>();
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && !dialogs.Contains(f)).ToList())
-                {
-                    dialogs.Add(f);
-                    f.Close();
-                }
-            };
-            timer.Start();
-            action();
-            timer.Stop();
-            return dialogs;
-        }
-
-        /// <summary>The message of Mono's message box form.</summary>
-        private static string Text(Form messageBox)
-        {
-            return (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
         }
     }
 }

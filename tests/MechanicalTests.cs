@@ -106,7 +106,7 @@ namespace Tests
         private MechanicalPropertyForm Measure()
         {
             _drive = new StandInDrive("DS5L1-20P7-PTA");
-            Connect(_drive.Port);
+            DriveTests.ConnectAndRead(_drive.Port);
             Invoke(MainForm.Instance, "tsbtnMech_Click", null, EventArgs.Empty);
             var form = MechanicalPropertyForm.Instance;
             Field<NumericUpDown>(form, "nudStartFreq").Value = 10;
@@ -145,19 +145,6 @@ namespace Tests
         {
             Invoke(MainForm.Instance, "OpenFile", path);
             Application.DoEvents();
-        }
-
-        /// <summary>
-        /// DriveTests.Connect, then MainForm's reads of the P and U groups and ServoDataProcessing.
-        /// </summary>
-        private static void Connect(string port)
-        {
-            DriveTests.Connect(port);
-            var project = ServoProject.BackgroundProject;
-            project.PgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "P");
-            project.UgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "U");
-            project.SData.Ver = (int)ServoProject.ServoAxisType;
-            ServoInformation.ServoDataProcessing(project);
         }
 
         private static T Field<T>(object o, string name)

@@ -33,7 +33,7 @@ namespace Tests
             Directory.CreateDirectory(_dir);
             _drive = new StandInDrive("DS5L1-20P7-PTA");
             _drive.Send("set 0x1005 311");
-            Connect(_drive.Port);
+            DriveTests.Connect(_drive.Port);
         }
 
         public void Dispose()
@@ -199,30 +199,6 @@ namespace Tests
             }
             Application.DoEvents();
             return texts.ToArray();
-        }
-
-        /// <summary>
-        /// ServoCommunication's Connect, then MainForm's reads of the identity and the parameters,
-        /// ending online.
-        /// </summary>
-        private static void Connect(string port)
-        {
-            var config = ServoProject.SpConfig;
-            config.PortName = port;
-            config.AxisCount = 1;
-            ServoProject.ServoAxisType = config.GetAxisType();
-            config.InitSerialPort(ServoProject.SerialPort, 200);
-            SerialComm.Init(ServoProject.SerialPort);
-            ServoInformation.ReadDeviceInfo(ServoProject.GetAxisCount()[0]);
-            var info = ServoInformation.SerMotInfo;
-            ServoInformation.ReadMotorInfo(ServoProject.GetAxisCount(), (short)info.Servoseries, (short)info.SerialNo);
-            ServoProject.InitServoId();
-            ServoProject.InitServoState();
-            var project = new Project();
-            ServoProject.BackgroundProject = project;
-            project.InitServoParameter(info.Servoseries, info.SerialNo, info.Servotype, info.Firmversion);
-            project.SData.Init(info);
-            ServoProject.SerialPortState = true;
         }
 
         private static T Field<T>(object o, string name)

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Servo;
@@ -41,6 +43,36 @@ namespace Tests
             if (!form.Visible) form.Show();
             Application.DoEvents();
             return form;
+        }
+    }
+
+    /// <summary>Message boxes a test's action opens.</summary>
+    internal static class Dialogs
+    {
+        /// <summary>Runs the action; every message box it opens is recorded and closed.</summary>
+        public static List<Form> WithDialogs(Action action)
+        {
+            var dialogs = new List<Form>();
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && !dialogs.Contains(f)).ToList())
+                {
+                    dialogs.Add(f);
+                    f.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return dialogs;
+        }
+
+        /// <summary>The message of Mono's message box form.</summary>
+        public static string Text(Form messageBox)
+        {
+            return (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
         }
     }
 

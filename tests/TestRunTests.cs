@@ -12,6 +12,7 @@ using Servo.ServoPara;
 using ServoTestRun;
 using Utility.ServoDataStructure;
 using Xunit;
+using static Tests.Dialogs;
 
 namespace Tests
 {
@@ -32,7 +33,7 @@ namespace Tests
             _drive = new StandInDrive("DS5L1-20P7-PTA");
             try
             {
-                DriveTests.Connect(_drive.Port);
+                DriveTests.ConnectAndRead(_drive.Port);
             }
             catch
             {
@@ -40,12 +41,6 @@ namespace Tests
                 _drive.Dispose();
                 throw;
             }
-            // The parameters as MainForm's connect reads them into the project.
-            var project = ServoProject.BackgroundProject;
-            project.PgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "P");
-            project.UgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "U");
-            project.CanOpenConfigInfo = ServoInformation.GetPdoConfig(ServoProject.GetAxisCount());
-            ServoInformation.ServoDataProcessing(project);
             _form = TestRunForm.Instance;
             _form.Show();
             Application.DoEvents();
@@ -64,7 +59,7 @@ namespace Tests
             Control<NumericUpDown>("nudJogSpeed").Value = 300;
             Control<CheckBox>("chkServoOn").Checked = true;
             Assert.True(ServoProject.ServoEnable[0]);
-            Assert.Equal(1, Word(TestRunForm.DriveAllow));
+            Assert.Equal(1, DriveTests.Word(TestRunForm.DriveAllow));
 
             long start = Position();
             double seconds;
@@ -73,7 +68,7 @@ namespace Tests
             Thread.Sleep(300);
             Assert.Equal(forward, Position());
             // 300 r/min on the motor's 2^U3-07 pulses per turn.
-            double expected = 300 / 60.0 * seconds * Math.Pow(2, Word(ServoProject.BackgroundProject.AllParas.FindParam("U3-07").ModbusAddress));
+            double expected = 300 / 60.0 * seconds * Math.Pow(2, DriveTests.Word(ServoProject.BackgroundProject.AllParas.FindParam("U3-07").ModbusAddress));
             Assert.InRange(forward - start, expected * 0.8, expected * 1.2);
 
             Assert.Equal(-300, Hold("btnReverse", out seconds));
@@ -102,8 +97,8 @@ namespace Tests
             _form.Close();
 
             Assert.False(ServoProject.ServoEnable[0]);
-            Assert.Equal(0, Word(TestRunForm.DriveAllow));
-            Assert.Equal(TestRunForm.Stop, Word(TestRunForm.StopCommand));
+            Assert.Equal(0, DriveTests.Word(TestRunForm.DriveAllow));
+            Assert.Equal(TestRunForm.Stop, DriveTests.Word(TestRunForm.StopCommand));
             Assert.Equal(0, ServoComm.Read(0, new ServoParaVal(TestRunForm.MotorSpeed)).Value);
         }
 
@@ -136,42 +131,9 @@ namespace Tests
             return words.Select((w, i) => (long)(ushort)w << 16 * i).Sum();
         }
 
-        private static int Word(ushort address)
-        {
-            var word = new short[1];
-            SerialComm.ReadWords(0, address, word);
-            return (ushort)word[0];
-        }
-
         private T Control<T>(string name) where T : Control
         {
             return (T)_form.Controls.Find(name, true)[0];
-        }
-
-        /// <summary>Runs the action; every message box it opens is recorded and closed.</summary>
-        private static List<Form> WithDialogs(System.Action action)
-        {
-            var dialogs = new List<Form>();
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && !dialogs.Contains(f)).ToList())
-                {
-                    dialogs.Add(f);
-                    f.Close();
-                }
-            };
-            timer.Start();
-            action();
-            timer.Stop();
-            return dialogs;
-        }
-
-        /// <summary>The message of Mono's message box form.</summary>
-        private static string Text(Form messageBox)
-        {
-            return (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
         }
     }
 }

@@ -94,7 +94,7 @@ namespace Tests
         {
             _drive = new StandInDrive("DS5L1-20P7-PTA");
             _drive.Send("set 0x1005 311");
-            Connect(_drive.Port);
+            DriveTests.ConnectAndRead(_drive.Port);
             Invoke(MainForm.Instance, "tsmiCurve_Click", null, EventArgs.Empty);
             var form = CurveCollection.Instance;
             var channels = Field<ComboBox[]>(form, "_cboReg");
@@ -137,19 +137,6 @@ namespace Tests
         {
             Invoke(MainForm.Instance, "OpenFile", path);
             Application.DoEvents();
-        }
-
-        /// <summary>
-        /// DriveTests.Connect, then MainForm's reads of the P and U groups and ServoDataProcessing.
-        /// </summary>
-        private static void Connect(string port)
-        {
-            DriveTests.Connect(port);
-            var project = ServoProject.BackgroundProject;
-            project.PgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "P");
-            project.UgroupInfo = ServoInformation.GroupData(ServoProject.GetAxisCount(), "U");
-            project.SData.Ver = (int)ServoProject.ServoAxisType;
-            ServoInformation.ServoDataProcessing(project);
         }
 
         private static T Field<T>(object o, string name)
