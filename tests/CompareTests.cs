@@ -93,14 +93,6 @@ namespace Tests
             return path;
         }
 
-        private static new T Field<T>(object owner, string name)
-        {
-            var t = owner.GetType();
-            while (t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
-                t = t.BaseType;
-            return (T)t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
         /// <summary>Toolbar Compare with the file picked.</summary>
         private List<string> Show(string path)
         {
@@ -115,46 +107,24 @@ namespace Tests
         private List<string> Answer(System.Action action, Action<Form> review, string path = null)
         {
             var texts = new List<string>();
-            var seen = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
+            Dialogs.Answer(action, f =>
             {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                if (f is VersionAttribute)
                 {
-                    seen.Add(f);
-                    f.BeginInvoke((System.Action)(() =>
-                    {
-                        if (f is VersionAttribute)
-                        {
-                            review(f);
-                            Click(f, "btnOK");
-                        }
-                        else if (f.GetType().Name == "DialogForm")
-                        {
-                            var dialog = Field<FileDialog>(f, "owner");
-                            Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                            Field<Button>(dialog, "openSaveButton").PerformClick();
-                        }
-                        else if (f.GetType().Name == "MessageBoxForm")
-                        {
-                            var text = Field<string>(f, "msgbox_text");
-                            texts.Add(text);
-                            var buttons = Field<Button[]>(f, "buttons");
-                            buttons[text == Lang.Tr("是否保存转换版本后的文件工程？") ? 1 : 0].PerformClick();
-                        }
-                    }));
+                    review(f);
+                    Click(f, "btnOK");
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-            }
-            Application.DoEvents();
+                else if (Dialogs.IsFileDialog(f))
+                {
+                    Dialogs.PickFile(f, path);
+                }
+                else if (Dialogs.IsMessageBox(f))
+                {
+                    var text = Dialogs.Text(f);
+                    texts.Add(text);
+                    Dialogs.Press(f, text == Lang.Tr("是否保存转换版本后的文件工程？") ? 1 : 0);
+                }
+            });
             return texts;
         }
     }

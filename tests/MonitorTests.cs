@@ -119,30 +119,7 @@ namespace Tests
         /// </summary>
         private static string[] Menu(string handler)
         {
-            var main = MainForm.Instance;
-            var seen = Application.OpenForms.Cast<Form>().ToList();
-            var texts = new System.Collections.Generic.List<string>();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !seen.Contains(f)).ToList())
-                {
-                    seen.Add(f);
-                    texts.Add(Field<string>(f, "msgbox_text"));
-                    f.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                Invoke(main, handler, null, EventArgs.Empty);
-            }
-            finally
-            {
-                timer.Stop();
-            }
-            Application.DoEvents();
-            return texts.ToArray();
+            return Dialogs.Messages(() => Invoke(MainForm.Instance, handler, null, EventArgs.Empty)).ToArray();
         }
 
         /// <summary>

@@ -77,28 +77,6 @@ namespace Tests
             return motion;
         }
 
-        /// <summary>
-        /// Runs the action; every dialog it opens is recorded and closed.
-        /// </summary>
-        private static List<Form> WithDialogs(Form owner, Action action)
-        {
-            var dialogs = new List<Form>();
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != owner && !before.Contains(f)).ToList())
-                {
-                    dialogs.Add(f);
-                    f.Close();
-                }
-            };
-            timer.Start();
-            action();
-            timer.Stop();
-            return dialogs;
-        }
-
         private static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
@@ -128,7 +106,7 @@ namespace Tests
             control.InitForm(Levels);
             var grid = Find<DataGridView>(control, "dgvMotorInfo");
 
-            var dialogs = WithDialogs(form, () => Find<Button>(control, "btnDetermination").PerformClick());
+            var dialogs = Dialogs.WithDialogs(() => Find<Button>(control, "btnDetermination").PerformClick());
 
             Assert.Empty(dialogs);
             // Default filters: no brake, no Z phase; all five such motors carry this load.
@@ -147,7 +125,7 @@ namespace Tests
 
             // A double-click opens the detail window of that row.
             var onDoubleClick = typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance);
-            dialogs = WithDialogs(form, () => onDoubleClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 1) }));
+            dialogs = Dialogs.WithDialogs(() => onDoubleClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 1) }));
             var detail = Assert.IsType<SdMotorInfoForm>(Assert.Single(dialogs));
             Assert.Equal("MP3-57-126", Find<DataGridView>(detail, "dgvInfo")[1, 0].Value);
             form.Close();
@@ -164,11 +142,11 @@ namespace Tests
 
             MotorProject.CurProject = new MotorProject { MotionInfos = { Speed(0.2, 600) } };
             MotorProject.CurProject.PartInfos.Add(Part("Motor"));
-            Assert.Single(WithDialogs(form, button.PerformClick));
+            Assert.Single(Dialogs.WithDialogs(button.PerformClick));
             Assert.Contains("当前没有连结机构，无法进行判定", Shown);
 
             BallScrewProject();
-            Assert.Single(WithDialogs(form, button.PerformClick));
+            Assert.Single(Dialogs.WithDialogs(button.PerformClick));
             Assert.Contains("运动模型无法输入", Shown);
             Assert.Equal(0, Find<DataGridView>(control, "dgvMotorInfo").RowCount);
             form.Close();

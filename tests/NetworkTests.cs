@@ -251,39 +251,22 @@ namespace Tests
         private static List<string> Answer(Action action, Action<Form> answer, string path = null)
         {
             List<string> texts = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
+            Dialogs.Answer(action, f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
+                if (Dialogs.IsMessageBox(f))
                 {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        texts.Add(Field<string>(f, "msgbox_text"));
-                        Field<Button[]>(f, "buttons")[0].PerformClick();
-                    }
-                    else if (f.GetType().Name == "DialogForm")
-                    {
-                        FileDialog dialog = Field<FileDialog>(f, "owner");
-                        Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                        Field<Button>(dialog, "openSaveButton").PerformClick();
-                    }
-                    else if (answer != null)
-                    {
-                        answer(f);
-                    }
+                    texts.Add(Dialogs.Text(f));
+                    Dialogs.Press(f, 0);
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-            }
-            Application.DoEvents();
+                else if (Dialogs.IsFileDialog(f))
+                {
+                    Dialogs.PickFile(f, path);
+                }
+                else if (answer != null)
+                {
+                    answer(f);
+                }
+            });
             return texts;
         }
 

@@ -222,47 +222,23 @@ namespace Tests
         private static List<string> Answer(Action action, string series = null, string path = null, bool yes = false)
         {
             var texts = new List<string>();
-            var seen = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
+            Dialogs.Answer(action, f =>
             {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                if (f is ServoSeriesForm)
                 {
-                    seen.Add(f);
-                    // Mono holds back ticks while one runs: answer outside the tick.
-                    f.BeginInvoke((Action)(() =>
-                    {
-                        if (f is ServoSeriesForm)
-                        {
-                            Field<ListBox>(f, "listBox1").SelectedItem = series;
-                            Field<Button>(f, "btnOK").PerformClick();
-                        }
-                        else if (f.GetType().Name == "DialogForm")
-                        {
-                            var dialog = Field<FileDialog>(f, "owner");
-                            Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                            Field<Button>(dialog, "openSaveButton").PerformClick();
-                        }
-                        else
-                        {
-                            // Mono's message box keeps its text in a private field.
-                            texts.Add(f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                                .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f)).First(s => !string.IsNullOrEmpty(s)));
-                            f.DialogResult = yes ? DialogResult.OK : DialogResult.Cancel;
-                        }
-                    }));
+                    Field<ListBox>(f, "listBox1").SelectedItem = series;
+                    Field<Button>(f, "btnOK").PerformClick();
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-                Application.DoEvents();
-            }
-            finally
-            {
-                timer.Stop();
-            }
+                else if (Dialogs.IsFileDialog(f))
+                {
+                    Dialogs.PickFile(f, path);
+                }
+                else
+                {
+                    texts.Add(Dialogs.Text(f));
+                    f.DialogResult = yes ? DialogResult.OK : DialogResult.Cancel;
+                }
+            });
             return texts;
         }
 

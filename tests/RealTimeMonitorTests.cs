@@ -124,7 +124,7 @@ namespace Tests
 
         private static RealTimeMonitor Open()
         {
-            Assert.Empty(Dialogs(() => Invoke(MainForm.Instance, "tsmiRealTime_Click", null, EventArgs.Empty)));
+            Assert.Empty(Dialogs.Messages(() => Invoke(MainForm.Instance, "tsmiRealTime_Click", null, EventArgs.Empty)));
             var form = RealTimeMonitor.Instance;
             Assert.True(form.Visible);
             return form;
@@ -141,7 +141,7 @@ namespace Tests
                 list.SetItemChecked(list.Items.Cast<string>().ToList().FindIndex(s => s.StartsWith(serial + " ")), true);
             }
             Field<NumericUpDown>(form, "nudInterval").Value = interval;
-            return Dialogs(() => Field<Button>(form, "btnStart").PerformClick());
+            return Dialogs.Messages(() => Field<Button>(form, "btnStart").PerformClick()).ToArray();
         }
 
         private static void Stop(RealTimeMonitor form)
@@ -169,36 +169,6 @@ namespace Tests
                 Application.DoEvents();
             }
             Assert.True(condition());
-        }
-
-        /// <summary>
-        /// Runs the action; returns the texts of the message boxes it shows, closed.
-        /// </summary>
-        private static string[] Dialogs(Action action)
-        {
-            var seen = Application.OpenForms.Cast<Form>().ToList();
-            var texts = new List<string>();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !seen.Contains(f)).ToList())
-                {
-                    seen.Add(f);
-                    texts.Add(Field<string>(f, "msgbox_text"));
-                    f.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-            }
-            Application.DoEvents();
-            return texts.ToArray();
         }
 
         private static T Field<T>(object o, string name)

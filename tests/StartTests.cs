@@ -24,8 +24,6 @@ namespace Tests
             lock (typeof(ProgramStart))
             {
                 if (_started) return;
-                // Mono's file dialog opens on the desktop folder and will not close while it is missing.
-                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
                 Lang.Nation = ServoConfig.ReadString("General", "language", "", ServoProject.SoftSetupIniPath).StartsWith("zh", StringComparison.Ordinal) ? "zh-CHS" : "en";
                 ServoProject.Init();
                 ServoGainAdjustmentConfig.Init();
@@ -46,33 +44,91 @@ namespace Tests
         }
     }
 
-    /// <summary>Message boxes a test's action opens.</summary>
+    /// <summary>The windows a test's action opens, answered as a user would.</summary>
     internal static class Dialogs
     {
-        /// <summary>Runs the action; every message box it opens is recorded and closed.</summary>
-        public static List<Form> WithDialogs(Action action)
+        /// <summary>
+        /// Runs the action and hands each window it shows to answer, outside the timer's tick: Mono
+        /// holds back ticks while one runs, and an answer may open the next dialog.
+        /// </summary>
+        public static void Answer(Action action, Action<Form> answer)
         {
-            var dialogs = new List<Form>();
-            var before = Application.OpenForms.Cast<Form>().ToList();
+            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             var timer = new Timer { Interval = 100 };
             timer.Tick += (o, e) =>
             {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f) && !dialogs.Contains(f)).ToList())
-                {
-                    dialogs.Add(f);
-                    f.Close();
-                }
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
+                    f.BeginInvoke((Action)(() => answer(f)));
             };
             timer.Start();
-            action();
-            timer.Dispose();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            Application.DoEvents();
+        }
+
+        /// <summary>Runs the action; every window it shows is recorded and closed.</summary>
+        public static List<Form> WithDialogs(Action action)
+        {
+            var dialogs = new List<Form>();
+            Answer(action, f =>
+            {
+                dialogs.Add(f);
+                f.Close();
+            });
             return dialogs;
+        }
+
+        /// <summary>Runs the action; returns the texts of the message boxes it shows, closed.</summary>
+        public static List<string> Messages(Action action)
+        {
+            var texts = new List<string>();
+            Answer(action, f =>
+            {
+                if (!IsMessageBox(f)) return;
+                texts.Add(Text(f));
+                f.Close();
+            });
+            return texts;
+        }
+
+        public static bool IsMessageBox(Form f)
+        {
+            return f.GetType().Name == "MessageBoxForm";
         }
 
         /// <summary>The message of Mono's message box form.</summary>
         public static string Text(Form messageBox)
         {
             return (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
+        }
+
+        /// <summary>Presses the message box's button of that index (0: OK or Yes).</summary>
+        public static void Press(Form messageBox, int button)
+        {
+            ((Button[])messageBox.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox))[button].PerformClick();
+        }
+
+        /// <summary>Whether the form is the window of Mono's open or save file dialog.</summary>
+        public static bool IsFileDialog(Form f)
+        {
+            return f.GetType().Name == "DialogForm";
+        }
+
+        /// <summary>Types path into the window of Mono's file dialog and presses Open or Save.</summary>
+        public static void PickFile(Form dialogForm, string path)
+        {
+            // The dialog opens on the desktop folder and will not close while that folder is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+            var dialog = (FileDialog)dialogForm.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogForm);
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
         }
     }
 

@@ -26,27 +26,7 @@ namespace Tests
         {
             var main = ProgramStart.ShowMainForm();
             var item = Items(Find<MenuStrip>(main, "menuStrip1").Items).First(i => i.Name == itemName);
-            var seen = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
-                {
-                    seen.Add(f);
-                    // Mono holds back ticks while one runs, so a dialog opened by handle must be
-                    // opened outside the tick.
-                    main.BeginInvoke((Action)(() => handle(f)));
-                }
-            };
-            timer.Start();
-            try
-            {
-                item.PerformClick();
-            }
-            finally
-            {
-                timer.Stop();
-            }
+            Dialogs.Answer(item.PerformClick, handle);
         }
 
         private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
@@ -179,28 +159,20 @@ namespace Tests
             var handler = (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler),
                 typeof(MainForm).Assembly.GetType("Servo.Program").GetMethod("Application_ThreadException", BindingFlags.Static | BindingFlags.NonPublic));
             var shown = new List<string>();
-            var seen = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
+            // As Program.Main routes errors of the UI thread.
+            Application.ThreadException += handler;
+            try
             {
-                foreach (var f in Application.OpenForms.OfType<SystemExceptionForm>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                Dialogs.Answer(() => Application.OnThreadException(new InvalidOperationException("gear table missing")), f =>
                 {
-                    seen.Add(f);
+                    if (!(f is SystemExceptionForm)) return;
                     shown.Add(Find<Label>(f, "lblErrMsg").Text);
                     shown.Add(Find<TextBox>(f, "txtErrInfo").Text);
                     f.Close();
-                }
-            };
-            // As Program.Main routes errors of the UI thread.
-            Application.ThreadException += handler;
-            timer.Start();
-            try
-            {
-                Application.OnThreadException(new InvalidOperationException("gear table missing"));
+                });
             }
             finally
             {
-                timer.Stop();
                 Application.ThreadException -= handler;
             }
 

@@ -102,37 +102,16 @@ namespace Tests
         protected List<string> Run(System.Action action, int[] stations = null, Action<WritePrompt> inspect = null)
         {
             var texts = new List<string>();
-            var seen = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (o, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
-                {
-                    seen.Add(f);
-                    // Mono holds back ticks while one runs: the answer, which may open the next
-                    // dialog, runs outside the tick.
-                    Main.BeginInvoke((System.Action)(() => Answer(f, texts, stations, inspect)));
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-            }
-            Application.DoEvents();
+            Dialogs.Answer(action, f => Answer(f, texts, stations, inspect));
             return texts;
         }
 
         private static void Answer(Form f, List<string> texts, int[] stations, Action<WritePrompt> inspect)
         {
-            if (f.GetType().Name == "MessageBoxForm")
+            if (Dialogs.IsMessageBox(f))
             {
-                texts.Add(Field<string>(f, "msgbox_text"));
-                Field<Button[]>(f, "buttons")[0].PerformClick();
+                texts.Add(Dialogs.Text(f));
+                Dialogs.Press(f, 0);
             }
             else if (f is AxisCheckForm)
             {
