@@ -81,14 +81,17 @@ namespace Servo.ParametersComparison
         }
 
         /// <summary>
-        /// The file's parameter set, or null when the file holds none.
+        /// The file's parameter set, or null when the file holds none or cannot be read.
         /// </summary>
         private static SaveSevroPgroupData ReadFile(string path)
         {
             object data = new SaveSevroPgroupData();
             if (path.EndsWith(".spro"))
             {
-                XMLFile.ReadZips(ref data, path, "PGroupData.xml");
+                if (!XMLFile.ReadZips(ref data, path, "PGroupData.xml"))
+                {
+                    return null;
+                }
             }
             else
             {
