@@ -25,8 +25,9 @@ namespace Servo.ParametersConfiguration.PDOConfig
             string errMsg;
             _config.Read(_slaveAdd, out errMsg);
             if (!string.IsNullOrEmpty(errMsg)) Util.ShowInfoMsg(errMsg);
-            // Init again so that the map slots get the objects of the values just read.
-            _config.Init(_slaveAdd, info);
+            // The map slots get the objects of the values just read; a value not in the table
+            // leaves the slot empty, as Init does.
+            _config.PdoList.ForEach(p => p.PdoMap.ForEach(m => m.Tag = info.PdoObjectTable.Find(o => o.Value == m.Value)));
             _config.PdoList.ForEach(p => cmbPdo.Items.Add(p.PdoName));
             cmbPdo.SelectedIndex = 0;
         }
