@@ -190,14 +190,14 @@ namespace Drive
         private byte[] Handle(byte[] f)
         {
             Trace("<-", f);
-            if (Crc(f, f.Length - 2) != (f[f.Length - 2] | f[f.Length - 1] << 8))
+            byte crcLo, crcHi;
+            DataAlgorithm.CalcCrc(f, f.Length - 2, out crcLo, out crcHi);
+            if (crcLo != f[f.Length - 2] || crcHi != f[f.Length - 1])
                 Console.Error.WriteLine("drive: CRC mismatch in request {0}", Hex(f));
             byte[] reply = f.Length == 13 && f[0] == 0x3C && f[1] == 0x3C ? Pdo(f) : Modbus(f);
             if (reply == null)
                 return null;
-            int crc = Crc(reply, reply.Length - 2);
-            reply[reply.Length - 2] = (byte)crc;
-            reply[reply.Length - 1] = (byte)(crc >> 8);
+            DataAlgorithm.CalcCrc(reply, reply.Length - 2, out reply[reply.Length - 2], out reply[reply.Length - 1]);
             Trace("->", reply);
             return reply;
         }
@@ -403,21 +403,6 @@ namespace Drive
         private static int Number(string text)
         {
             return text.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Convert.ToInt32(text.Substring(2), 16) : int.Parse(text);
-        }
-
-        /// <summary>
-        /// CRC-16/MODBUS: reflected polynomial 0xA001, start 0xFFFF; sent low byte first.
-        /// </summary>
-        private static int Crc(byte[] data, int length)
-        {
-            int crc = 0xFFFF;
-            for (int i = 0; i < length; i++)
-            {
-                crc ^= data[i];
-                for (int bit = 0; bit < 8; bit++)
-                    crc = (crc & 1) != 0 ? crc >> 1 ^ 0xA001 : crc >> 1;
-            }
-            return crc;
         }
 
         private void Trace(string direction, byte[] frame)
