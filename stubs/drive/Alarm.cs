@@ -5,7 +5,6 @@ namespace Drive
     internal static class Alarm
     {
         public const int Reset = 0x2102;            // F1-02: 1 = reset the alarm
-        private const int Current = 0x1100;         // U1-00 current alarm, U1-01 current warning
 
         /// <summary>
         /// After a write of the reset register: 1 clears U1-00 and U1-01 (the status words follow
@@ -15,7 +14,7 @@ namespace Drive
         {
             if (value != 1)
                 return;
-            s.Reg[Current] = s.Reg[Current + 1] = 0;
+            s.Reg[Drive.AlarmCode] = s.Reg[Drive.AlarmCode + 1] = 0;
             s.Reg[Reset] = 0;
         }
     }

@@ -23,29 +23,50 @@ namespace Drive
         /// The P groups (0x0000-0x0EFF) as a factory reset restores them.
         /// </summary>
         public ushort[] Defaults;
+
+        /// <summary>
+        /// The absolute position U0-57～U0-60: 64 bits, low word first.
+        /// </summary>
+        public long Position
+        {
+            get
+            {
+                long position = 0;
+                for (int i = 0; i < 4; i++)
+                    position |= (long)Reg[Drive.AbsolutePosition + i] << 16 * i;
+                return position;
+            }
+            set
+            {
+                for (int i = 0; i < 4; i++)
+                    Reg[Drive.AbsolutePosition + i] = (ushort)(value >> 16 * i);
+            }
+        }
     }
 
     internal class Drive
     {
         // Registers the program names (PROTOCOL.md §3.2).
-        private const int StationAddress = 0x070A;      // P7-10
-        private const int AbsolutePosition = 0x1039;    // U0-57～U0-60, 64 bits, low word first
-        private const int AlarmCode = 0x1100;           // U1-00 current alarm; U1-02…U1-06 the alarm records
-        private const int AlarmRecords = 0x1102;
-        private const int Series = 0x1201, Firmware = 0x1207, RunTime = 0x1209, SpecialNum = 0x1212;
-        private const int ModelValue = 0x1219, SerialType = 0x121F;
-        private const int EncoderBits = 0x1307;         // U3-07
-        private const int PGroupLengths = 0x1E01, UGroupLengths = 0x1E12;
-        private const int StatusWord = 0x1F00, IndirectResult = 0x1F09, StateWord = 0x1F0A;
-        private const int FactoryReset = 0x2001, Enable = 0x2105, MultiTurn = 0x2106, IndirectAddress = 0x2E04;
-        private const int Id = 0xF600, Id5 = 0xF50C;
+        internal const int StationAddress = 0x070A;     // P7-10
+        internal const int AbsolutePosition = 0x1039;   // U0-57～U0-60, 64 bits, low word first (Station.Position)
+        internal const int AlarmCode = 0x1100;          // U1-00 current alarm, U1-01 current warning; U1-02…U1-06 the alarm records
+        internal const int AlarmRecords = 0x1102;
+        internal const int Series = 0x1201, Firmware = 0x1207, RunTime = 0x1209, SpecialNum = 0x1212;
+        internal const int ModelValue = 0x1219, SerialType = 0x121F;
+        internal const int EncoderBits = 0x1307;        // U3-07: 2^n pulses per turn
+        internal const int PGroupLengths = 0x1E01, UGroupLengths = 0x1E12;
+        internal const int StatusWord = 0x1F00, IndirectResult = 0x1F09, StateWord = 0x1F0A;
+        internal const int FactoryReset = 0x2001, MultiTurn = 0x2106, IndirectAddress = 0x2E04;
+        internal const int Enable = 0x2105;             // F1-05: 1 enables; the test run's jog: 2 forward, 3 reverse
+        internal const int Id = 0xF600, Id5 = 0xF50C;
 
         // Other registers the program reads that the lib need not define (address, count).
         private static readonly int[,] Fixed =
         {
             { 0x0E29, 1 }, { 0x0F00, 11 }, { 0x1300, 13 }, { 0x1308, 11 }, { 0x1325, 4 }, { 0x132D, 12 },
-            { 0x1E01, 16 }, { 0x1E12, 6 }, { 0x1F00, 16 }, { 0x2001, 1 }, { 0x2100, 2 }, { 0x2105, 3 },
-            { 0x2E04, 1 }, { 0xF600, 8 }, { 0xF50C, 5 }, { Waveform.State, 1 }, { Waveform.Data, 0x4000 },
+            { PGroupLengths, 16 }, { UGroupLengths, 6 }, { StatusWord, 16 }, { FactoryReset, 1 },
+            { TestRun.DriveAllow, 2 }, { Enable, 3 }, { IndirectAddress, 1 }, { Id, 8 }, { Id5, 5 },
+            { Waveform.State, 1 }, { Waveform.Data, 0x4000 },
             { Tuning.Command, 2 }, { Tuning.Values, 61 },
             { Mechanical.Settings, 5 }, { Mechanical.Data, 6 * Mechanical.Count },
         };
@@ -262,19 +283,14 @@ namespace Drive
                     // 1 clears the turns above the encoder's single-turn bits, 3 sets the position zero.
                     if (value == 1 || value == 3)
                     {
-                        ulong position = 0;
-                        for (int i = 0; i < 4; i++)
-                            position |= (ulong)s.Reg[AbsolutePosition + i] << 16 * i;
-                        position = value == 3 ? 0 : position & (1UL << Math.Min((int)s.Reg[EncoderBits], 63)) - 1;
-                        for (int i = 0; i < 4; i++)
-                            s.Reg[AbsolutePosition + i] = (ushort)(position >> 16 * i);
+                        s.Position = value == 3 ? 0 : s.Position & (1L << Math.Min((int)s.Reg[EncoderBits], 63)) - 1;
                         s.Reg[MultiTurn] = 0;
                     }
                     break;
                 // Registers that later modules define beside their own code (alarm reset, test run,
                 // sampling, tuning): add their cases here.
                 case Alarm.Reset: Alarm.Write(s, value); break;
-                case TestRun.DriveAllow: case TestRun.JogCommand: case TestRun.StopCommand: case TestRun.JogSpeed:
+                case TestRun.DriveAllow: case Enable: case TestRun.StopCommand: case TestRun.JogSpeed:
                     TestRun.Write(s, address, value);
                     break;
                 case Waveform.Command: Waveform.Write(s, value); break;

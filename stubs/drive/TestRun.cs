@@ -10,14 +10,11 @@ namespace Drive
     internal static class TestRun
     {
         public const int DriveAllow = 0x2100;       // F1-00: 1 = servo on for the test run
-        public const int JogCommand = 0x2105;       // F1-05: 2 forward, 3 reverse
         public const int StopCommand = 0x2107;      // F1-07: 0x0A00 stops the motor
         public const int JogSpeed = 0x0312;         // P3-18 点动速度, r/min
         private const int MotorSpeed = 0x1000;      // U0-00 电机转速, U0-01 速度指令
-        private const int Position = 0x1039;        // U0-57～U0-60, 64 bits, low word first
-        private const int EncoderBits = 0x1307;     // U3-07: 2^n pulses per turn
-        private const int StateWord = 0x1F0A;       // bits 1-3: 1 idle, 2 run
-        private const int Idle = 1 << 1, Run = 2 << 1;
+        private const int Idle = 1 << 1, Run = 2 << 1;   // Drive.StateWord bits 1-3: 1 idle, 2 run
+        // The jog command is F1-05 (Drive.Enable): 2 forward, 3 reverse.
 
         private static readonly Stopwatch Clock = Stopwatch.StartNew();
 
@@ -32,7 +29,7 @@ namespace Drive
         public static void Write(Station s, int address, ushort value)
         {
             if (address == StopCommand && value == 0x0A00)
-                s.Reg[JogCommand] = 0;
+                s.Reg[Drive.Enable] = 0;
             Update(s);
         }
 
@@ -48,17 +45,12 @@ namespace Drive
             if (!Motors.TryGetValue(s, out motor))
                 Motors[s] = motor = new[] { now, 0.0 };
 
-            long position = 0;
-            for (int i = 0; i < 4; i++)
-                position |= (long)s.Reg[Position + i] << 16 * i;
-            position += (long)Math.Round(motor[1] / 60 * (now - motor[0]) * Math.Pow(2, Math.Min((int)s.Reg[EncoderBits], 40)));
-            for (int i = 0; i < 4; i++)
-                s.Reg[Position + i] = (ushort)(position >> 16 * i);
+            s.Position += (long)Math.Round(motor[1] / 60 * (now - motor[0]) * Math.Pow(2, Math.Min((int)s.Reg[Drive.EncoderBits], 40)));
 
-            if (s.Reg[DriveAllow] == 1 && s.Reg[StateWord] == Idle)
-                s.Reg[StateWord] = Run;
-            int jog = s.Reg[StateWord] != Run || s.Reg[DriveAllow] != 1 ? 0
-                : s.Reg[JogCommand] == 2 ? 1 : s.Reg[JogCommand] == 3 ? -1 : 0;
+            if (s.Reg[DriveAllow] == 1 && s.Reg[Drive.StateWord] == Idle)
+                s.Reg[Drive.StateWord] = Run;
+            int jog = s.Reg[Drive.StateWord] != Run || s.Reg[DriveAllow] != 1 ? 0
+                : s.Reg[Drive.Enable] == 2 ? 1 : s.Reg[Drive.Enable] == 3 ? -1 : 0;
             motor[0] = now;
             motor[1] = jog * s.Reg[JogSpeed];
             s.Reg[MotorSpeed] = s.Reg[MotorSpeed + 1] = (ushort)(short)motor[1];

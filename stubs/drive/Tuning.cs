@@ -13,9 +13,7 @@ namespace Drive
         private const int Progress = 0x2109;        // F1-09: %
         public const int Values = 0x2200;           // F2-00 inertia ratio %, then per rigidity level 1-30 the
                                                     // speed-loop and position-loop gain (TurningData)
-        private const int DriveAllow = 0x2100;      // F1-00: the servo is on for the tuning moves
-        private const int StatusWord = 0x1F00, Busy = 0x0200, Alarm = 0x0010;
-        private const int Firmware = 0x1207;
+        private const int Busy = 0x0200, Alarm = 0x0010;    // bits of Drive.StatusWord
         private const int SpeedGain = 0x020A, IntegralTime = 0x020B, PositionGain = 0x020C, Rigidity = 0x0246; // P2-10, P2-11, P2-12, P2-70
         private const double Seconds = 2;
 
@@ -49,7 +47,7 @@ namespace Drive
             Stopwatch clock;
             if (Running.TryGetValue(s, out clock))
             {
-                if (s.Reg[DriveAllow] != 1 || (s.Reg[StatusWord] & Alarm) != 0)
+                if (s.Reg[TestRun.DriveAllow] != 1 || (s.Reg[Drive.StatusWord] & Alarm) != 0)
                 {
                     Running.Remove(s);
                     s.Reg[Command] = 0;
@@ -65,7 +63,7 @@ namespace Drive
                     Finish(s);
                 }
             }
-            s.Reg[StatusWord] = (ushort)(s.Reg[StatusWord] & ~Busy | (Running.ContainsKey(s) ? Busy : 0));
+            s.Reg[Drive.StatusWord] = (ushort)(s.Reg[Drive.StatusWord] & ~Busy | (Running.ContainsKey(s) ? Busy : 0));
         }
 
         private static void Finish(Station s)
@@ -73,7 +71,7 @@ namespace Drive
             s.Reg[Command] = 2;
             s.Reg[Progress] = 100;
             s.Reg[Values] = 250;
-            if (s.Reg[Firmware] < 0x360A)
+            if (s.Reg[Drive.Firmware] < 0x360A)
                 return;
             int level = Math.Max(1, Math.Min(30, (int)s.Reg[Rigidity]));
             s.Reg[SpeedGain] = s.Reg[PositionGain] = Gain(level);
