@@ -25,6 +25,21 @@ namespace Drive
         public ushort[] Defaults;
 
         /// <summary>
+        /// TestRun: the time of the last update (s) and the speed since then (r/min).
+        /// </summary>
+        public double[] Motor;
+
+        /// <summary>
+        /// Waveform: the time (ms) a capture ends, while one runs.
+        /// </summary>
+        public long? CaptureEnd;
+
+        /// <summary>
+        /// Tuning, Mechanical: the clock of a running auto-tuning or measurement.
+        /// </summary>
+        public Stopwatch TuningClock, MeasurementClock;
+
+        /// <summary>
         /// The absolute position U0-57～U0-60: 64 bits, low word first.
         /// </summary>
         public long Position

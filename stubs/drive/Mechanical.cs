@@ -5,7 +5,6 @@
 // with an anti-resonance at √(k/J2) (205 Hz) and a resonance at √(k·(J1 + J2)/(J1·J2)) (411 Hz).
 // A measurement takes one second and yields Count points spaced evenly on a log scale.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Numerics;
 
@@ -21,14 +20,12 @@ namespace Drive
         private const double J1 = 1e-4, J2 = 3e-4, Spring = 500, Damping = 0.02;   // kg·m², N·m/rad, N·m·s/rad
         private const double Seconds = 1;
 
-        private static readonly Dictionary<Station, Stopwatch> Running = new Dictionary<Station, Stopwatch>();
-
         public static void Write(Station s, ushort value)
         {
             if (value == 1)
-                Running[s] = Stopwatch.StartNew();
+                s.MeasurementClock = Stopwatch.StartNew();
             else
-                Running.Remove(s);
+                s.MeasurementClock = null;
         }
 
         /// <summary>
@@ -36,10 +33,9 @@ namespace Drive
         /// </summary>
         public static void Update(Station s)
         {
-            Stopwatch clock;
-            if (!Running.TryGetValue(s, out clock) || clock.Elapsed.TotalSeconds < Seconds)
+            if (s.MeasurementClock == null || s.MeasurementClock.Elapsed.TotalSeconds < Seconds)
                 return;
-            Running.Remove(s);
+            s.MeasurementClock = null;
             double start = s.Reg[Settings + 1], end = s.Reg[Settings + 2];
             for (int i = 0; i < Count; i++)
             {

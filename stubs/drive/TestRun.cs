@@ -2,7 +2,6 @@
 // while the test run's "drive allow" is on and a jog command is held, and shows it in its speed
 // and position monitor values (the registers of 001_Servo/src/ServoTestRun/TestRunForm.cs).
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 
 namespace Drive
@@ -17,11 +16,6 @@ namespace Drive
         // The jog command is F1-05 (Drive.Enable): 2 forward, 3 reverse.
 
         private static readonly Stopwatch Clock = Stopwatch.StartNew();
-
-        /// <summary>
-        /// Per station: the time of the last update (s) and the speed since then (r/min).
-        /// </summary>
-        private static readonly Dictionary<Station, double[]> Motors = new Dictionary<Station, double[]>();
 
         /// <summary>
         /// After a write: the stop command ends the jog; the motor follows the new command.
@@ -41,9 +35,9 @@ namespace Drive
         public static void Update(Station s)
         {
             double now = Clock.Elapsed.TotalSeconds;
-            double[] motor;
-            if (!Motors.TryGetValue(s, out motor))
-                Motors[s] = motor = new[] { now, 0.0 };
+            if (s.Motor == null)
+                s.Motor = new[] { now, 0.0 };
+            double[] motor = s.Motor;
 
             s.Position += (long)Math.Round(motor[1] / 60 * (now - motor[0]) * Math.Pow(2, Math.Min((int)s.Reg[Drive.EncoderBits], 40)));
 

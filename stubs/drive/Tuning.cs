@@ -2,7 +2,6 @@
 // started with the test run's "drive allow" on, it runs for two seconds, shows its progress, then
 // identifies the load inertia and, from firmware 360A on, sets the gains of the rigidity level P2-70.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 
 namespace Drive
@@ -17,18 +16,16 @@ namespace Drive
         private const int SpeedGain = 0x020A, IntegralTime = 0x020B, PositionGain = 0x020C, Rigidity = 0x0246; // P2-10, P2-11, P2-12, P2-70
         private const double Seconds = 2;
 
-        private static readonly Dictionary<Station, Stopwatch> Running = new Dictionary<Station, Stopwatch>();
-
         public static void Write(Station s, ushort value)
         {
             if (value == 1)
             {
-                Running[s] = Stopwatch.StartNew();
+                s.TuningClock = Stopwatch.StartNew();
                 s.Reg[Progress] = 0;
             }
             else
             {
-                Running.Remove(s);
+                s.TuningClock = null;
             }
             Update(s);
         }
@@ -44,26 +41,25 @@ namespace Drive
                 for (int level = 1; level <= 30; level++)
                     s.Reg[Values + 2 * level - 1] = s.Reg[Values + 2 * level] = Gain(level);
             }
-            Stopwatch clock;
-            if (Running.TryGetValue(s, out clock))
+            if (s.TuningClock != null)
             {
                 if (s.Reg[TestRun.DriveAllow] != 1 || (s.Reg[Drive.StatusWord] & Alarm) != 0)
                 {
-                    Running.Remove(s);
+                    s.TuningClock = null;
                     s.Reg[Command] = 0;
                 }
-                else if (clock.Elapsed.TotalSeconds < Seconds)
+                else if (s.TuningClock.Elapsed.TotalSeconds < Seconds)
                 {
                     s.Reg[Command] = 1;
-                    s.Reg[Progress] = (ushort)(clock.Elapsed.TotalSeconds / Seconds * 100);
+                    s.Reg[Progress] = (ushort)(s.TuningClock.Elapsed.TotalSeconds / Seconds * 100);
                 }
                 else
                 {
-                    Running.Remove(s);
+                    s.TuningClock = null;
                     Finish(s);
                 }
             }
-            s.Reg[Drive.StatusWord] = (ushort)(s.Reg[Drive.StatusWord] & ~Busy | (Running.ContainsKey(s) ? Busy : 0));
+            s.Reg[Drive.StatusWord] = (ushort)(s.Reg[Drive.StatusWord] & ~Busy | (s.TuningClock != null ? Busy : 0));
         }
 
         private static void Finish(Station s)

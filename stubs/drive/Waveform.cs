@@ -3,7 +3,6 @@
 // simulated signals: channel register R at t seconds after the start reads
 // Reg[R] + 1000·sin(2π·(1 + R % 8)·t), rounded; sample i lies at t = (trigger tick + i·ratio) / 8000.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 
 namespace Drive
@@ -20,18 +19,13 @@ namespace Drive
         private static readonly Stopwatch Clock = Stopwatch.StartNew();
 
         /// <summary>
-        /// The time (ms) each station's capture ends.
-        /// </summary>
-        private static readonly Dictionary<Station, long> Ends = new Dictionary<Station, long>();
-
-        /// <summary>
         /// The start command samples the channels into the data registers; the state shows done
         /// once the capture's time has passed. A trigger that does not come within 10 s of signal
         /// waits until the stop command.
         /// </summary>
         public static void Write(Station s, ushort value)
         {
-            Ends.Remove(s);
+            s.CaptureEnd = null;
             s.Reg[State] = value;
             if (value != 1)
                 return;
@@ -57,7 +51,7 @@ namespace Drive
                 for (int i = 0; reg != 0 && i < count; i++)
                     s.Reg[Data + 0x1000 * ch + i] = (ushort)Signal(s, reg, start + (long)i * ratio);
             }
-            Ends[s] = Clock.ElapsedMilliseconds + (start + (long)count * ratio) * 1000 / BaseFrequency;
+            s.CaptureEnd = Clock.ElapsedMilliseconds + (start + (long)count * ratio) * 1000 / BaseFrequency;
         }
 
         /// <summary>
@@ -65,10 +59,9 @@ namespace Drive
         /// </summary>
         public static void Update(Station s)
         {
-            long end;
-            if (Ends.TryGetValue(s, out end) && Clock.ElapsedMilliseconds >= end)
+            if (s.CaptureEnd != null && Clock.ElapsedMilliseconds >= s.CaptureEnd)
             {
-                Ends.Remove(s);
+                s.CaptureEnd = null;
                 s.Reg[State] = 2;
             }
         }
