@@ -1,3 +1,4 @@
+using Servo.ServoAndMotorInfo;
 using ServoTestRun;
 
 namespace Servo.CommConfig
@@ -10,6 +11,7 @@ namespace Servo.CommConfig
             // with the main tool.
             ServoTestRunComm.IsTestRunEnable = slaveAdd => ServoProject.ServoEnable[slaveAdd];
             ServoTestRunComm.SetEnableState = (slaveAdd, b) => ServoProject.ServoEnable[slaveAdd] = b;
+            ServoTestRunComm.TestRunStop = ServoInformation.TestRunStop;
             ServoTestRunComm.GetIcon = () => MainForm._icon;
         }
     }

@@ -10,6 +10,7 @@ namespace ServoTestRun
     {
         public static Func<byte, bool> IsTestRunEnable;
         public static Action<byte, bool> SetEnableState;
+        public static Action<byte> TestRunStop;
         public static Func<Icon> GetIcon;
     }
 }

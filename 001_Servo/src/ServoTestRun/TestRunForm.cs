@@ -14,7 +14,6 @@ namespace ServoTestRun
         // The drive's test-run command registers, as ServoInformation.TestRunStop and MotorStop
         // write them.
         public const ushort DriveAllow = 0x2100;    // F1-00 驱动允许: 1 = servo on for the test run
-        public const ushort DriveAllow2 = 0x2101;   // F1-01
         public const ushort JogCommand = 0x2105;    // F1-05 点动命令: 0 normal, 2 forward, 3 reverse (1 is the status bar's enable)
         public const ushort StopCommand = 0x2107;   // F1-07: 0x0A00 stops the motor
         public const int JogForward = 2, JogReverse = 3, Stop = 0x0A00;
@@ -93,7 +92,7 @@ namespace ServoTestRun
                 }
                 else
                 {
-                    TestRunStop(Axis);
+                    ServoTestRunComm.TestRunStop(Axis);
                 }
             });
         }
@@ -145,19 +144,8 @@ namespace ServoTestRun
             Send(() => InteractiveInterface.GetAxisCount().ForEach(slaveAdd =>
             {
                 InteractiveInterface.WriteSingleRegister(slaveAdd, StopCommand, Stop);
-                TestRunStop(slaveAdd);
+                ServoTestRunComm.TestRunStop(slaveAdd);
             }));
-        }
-
-        /// <summary>
-        /// Jog command back to normal, test-run enable off, drive allow off.
-        /// </summary>
-        private static void TestRunStop(byte slaveAdd)
-        {
-            InteractiveInterface.WriteSingleRegister(slaveAdd, JogCommand, 0);
-            ServoTestRunComm.SetEnableState(slaveAdd, false);
-            InteractiveInterface.WriteSingleRegister(slaveAdd, DriveAllow, 0);
-            InteractiveInterface.WriteSingleRegister(slaveAdd, DriveAllow2, 0);
         }
 
         private static void Send(System.Action action)
