@@ -83,7 +83,7 @@ namespace ServoTestRun
             {
                 return;
             }
-            Send(() =>
+            Util.Send(() =>
             {
                 if (chkServoOn.Checked)
                 {
@@ -103,7 +103,7 @@ namespace ServoTestRun
         private void btnJog_MouseDown(object sender, MouseEventArgs e)
         {
             var speed = new ServoParaVal(JogSpeed, (int)nudJogSpeed.Value);
-            Send(() =>
+            Util.Send(() =>
             {
                 InteractiveInterface.WriteSingleParam(Axis, speed);
                 InteractiveInterface.UpdataSingleParams(Axis, speed);
@@ -113,7 +113,7 @@ namespace ServoTestRun
 
         private void btnJog_MouseUp(object sender, MouseEventArgs e)
         {
-            Send(() => InteractiveInterface.WriteSingleRegister(Axis, JogCommand, 0));
+            Util.Send(() => InteractiveInterface.WriteSingleRegister(Axis, JogCommand, 0));
         }
 
         private void timer1_Tick(object sender, EventArgs e)
@@ -141,23 +141,11 @@ namespace ServoTestRun
             {
                 return;
             }
-            Send(() => InteractiveInterface.GetAxisCount().ForEach(slaveAdd =>
+            Util.Send(() => InteractiveInterface.GetAxisCount().ForEach(slaveAdd =>
             {
                 InteractiveInterface.WriteSingleRegister(slaveAdd, StopCommand, Stop);
                 ServoTestRunComm.TestRunStop(slaveAdd);
             }));
-        }
-
-        private static void Send(System.Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (IllegalException exp)
-            {
-                Util.ShowErrMsg(exp.ErrMsg);
-            }
         }
     }
 }

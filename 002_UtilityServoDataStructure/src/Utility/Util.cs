@@ -24,6 +24,24 @@ namespace Utility
         }
 
         /// <summary>
+        /// Runs an exchange with the drive; a Modbus exception the drive answers is shown as an
+        /// error. False when one was.
+        /// </summary>
+        public static bool Send(Action action)
+        {
+            try
+            {
+                action();
+                return true;
+            }
+            catch (IllegalException exp)
+            {
+                ShowErrMsg(exp.ErrMsg);
+                return false;
+            }
+        }
+
+        /// <summary>
         /// OK or Cancel.
         /// </summary>
         public static DialogResult ShowAskMsg(string msg)

@@ -59,7 +59,7 @@ namespace ServoGainAdjustment.AutomaticTuning
             int level = InteractiveInterface.GetParamVal(_axis, AutoTune.Rigidity).Value;
             nudRigidity.Value = Math.Min(Math.Max(level, nudRigidity.Minimum), nudRigidity.Maximum);
             ShowParams();
-            Send(ShowState);
+            Util.Send(ShowState);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace ServoGainAdjustment.AutomaticTuning
                 return;
             }
             var level = new ServoParaVal(AutoTune.Rigidity, (int)nudRigidity.Value);
-            if (!Send(() =>
+            if (!Util.Send(() =>
             {
                 InteractiveInterface.WriteSingleParam(_axis, level);
                 InteractiveInterface.UpdataSingleParams(_axis, level);
@@ -109,7 +109,7 @@ namespace ServoGainAdjustment.AutomaticTuning
             SetRunning(false);
             // A tuning the drive broke off (servo off, alarm) leaves the gains as they were.
             bool done = Read(AutoTune.Command) == AutoTune.Done;
-            Send(() =>
+            Util.Send(() =>
             {
                 ServoGainAdjustmentComm.StopTestRun(_axis);
                 if (!done)
@@ -134,7 +134,7 @@ namespace ServoGainAdjustment.AutomaticTuning
         private void Stop()
         {
             SetRunning(false);
-            Send(() =>
+            Util.Send(() =>
             {
                 ServoGainAdjustmentComm.StopTestRun(_axis);
                 ServoGainAdjustmentComm.MotroStop(_axis, false);
@@ -184,20 +184,6 @@ namespace ServoGainAdjustment.AutomaticTuning
         private short Read(ushort address)
         {
             return InteractiveInterface.ReadHoldingRegisters(_axis, address, 1)[0];
-        }
-
-        private static bool Send(System.Action action)
-        {
-            try
-            {
-                action();
-                return true;
-            }
-            catch (IllegalException exp)
-            {
-                Util.ShowErrMsg(exp.ErrMsg);
-                return false;
-            }
         }
     }
 }

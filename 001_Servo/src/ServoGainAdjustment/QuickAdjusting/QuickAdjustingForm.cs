@@ -57,7 +57,7 @@ namespace ServoGainAdjustment.QuickAdjusting
                 var item = InteractiveInterface.GetParamInfo(serialNumber);
                 dgvParams.Rows[dgvParams.Rows.Add(serialNumber, item.Name, "", item.Unit)].Tag = item;
             });
-            Send(ReadBack);
+            Util.Send(ReadBack);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace ServoGainAdjustment.QuickAdjusting
             {
                 return;
             }
-            Send(() =>
+            Util.Send(() =>
             {
                 InteractiveInterface.WriteSingleParam(Axis, para);
                 InteractiveInterface.UpdataSingleParams(Axis, para);
@@ -111,18 +111,6 @@ namespace ServoGainAdjustment.QuickAdjusting
         private void QuickAdjustingForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             ServoGainAdjustmentComm.SetFormState();
-        }
-
-        private static void Send(System.Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (IllegalException exp)
-            {
-                Util.ShowErrMsg(exp.ErrMsg);
-            }
         }
     }
 }
