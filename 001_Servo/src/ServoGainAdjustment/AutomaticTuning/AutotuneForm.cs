@@ -14,7 +14,6 @@ namespace ServoGainAdjustment.AutomaticTuning
         private static AutotuneForm _mInstance;
 
         private AutoTuneParas _paras;
-        private byte _axis;
 
         /// <summary>
         /// A disposed form is replaced by a new one on the next access.
@@ -55,8 +54,7 @@ namespace ServoGainAdjustment.AutomaticTuning
 
         private void cboAxis_SelectedIndexChanged(object sender, EventArgs e)
         {
-            _axis = Axis;
-            int level = InteractiveInterface.GetParamVal(_axis, AutoTune.Rigidity).Value;
+            int level = InteractiveInterface.GetParamVal(Axis, AutoTune.Rigidity).Value;
             nudRigidity.Value = Math.Min(Math.Max(level, nudRigidity.Minimum), nudRigidity.Maximum);
             ShowParams();
             Util.Send(ShowState);
@@ -68,18 +66,17 @@ namespace ServoGainAdjustment.AutomaticTuning
         /// </summary>
         private void btnStart_Click(object sender, EventArgs e)
         {
-            _axis = Axis;
-            if (!ServoGainAdjustmentComm.IsAllowOperating(_axis) || !ServoGainAdjustmentComm.IsAllowCommandSetting(_axis))
+            if (!ServoGainAdjustmentComm.IsAllowOperating(Axis) || !ServoGainAdjustmentComm.IsAllowCommandSetting(Axis))
             {
                 return;
             }
             var level = new ServoParaVal(AutoTune.Rigidity, (int)nudRigidity.Value);
             if (!Util.Send(() =>
             {
-                InteractiveInterface.WriteSingleParam(_axis, level);
-                InteractiveInterface.UpdataSingleParams(_axis, level);
-                InteractiveInterface.WriteSingleRegister(_axis, AutoTune.DriveAllow, 1);
-                InteractiveInterface.WriteSingleRegister(_axis, AutoTune.Command, 1);
+                InteractiveInterface.WriteSingleParam(Axis, level);
+                InteractiveInterface.UpdataSingleParams(Axis, level);
+                InteractiveInterface.WriteSingleRegister(Axis, AutoTune.DriveAllow, 1);
+                InteractiveInterface.WriteSingleRegister(Axis, AutoTune.Command, 1);
             }))
             {
                 return;
@@ -99,7 +96,7 @@ namespace ServoGainAdjustment.AutomaticTuning
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            bool busy = (ServoGainAdjustmentComm.GetServoStatusWord(_axis) & AutoTune.Busy) != 0;
+            bool busy = (ServoGainAdjustmentComm.GetServoStatusWord(Axis) & AutoTune.Busy) != 0;
             progressBar1.Value = Math.Min(Math.Max((int)Read(AutoTune.Progress), 0), 100);
             ShowState();
             if (busy)
@@ -111,13 +108,13 @@ namespace ServoGainAdjustment.AutomaticTuning
             bool done = Read(AutoTune.Command) == AutoTune.Done;
             Util.Send(() =>
             {
-                ServoGainAdjustmentComm.StopTestRun(_axis);
+                ServoGainAdjustmentComm.StopTestRun(Axis);
                 if (!done)
                 {
                     return;
                 }
-                ApplyTuning(_axis, (int)nudRigidity.Value);
-                ServoGainAdjustmentComm.UpDataGroupParams(_axis, "P");
+                ApplyTuning(Axis, (int)nudRigidity.Value);
+                ServoGainAdjustmentComm.UpDataGroupParams(Axis, "P");
                 InteractiveInterface.Notify();
             });
             ShowParams();
@@ -136,8 +133,8 @@ namespace ServoGainAdjustment.AutomaticTuning
             SetRunning(false);
             Util.Send(() =>
             {
-                ServoGainAdjustmentComm.StopTestRun(_axis);
-                ServoGainAdjustmentComm.MotroStop(_axis, false);
+                ServoGainAdjustmentComm.StopTestRun(Axis);
+                ServoGainAdjustmentComm.MotroStop(Axis, false);
                 ShowState();
             });
         }
@@ -167,7 +164,7 @@ namespace ServoGainAdjustment.AutomaticTuning
             _paras.RelatedParas.ForEach(serialNumber =>
             {
                 var item = InteractiveInterface.GetParamInfo(serialNumber);
-                int value = InteractiveInterface.GetParamVal(_axis, serialNumber).Value;
+                int value = InteractiveInterface.GetParamVal(Axis, serialNumber).Value;
                 lvParams.Items.Add(new ListViewItem(new[] { serialNumber, item.Name, item.GetValue(value), item.Unit }));
             });
             lvParams.EndUpdate();
@@ -183,7 +180,7 @@ namespace ServoGainAdjustment.AutomaticTuning
 
         private short Read(ushort address)
         {
-            return InteractiveInterface.ReadHoldingRegisters(_axis, address, 1)[0];
+            return InteractiveInterface.ReadHoldingRegisters(Axis, address, 1)[0];
         }
     }
 }
