@@ -44,6 +44,11 @@ namespace ServoGainAdjustment.QuickAdjusting
         {
             Icon = ServoGainAdjustmentComm.GetIcon();
             _paras = AutoTune.ReadParas();
+            _paras.RelatedParas.ForEach(serialNumber =>
+            {
+                var item = InteractiveInterface.GetParamInfo(serialNumber);
+                dgvParams.Rows[dgvParams.Rows.Add(serialNumber, item.Name, "", item.Unit)].Tag = item;
+            });
             // Axes count from 0; they show from 1, as the status bar shows them.
             cboAxis.Format += (o, a) => a.Value = Convert.ToInt32(a.ListItem) + 1;
             cboAxis.DataSource = InteractiveInterface.GetAxisCount();
@@ -51,12 +56,6 @@ namespace ServoGainAdjustment.QuickAdjusting
 
         private void cboAxis_SelectedIndexChanged(object sender, EventArgs e)
         {
-            dgvParams.Rows.Clear();
-            _paras.RelatedParas.ForEach(serialNumber =>
-            {
-                var item = InteractiveInterface.GetParamInfo(serialNumber);
-                dgvParams.Rows[dgvParams.Rows.Add(serialNumber, item.Name, "", item.Unit)].Tag = item;
-            });
             Util.Send(ReadBack);
         }
 
