@@ -19,7 +19,6 @@ namespace ServoMonitor.Monitor
         public const string MonitorTypeFileDs3 = "MonitorTypeDS3.xml";
 
         private static ServoMonitorForm _mInstance;
-        private readonly List<byte> _axes = new List<byte>();
         private readonly List<List<RealParaItem>> _groupParams = new List<List<RealParaItem>>();
 
         /// <summary>
@@ -46,8 +45,7 @@ namespace ServoMonitor.Monitor
         {
             Icon = ServoMonitorComm.GetIcon();
             dgvMonitor.LoadStatusRegisters();
-            _axes.AddRange(InteractiveInterface.GetAxisCount());
-            _axes.ForEach(slaveAdd => cboAxis.Items.Add(string.Format(Lang.Tr("轴{0}"), slaveAdd + 1)));
+            Util.InitCombox(cboAxis, InteractiveInterface.GetAxisCount().ConvertAll(slaveAdd => new ItemStruct(string.Format(Lang.Tr("轴{0}"), slaveAdd + 1), slaveAdd)));
             // A group lists parameter names; the connected model's table gives each its serial,
             // and names the model lacks are left out, as are groups left empty.
             Comm.GetAllMonitorType(ServoMonitorComm.IsAfterDS5() ? MonitorTypeFile : MonitorTypeFileDs3).MonitorTypes.ForEach(group =>
@@ -68,7 +66,7 @@ namespace ServoMonitor.Monitor
 
         private void cboAxis_SelectedIndexChanged(object sender, EventArgs e)
         {
-            dgvMonitor.SlaveAdd = _axes[cboAxis.SelectedIndex];
+            dgvMonitor.SlaveAdd = (byte)((ItemStruct)cboAxis.SelectedItem).Value;
         }
 
         private void cboGroup_SelectedIndexChanged(object sender, EventArgs e)

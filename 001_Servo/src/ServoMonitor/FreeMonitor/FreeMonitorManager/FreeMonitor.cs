@@ -15,7 +15,6 @@ namespace ServoMonitor.FreeMonitor.FreeMonitorManager
     public partial class FreeMonitor : DockContent
     {
         private static FreeMonitor _mInstance;
-        private readonly List<byte> _axes = new List<byte>();
         private List<RealParaItem> _params;
 
         /// <summary>
@@ -42,8 +41,7 @@ namespace ServoMonitor.FreeMonitor.FreeMonitorManager
         {
             Icon = ServoMonitorComm.GetIcon();
             dgvMonitor.LoadStatusRegisters();
-            _axes.AddRange(InteractiveInterface.GetAxisCount());
-            _axes.ForEach(slaveAdd => cboAxis.Items.Add(string.Format(Lang.Tr("轴{0}"), slaveAdd + 1)));
+            Util.InitCombox(cboAxis, InteractiveInterface.GetAxisCount().ConvertAll(slaveAdd => new ItemStruct(string.Format(Lang.Tr("轴{0}"), slaveAdd + 1), slaveAdd)));
             cboAxis.SelectedIndex = 0;
             // The U parameters of the project's overview group.
             _params = InteractiveInterface.GetAllGroupParas(0)
@@ -55,7 +53,7 @@ namespace ServoMonitor.FreeMonitor.FreeMonitorManager
 
         private void cboAxis_SelectedIndexChanged(object sender, EventArgs e)
         {
-            dgvMonitor.SlaveAdd = _axes[cboAxis.SelectedIndex];
+            dgvMonitor.SlaveAdd = (byte)((ItemStruct)cboAxis.SelectedItem).Value;
         }
 
         /// <summary>
