@@ -24,6 +24,7 @@ namespace ServoMonitor
         private const int ValueColumn = 2;
         private readonly Timer _timer = new Timer { Interval = 500 };
         private bool _reading;
+        private static List<ServoStatusRegister> _statusRegisters;
 
         /// <summary>
         /// Axis whose values are read.
@@ -63,11 +64,18 @@ namespace ServoMonitor
             });
         }
 
+        /// <summary>
+        /// The lib's status registers, read on the first call only.
+        /// </summary>
         public void LoadStatusRegisters()
         {
-            object registers = new List<ServoStatusRegister>();
-            ServoProject.ReadLib(ref registers, StatusRegisterFile);
-            StatusRegisters = (List<ServoStatusRegister>)registers;
+            if (_statusRegisters == null)
+            {
+                object registers = new List<ServoStatusRegister>();
+                ServoProject.ReadLib(ref registers, StatusRegisterFile);
+                _statusRegisters = (List<ServoStatusRegister>)registers;
+            }
+            StatusRegisters = _statusRegisters;
         }
 
         /// <summary>
