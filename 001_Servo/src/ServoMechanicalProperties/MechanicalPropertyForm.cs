@@ -218,19 +218,14 @@ namespace ServoMechanicalProperties
             data.DataSampled.Add(new List<double>());
             for (int i = 0; i < points; i++)
             {
-                double re = Float(words, 6 * i + 2), im = Float(words, 6 * i + 4);
-                data.Frequence.Add(Float(words, 6 * i));
+                double re = DataAlgorithm.WordsToSingle(words, 6 * i + 2), im = DataAlgorithm.WordsToSingle(words, 6 * i + 4);
+                data.Frequence.Add(DataAlgorithm.WordsToSingle(words, 6 * i));
                 data.Dada_Refer1.Add(re);
                 data.Dada_Refer2.Add(im);
                 data.DataSampled[0].Add(20 * Math.Log10(Math.Sqrt(re * re + im * im)));
                 data.DataSampled[1].Add(Math.Atan2(im, re) * 180 / Math.PI);
             }
             return data;
-        }
-
-        private static double Float(short[] words, int i)
-        {
-            return BitConverter.ToSingle(BitConverter.GetBytes((ushort)words[i] | (ushort)words[i + 1] << 16), 0);
         }
 
         private void SetRunning(bool running)

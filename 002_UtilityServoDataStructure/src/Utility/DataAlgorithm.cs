@@ -1,7 +1,9 @@
+using System;
+
 namespace Utility
 {
     /// <summary>
-    /// Modbus CRC-16 and big-endian byte conversions for the serial frames.
+    /// Modbus CRC-16 and the byte and word conversions for the serial frames.
     /// </summary>
     public class DataAlgorithm
     {
@@ -67,6 +69,14 @@ namespace Utility
                 values[i] = (short)((bytes[2 * i] << 8) | bytes[2 * i + 1]);
             }
             return values;
+        }
+
+        /// <summary>
+        /// The float held in two words, low word first: words[index] and words[index + 1].
+        /// </summary>
+        public static float WordsToSingle(short[] words, int index)
+        {
+            return BitConverter.ToSingle(BitConverter.GetBytes((ushort)words[index] | (ushort)words[index + 1] << 16), 0);
         }
     }
 }

@@ -365,7 +365,7 @@ namespace ServoWaveformCurve.CurveAcquisition
                 }
                 short[] words = InteractiveInterface.ReadHoldingRegisters(axis, (ushort)(DataRegister + 0x1000 * i), InitControl.IsDs3Float ? 2 * count : count);
                 data.SampData.Add(InitControl.IsDs3Float
-                    ? Enumerable.Range(0, count).Select(k => (double)BitConverter.ToSingle(BitConverter.GetBytes((ushort)words[2 * k] | (ushort)words[2 * k + 1] << 16), 0)).ToList()
+                    ? Enumerable.Range(0, count).Select(k => (double)DataAlgorithm.WordsToSingle(words, 2 * k)).ToList()
                     : words.Select(w => (double)w).ToList());
             }
             return true;
