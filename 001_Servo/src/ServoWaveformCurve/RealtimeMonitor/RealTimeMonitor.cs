@@ -69,6 +69,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
         private RealTimeDatas _datas;
         private readonly List<byte> _axes = new List<byte>();
         private readonly List<string> _serials = new List<string>();
+        // The points of each curve; a record's curves are made once and then only grow.
+        private readonly List<PointPairList> _points = new List<PointPairList>();
         private bool _running;
         private bool _loading;
 
@@ -258,11 +260,13 @@ namespace ServoWaveformCurve.RealtimeMonitor
             var clock = Stopwatch.StartNew();
             try
             {
+                // Each read sets every value of the list, so one list serves all reads.
+                var paras = datas.ChannelSet.Select(s => new ServoParaVal(s)).ToList();
                 for (long k = 1; RtMonitor.ThreadFlag; k++)
                 {
                     if (RtMonitor.MonitorFlag)
                     {
-                        var values = InteractiveInterface.ReadMultParam(axis, datas.ChannelSet.Select(s => new ServoParaVal(s)).ToList());
+                        var values = InteractiveInterface.ReadMultParam(axis, paras);
                         lock (datas)
                         {
                             for (int i = 0; i < datas.ChannelSet.Count; i++)
@@ -308,7 +312,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
         private void tmrDraw_Tick(object sender, EventArgs e)
         {
-            DrawCurves();
+            AddPoints();
         }
 
         /// <summary>
@@ -318,22 +322,48 @@ namespace ServoWaveformCurve.RealtimeMonitor
         {
             var pane = zgcCurve.GraphPane;
             pane.CurveList.Clear();
+            _points.Clear();
             pane.Title.Text = "";
             if (Datas != null)
             {
                 pane.Title.Text = string.Format("{0} {1:D2}:{2:D2}:{3:D2}", Datas.today, Datas.hour, Datas.min, Datas.sec);
+                for (int i = 0; i < Datas.ChannelSet.Count; i++)
+                {
+                    string name = ParamName(Datas.ChannelSet[i]);
+                    if (_axes.Count > 1)
+                    {
+                        name = string.Format(Lang.Tr("轴{0}"), Datas.AxisSet[i] + 1) + " " + name;
+                    }
+                    _points.Add(new PointPairList());
+                    pane.AddCurve(name, _points[i], CurveColors[i % CurveColors.Length], SymbolType.None);
+                }
+            }
+            AddPoints();
+        }
+
+        /// <summary>
+        /// Appends to the curves the samples recorded since they were last drawn. Only the copy holds
+        /// the record's lock, so the sampling thread is not kept waiting by the drawing.
+        /// </summary>
+        private void AddPoints()
+        {
+            if (Datas != null)
+            {
+                var added = new List<double>[_points.Count];
                 lock (Datas)
                 {
-                    for (int i = 0; i < Datas.ChannelSet.Count; i++)
+                    for (int i = 0; i < added.Length; i++)
                     {
-                        var ys = Datas.SampData[i].ToArray();
-                        var xs = Enumerable.Range(0, ys.Length).Select(k => (double)(k / Datas.sampFreq)).ToArray();
-                        string name = ParamName(Datas.ChannelSet[i]);
-                        if (_axes.Count > 1)
-                        {
-                            name = string.Format(Lang.Tr("轴{0}"), Datas.AxisSet[i] + 1) + " " + name;
-                        }
-                        pane.AddCurve(name, xs, ys, CurveColors[i % CurveColors.Length], SymbolType.None);
+                        var ys = Datas.SampData[i];
+                        added[i] = ys.GetRange(_points[i].Count, ys.Count - _points[i].Count);
+                    }
+                }
+                for (int i = 0; i < added.Length; i++)
+                {
+                    foreach (double y in added[i])
+                    {
+                        // Divided in decimal: k * (double)(1 / sampFreq) can differ in the last bit.
+                        _points[i].Add((double)(_points[i].Count / Datas.sampFreq), y);
                     }
                 }
             }
