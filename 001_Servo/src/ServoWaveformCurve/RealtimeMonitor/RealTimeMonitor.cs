@@ -156,7 +156,8 @@ namespace ServoWaveformCurve.RealtimeMonitor
         /// </summary>
         private static bool GetRange(int channels, out int min, out int max)
         {
-            var info = RtMonitor.Freq == null ? null : RtMonitor.Freq.Infos.Find(i => i.ChannelNum == channels);
+            var freq = RtMonitor.Freq;
+            var info = freq == null ? null : freq.Infos.Find(i => i.ChannelNum == channels);
             min = info == null ? 0 : (int)Math.Ceiling(1000.0 / info.FreqMax);
             max = info == null ? 0 : 1000 / info.FreqMin;
             return info != null;
@@ -179,7 +180,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 return;
             }
             int count = clbParams.CheckedItems.Count + (e.NewValue == CheckState.Checked ? 1 : -1);
-            int max = RtMonitor.Freq == null ? 0 : RtMonitor.Freq.Infos.Max(i => i.ChannelNum);
+            int max = RtMonitor.MaxChannels;
             if (e.NewValue == CheckState.Checked && count > max)
             {
                 e.NewValue = CheckState.Unchecked;
@@ -214,7 +215,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
             int.TryParse(nudInterval.Text, out interval);
             if (!GetRange(serials.Count, out min, out max))
             {
-                Util.ShowInfoMsg(string.Format(Lang.Tr("最多可选{0}个参数。"), RtMonitor.Freq.Infos.Max(i => i.ChannelNum)));
+                Util.ShowInfoMsg(string.Format(Lang.Tr("最多可选{0}个参数。"), RtMonitor.MaxChannels));
                 return;
             }
             if (interval < min || interval > max)
