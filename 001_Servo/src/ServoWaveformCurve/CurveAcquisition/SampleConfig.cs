@@ -22,7 +22,8 @@ namespace ServoWaveformCurve.CurveAcquisition
     public class SaveConfigHolder
     {
         /// <summary>
-        /// The connected axes and the station number (P7-10) of each.
+        /// The connected axes and the station number (P7-10) of each whose P group holds it; the
+        /// window takes axis + 1 for the others.
         /// </summary>
         public readonly List<byte> Axes = new List<byte>();
 
@@ -45,7 +46,10 @@ namespace ServoWaveformCurve.CurveAcquisition
                 {
                     station = paras.Find(o => o.SerialNumber == "P7-10");
                 }
-                StationNo[axis] = (short)(station != null ? station.Value : axis + 1);
+                if (station != null)
+                {
+                    StationNo[axis] = (short)station.Value;
+                }
             }
         }
     }
