@@ -67,7 +67,6 @@ namespace ServoWaveformCurve.RealtimeMonitor
         public string FilePath;
 
         private RealTimeDatas _datas;
-        private readonly List<byte> _axes = new List<byte>();
         private readonly List<string> _serials = new List<string>();
         // The points of each curve; a record's curves are made once and then only grow.
         private readonly List<PointPairList> _points = new List<PointPairList>();
@@ -113,8 +112,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
         {
             Icon = WaveformCurveComm.GetIcon();
             WaveformCurveComm.AddChangeRTControlsState();
-            _axes.AddRange(InteractiveInterface.GetAxisCount());
-            _axes.ForEach(a => cboAxis.Items.Add(string.Format(Lang.Tr("轴{0}"), a + 1)));
+            Util.InitCombox(cboAxis, InteractiveInterface.GetAxisCount().Select(a => new ItemStruct(string.Format(Lang.Tr("轴{0}"), a + 1), a)).ToList());
             cboAxis.SelectedIndex = 0;
             ShowParams();
             SetButtons();
@@ -223,7 +221,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 Util.ShowInfoMsg(string.Format(Lang.Tr("采样间隔超出范围：{0}～{1} ms"), min, max));
                 return;
             }
-            byte axis = _axes[cboAxis.SelectedIndex];
+            byte axis = (byte)((ItemStruct)cboAxis.SelectedItem).Value;
             var now = DateTime.Now;
             var datas = new RealTimeDatas
             {
@@ -331,7 +329,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
                 for (int i = 0; i < Datas.ChannelSet.Count; i++)
                 {
                     string name = ParamName(Datas.ChannelSet[i]);
-                    if (_axes.Count > 1)
+                    if (cboAxis.Items.Count > 1)
                     {
                         name = string.Format(Lang.Tr("轴{0}"), Datas.AxisSet[i] + 1) + " " + name;
                     }
