@@ -103,7 +103,7 @@ namespace ServoNetworkDebug
         /// </summary>
         public void ReadServoStatus()
         {
-            foreach (Servo servo in ServoList.Values.ToList())
+            foreach (Servo servo in ServoList.Values)
             {
                 servo.ReadStatus();
             }

@@ -56,6 +56,11 @@ namespace ServoNetworkDebug
         /// </summary>
         public Dictionary<byte, Dictionary<string, int>> Changed = new Dictionary<byte, Dictionary<string, int>>();
 
+        /// <summary>
+        /// The word addresses of Params, each once; set with Params.
+        /// </summary>
+        private List<ushort> _paramWords = new List<ushort>();
+
         private const ushort SeriesAddress = 0x1201;       // U2-01
         private const ushort FirmwareAddress = 0x1207;     // U2-07
         private const ushort ModelAddress = 0x1219;        // U2-25, U2-26
@@ -101,6 +106,24 @@ namespace ServoNetworkDebug
             message = servo.LoadParams();
             servo.SetValues(values, false);
             return servo;
+        }
+
+        /// <summary>
+        /// Every axis of the drives that answer, as (drive, axis): the axis list of the test run
+        /// and of quick adjusting.
+        /// </summary>
+        internal static List<KeyValuePair<Servo, byte>> OnlineAxes(Dictionary<ushort, Servo> servos)
+        {
+            return servos.Values.Where(s => s.IsSerialPortOpen)
+                .SelectMany(s => s.AxisList.Select(a => new KeyValuePair<Servo, byte>(s, a))).ToList();
+        }
+
+        /// <summary>
+        /// "Station n：model Axis m", the text of an axis of OnlineAxes.
+        /// </summary>
+        internal static string AxisText(KeyValuePair<Servo, byte> axis)
+        {
+            return string.Format("{0} {1}{2}", InteractiveInterface.DomesticConversionToOverseas2(axis.Key.SlaveName), Lang.Tr("轴"), axis.Value + 1);
         }
 
         public SlaveInfoStruct SlaveInfo
@@ -192,6 +215,8 @@ namespace ServoNetworkDebug
                 xml = (AllXmlParameter)new XmlSerializer(typeof(AllXmlParameter)).Deserialize(stream);
             }
             Params = xml.Params.Where(p => !p.Hide).Select(p => p.ConvertParam((serial, fit) => fit, xml.AlarmParas)).ToList();
+            _paramWords = Params.SelectMany(p => Enumerable.Range(p.ModbusAddress, ReadwriteOperation.RegisterCount(p)))
+                .Select(a => (ushort)a).Distinct().ToList();
             foreach (byte axis in AxisList)
             {
                 Values[axis] = Params.ToDictionary(p => p.SerialNumber, p => p.DefaultValue);
@@ -281,13 +306,7 @@ namespace ServoNetworkDebug
         /// </summary>
         public int WordCount
         {
-            get { return AxisList.Count * ParamWords().Count; }
-        }
-
-        private List<ushort> ParamWords()
-        {
-            return Params.SelectMany(p => Enumerable.Range(p.ModbusAddress, p.BitLength == 64 ? 4 : p.BitLength == 32 ? 2 : 1))
-                .Select(a => (ushort)a).Distinct().ToList();
+            get { return AxisList.Count * _paramWords.Count; }
         }
 
         /// <summary>
@@ -296,11 +315,10 @@ namespace ServoNetworkDebug
         /// </summary>
         public string ReadParameters(Action<int> progress, System.Func<bool> isCancelled)
         {
-            List<ushort> addresses = ParamWords();
             foreach (byte axis in AxisList)
             {
                 Dictionary<ushort, short> words = new Dictionary<ushort, short>();
-                foreach (ushort address in addresses)
+                foreach (ushort address in _paramWords)
                 {
                     if (isCancelled())
                     {
@@ -331,14 +349,8 @@ namespace ServoNetworkDebug
         /// </summary>
         private static int Decode(RealParaItem item, Dictionary<ushort, short> words)
         {
-            short low = words[item.ModbusAddress];
-            if (item.BitLength == 32 || item.BitLength == 64)
-            {
-                short high = words[(ushort)(item.ModbusAddress + 1)];
-                return ReadwriteOperation.ReadPulseParas(item.SerialNumber,
-                    ReadwriteOperation.TypeConversion(high, item.IsUnsigned), ReadwriteOperation.TypeConversion(low, item.IsUnsigned));
-            }
-            return ReadwriteOperation.ReadBits(item, low);
+            short[] own = Enumerable.Range(item.ModbusAddress, ReadwriteOperation.RegisterCount(item)).Select(a => words[(ushort)a]).ToArray();
+            return ReadwriteOperation.Decode(item, own, 0);
         }
 
         /// <summary>
@@ -390,16 +402,10 @@ namespace ServoNetworkDebug
             {
                 code = WriteWord(axis, (ushort)(item.ModbusAddress + i), words[i]);
             }
-            Dictionary<ushort, short> back = new Dictionary<ushort, short>();
-            for (int i = 0; i < words.Length && code == ErrorCode.Success; i++)
-            {
-                short word;
-                code = ReadWord(axis, (ushort)(item.ModbusAddress + i), out word);
-                back[(ushort)(item.ModbusAddress + i)] = word;
-            }
+            short[] back = read(item.ModbusAddress, words.Length);
             if (code == ErrorCode.Success)
             {
-                Values[axis][item.SerialNumber] = Decode(item, back);
+                Values[axis][item.SerialNumber] = ReadwriteOperation.Decode(item, back, 0);
                 Changed[axis].Remove(item.SerialNumber);
             }
             return code;
@@ -457,7 +463,7 @@ namespace ServoNetworkDebug
             IsSerialPortOpen = open;
         }
 
-        private ErrorCode ReadWord(byte axis, ushort address, out short word)
+        internal ErrorCode ReadWord(byte axis, ushort address, out short word)
         {
             int value;
             ErrorCode code = (ErrorCode)DllFunc.ec_sdo_read(Station, ObjectIndex(axis, address), (byte)address, out value);
@@ -465,7 +471,7 @@ namespace ServoNetworkDebug
             return code;
         }
 
-        private ErrorCode WriteWord(byte axis, ushort address, short word)
+        internal ErrorCode WriteWord(byte axis, ushort address, short word)
         {
             return (ErrorCode)DllFunc.ec_sdo_write(Station, ObjectIndex(axis, address), (byte)address, (ushort)word);
         }

@@ -78,6 +78,12 @@ static void set_status(slave_t *s, int axis, int state)
     s->words[axis][0x1F0A] = (uint16_t)(state << 1);
 }
 
+/* Whether the axis of these words runs: UF-10 bits 1-3 hold ST_RUN. */
+static int is_running(const uint16_t *w)
+{
+    return ((w[0x1F0A] >> 1) & 7) == ST_RUN;
+}
+
 /* Writes value into the nibbles first..last of a word. */
 static void set_nibbles(uint16_t *w, int first, int last, long value)
 {
@@ -220,7 +226,7 @@ static void motion(slave_t *s, int axis)
     if (s->motion_time[axis] > 0) pos += (int64_t)((int16_t)w[0x1000] / 60.0 * (now - s->motion_time[axis]) * (1 << 17));
     for (int i = 0; i < 4; i++) w[0x1039 + i] = (uint16_t)(pos >> (16 * i));
     s->motion_time[axis] = now;
-    int on = w[0x2100] == 1 && ((w[0x1F0A] >> 1) & 7) == ST_RUN;
+    int on = w[0x2100] == 1 && is_running(w);
     int dir = !on ? 0 : w[0x2105] == 2 ? 1 : w[0x2105] == 3 ? -1 : 0;
     w[0x1000] = w[0x1001] = (uint16_t)(dir * w[0x0312]);
 }
@@ -334,6 +340,21 @@ static int map_object(slave_t *s, uint16_t index, uint8_t sub, int *axis, uint16
     return ((index - 0x2000) % 0x800) <= 0xFF;
 }
 
+/* The drive at a station while the master is open; returns EC_OK, EC_NOT_OPEN or EC_NO_SLAVE. */
+static int open_slave(uint16_t station, slave_t **s)
+{
+    *s = is_open ? find_slave(station) : NULL;
+    return !is_open ? EC_NOT_OPEN : *s == NULL ? EC_NO_SLAVE : EC_OK;
+}
+
+/* The drive, axis and word address of an object; returns open_slave's error or EC_NO_OBJECT. */
+static int find_object(uint16_t station, uint16_t index, uint8_t sub, slave_t **s, int *axis, uint16_t *addr)
+{
+    int rc = open_slave(station, s);
+    if (rc == EC_OK && !map_object(*s, index, sub, axis, addr)) rc = EC_NO_OBJECT;
+    return rc;
+}
+
 /* A mailbox transfer takes time on a real network; it is spent outside the lock. */
 static void transfer_delay(void)
 {
@@ -378,13 +399,11 @@ int ec_sdo_read(uint16_t station, uint16_t index, uint8_t sub, int32_t *value)
 {
     transfer_delay();
     pthread_mutex_lock(&lock);
-    int rc = EC_OK, axis;
+    slave_t *s;
+    int axis;
     uint16_t addr;
-    slave_t *s = is_open ? find_slave(station) : NULL;
-    if (!is_open) rc = EC_NOT_OPEN;
-    else if (s == NULL) rc = EC_NO_SLAVE;
-    else if (!map_object(s, index, sub, &axis, &addr)) rc = EC_NO_OBJECT;
-    else
+    int rc = find_object(station, index, sub, &s, &axis, &addr);
+    if (rc == EC_OK)
     {
         motion(s, axis);
         *value = s->words[axis][addr];
@@ -397,20 +416,17 @@ int ec_sdo_write(uint16_t station, uint16_t index, uint8_t sub, int32_t value)
 {
     transfer_delay();
     pthread_mutex_lock(&lock);
-    int rc = EC_OK, axis;
+    slave_t *s;
+    int axis;
     uint16_t addr;
-    slave_t *s = is_open ? find_slave(station) : NULL;
-    if (!is_open) rc = EC_NOT_OPEN;
-    else if (s == NULL) rc = EC_NO_SLAVE;
-    else if (!map_object(s, index, sub, &axis, &addr)) rc = EC_NO_OBJECT;
-    else if (addr >= 0x1000 && addr < 0x2000) rc = EC_READ_ONLY;
-    else
+    int rc = find_object(station, index, sub, &s, &axis, &addr);
+    if (rc == EC_OK && addr >= 0x1000 && addr < 0x2000) rc = EC_READ_ONLY;
+    else if (rc == EC_OK)
     {
         uint16_t *w = s->words[axis];
-        int running = ((w[0x1F0A] >> 1) & 7) == ST_RUN;
         if (addr == 0x2001 && value == 1)
         {
-            if (running) rc = EC_DEVICE_STATE;
+            if (is_running(w)) rc = EC_DEVICE_STATE;
             else reset_axis(s, axis);
         }
         else if (addr == 0x2105 || addr == 0x2100)
@@ -442,12 +458,10 @@ int ec_sdo_write(uint16_t station, uint16_t index, uint8_t sub, int32_t value)
 int ec_eeprom_write(uint16_t station, const uint8_t *data, int length)
 {
     pthread_mutex_lock(&lock);
-    int rc = EC_OK;
-    slave_t *s = is_open ? find_slave(station) : NULL;
-    if (!is_open) rc = EC_NOT_OPEN;
-    else if (s == NULL) rc = EC_NO_SLAVE;
-    else if (length < 0 || length > EEPROM_SIZE) rc = EC_TOO_LARGE;
-    else
+    slave_t *s;
+    int rc = open_slave(station, &s);
+    if (rc == EC_OK && (length < 0 || length > EEPROM_SIZE)) rc = EC_TOO_LARGE;
+    else if (rc == EC_OK)
     {
         memset(s->eeprom, 0, sizeof s->eeprom);
         memcpy(s->eeprom, data, length);
@@ -461,8 +475,9 @@ int ec_eeprom_write(uint16_t station, const uint8_t *data, int length)
 int ec_eeprom_read(uint16_t station, uint8_t *data, int length)
 {
     pthread_mutex_lock(&lock);
-    slave_t *s = is_open ? find_slave(station) : NULL;
-    int rc = !is_open ? EC_NOT_OPEN : s == NULL ? EC_NO_SLAVE : (length < s->eeprom_len ? length : s->eeprom_len);
+    slave_t *s;
+    int rc = open_slave(station, &s);
+    if (rc == EC_OK) rc = length < s->eeprom_len ? length : s->eeprom_len;
     if (rc > 0) memcpy(data, s->eeprom, rc);
     pthread_mutex_unlock(&lock);
     return rc;
@@ -474,12 +489,10 @@ int ec_foe_write(uint16_t station, const char *name, const uint8_t *data, int le
     (void)data;
     transfer_delay();
     pthread_mutex_lock(&lock);
-    int rc = EC_OK;
-    slave_t *s = is_open ? find_slave(station) : NULL;
-    if (!is_open) rc = EC_NOT_OPEN;
-    else if (s == NULL) rc = EC_NO_SLAVE;
-    else if (((s->words[0][0x1F0A] >> 1) & 7) == ST_RUN) rc = EC_DEVICE_STATE;
-    else
+    slave_t *s;
+    int rc = open_slave(station, &s);
+    if (rc == EC_OK && is_running(s->words[0])) rc = EC_DEVICE_STATE;
+    else if (rc == EC_OK)
     {
         snprintf(s->firmware_file, sizeof s->firmware_file, "%s", name);
         s->firmware_len = length;

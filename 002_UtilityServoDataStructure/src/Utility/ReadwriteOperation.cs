@@ -176,12 +176,18 @@ namespace Utility
             return values;
         }
 
-        private static int RegisterCount(RealParaItem item)
+        /// <summary>
+        /// Registers one parameter spans: 4 for 64 bits, 2 for 32 bits, otherwise 1.
+        /// </summary>
+        public static int RegisterCount(RealParaItem item)
         {
             return item.BitLength == 64 ? 4 : item.BitLength == 32 ? 2 : 1;
         }
 
-        private static int Decode(RealParaItem item, short[] words, int offset)
+        /// <summary>
+        /// A parameter's value from its RegisterCount words, starting at words[offset].
+        /// </summary>
+        public static int Decode(RealParaItem item, short[] words, int offset)
         {
             if (item.BitLength == 32)
             {

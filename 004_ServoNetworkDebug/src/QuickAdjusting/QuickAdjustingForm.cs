@@ -27,8 +27,7 @@ namespace ServoNetworkDebug.QuickAdjusting
 
         public QuickAdjustingForm(Dictionary<ushort, Servo> servos)
         {
-            _axes = servos.Values.Where(s => s.IsSerialPortOpen)
-                .SelectMany(s => s.AxisList.Select(a => new KeyValuePair<Servo, byte>(s, a))).ToList();
+            _axes = Servo.OnlineAxes(servos);
             ComponentResourceManager resources = new ComponentResourceManager(typeof(QuickAdjustingForm));
             FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
             Button btnRead = new Button { Name = "btnRead" }, btnWrite = new Button { Name = "btnWrite" };
@@ -46,8 +45,7 @@ namespace ServoNetworkDebug.QuickAdjusting
             StartPosition = FormStartPosition.CenterParent;
             resources.ApplyResources(this, "$this");
 
-            cmbAxis.Items.AddRange(_axes.Select(a => (object)string.Format("{0} {1}{2}",
-                InteractiveInterface.DomesticConversionToOverseas2(a.Key.SlaveName), Lang.Tr("轴"), a.Value + 1)).ToArray());
+            cmbAxis.Items.AddRange(_axes.Select(a => (object)Servo.AxisText(a)).ToArray());
             cmbAxis.SelectedIndexChanged += (o, e) => ShowGains();
             btnRead.Click += (o, e) => ReadGains();
             btnWrite.Click += (o, e) => WriteGains();

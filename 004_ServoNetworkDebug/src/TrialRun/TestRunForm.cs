@@ -11,8 +11,8 @@ namespace ServoNetworkDebug.TrialRun
 {
     /// <summary>
     /// Test run of the network's drives: servo on, jog forward or reverse while a button is held,
-    /// stop. The test-run words are those of the serial test run; on the network word A of axis n
-    /// is object 0x2000 + 0x800 * n + (A &gt;&gt; 8), subindex A &amp; 0xFF (see DllFunc).
+    /// stop. The test-run words are those of the serial test run, read and written through the
+    /// axis's Servo (Servo.ReadWord, Servo.WriteWord).
     /// </summary>
     public class TestRunForm : Form
     {
@@ -33,8 +33,7 @@ namespace ServoNetworkDebug.TrialRun
 
         public TestRunForm(Dictionary<ushort, Servo> servos)
         {
-            _axes = servos.Values.Where(s => s.IsSerialPortOpen)
-                .SelectMany(s => s.AxisList.Select(a => new KeyValuePair<Servo, byte>(s, a))).ToList();
+            _axes = Servo.OnlineAxes(servos);
             ComponentResourceManager resources = new ComponentResourceManager(typeof(TestRunForm));
             FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, Padding = new Padding(8) };
             Label lblSpeed = new Label { Name = "lblSpeed", AutoSize = true };
@@ -51,8 +50,7 @@ namespace ServoNetworkDebug.TrialRun
             StartPosition = FormStartPosition.CenterParent;
             resources.ApplyResources(this, "$this");
 
-            cmbAxis.Items.AddRange(_axes.Select(a => (object)string.Format("{0} {1}{2}",
-                InteractiveInterface.DomesticConversionToOverseas2(a.Key.SlaveName), Lang.Tr("轴"), a.Value + 1)).ToArray());
+            cmbAxis.Items.AddRange(_axes.Select(a => (object)Servo.AxisText(a)).ToArray());
             cmbAxis.SelectedIndexChanged += (o, e) => ReadAxis();
             nudSpeed.ValueChanged += (o, e) => Write(JogSpeed, (int)nudSpeed.Value);
             chkServoOn.CheckedChanged += (o, e) =>
@@ -81,7 +79,7 @@ namespace ServoNetworkDebug.TrialRun
 
         private void ReadAxis()
         {
-            int speed;
+            short speed;
             if (Read(JogSpeed, out speed) == ErrorCode.Success)
             {
                 nudSpeed.Value = Math.Min(nudSpeed.Maximum, (ushort)speed);
@@ -106,24 +104,23 @@ namespace ServoNetworkDebug.TrialRun
             {
                 return;
             }
-            int speed;
+            short speed;
             long position = 0;
             ErrorCode code = Read(MotorSpeed, out speed);
             for (int i = 0; i < 4 && code == ErrorCode.Success; i++)
             {
-                int word;
+                short word;
                 code = Read((ushort)(Position + i), out word);
                 position |= (long)(ushort)word << (16 * i);
             }
             lblState.Text = code != ErrorCode.Success ? MultiLanguage.Tr(code)
-                : string.Format("{0}: {1} r/min    {2}: {3}", Lang.Tr("电机转速"), (short)speed, Lang.Tr("位置"), position);
+                : string.Format("{0}: {1} r/min    {2}: {3}", Lang.Tr("电机转速"), speed, Lang.Tr("位置"), position);
         }
 
-        private ErrorCode Read(ushort address, out int value)
+        private ErrorCode Read(ushort address, out short value)
         {
             value = 0;
-            return cmbAxis.SelectedIndex < 0 ? ErrorCode.Success
-                : (ErrorCode)DllFunc.ec_sdo_read(Axis.Key.Station, ObjectIndex(Axis.Value, address), (byte)address, out value);
+            return cmbAxis.SelectedIndex < 0 ? ErrorCode.Success : Axis.Key.ReadWord(Axis.Value, address, out value);
         }
 
         private void Write(ushort address, int value)
@@ -136,16 +133,11 @@ namespace ServoNetworkDebug.TrialRun
 
         private static void Write(KeyValuePair<Servo, byte> axis, ushort address, int value)
         {
-            ErrorCode code = (ErrorCode)DllFunc.ec_sdo_write(axis.Key.Station, ObjectIndex(axis.Value, address), (byte)address, value);
+            ErrorCode code = axis.Key.WriteWord(axis.Value, address, (short)value);
             if (code != ErrorCode.Success)
             {
                 Util.ShowErrMsg(string.Format("{0}：{1}", axis.Key.SlaveName, MultiLanguage.Tr(code)));
             }
-        }
-
-        private static ushort ObjectIndex(byte axis, ushort address)
-        {
-            return (ushort)(0x2000 + 0x800 * axis + (address >> 8));
         }
     }
 }
