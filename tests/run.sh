@@ -10,10 +10,17 @@ runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)
 # The program reads its data from Application.StartupPath: run the console runner from the test output.
 cp -u "$runner"/* "$out"/
 rm -f "$out"/results-*.xml
+# One X server for the whole run: an xvfb-run per class can find its display taken by the last one's.
+display=90
+while [ -e /tmp/.X$display-lock ]; do display=$((display + 1)); done
+Xvfb :$display -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+xvfb=$!
+trap 'kill $xvfb' EXIT
+for _ in $(seq 50); do [ -S /tmp/.X11-unix/X$display ] && break; sleep 0.1; done
+export DISPLAY=:$display
 passed=0; failed=0
 for class in $(grep -ho 'public class [A-Za-z]*Tests\b' tests/*.cs | awk '{print $3}' | sort); do
-  (cd "$out" && LD_PRELOAD=$PWD/libptyshim.so timeout 180 xvfb-run -a -s "-screen 0 1280x1024x24" \
-    mono xunit.console.exe Tests.dll -class "Tests.$class" -parallel none -noshadow -xml "results-$class.xml")
+  (cd "$out" && LD_PRELOAD=$PWD/libptyshim.so timeout 180 mono xunit.console.exe Tests.dll -class "Tests.$class" -parallel none -noshadow -xml "results-$class.xml")
   xml="$out/results-$class.xml"
   if [ ! -f "$xml" ]; then echo "$class: no results"; failed=$((failed + 1)); continue; fi
   read -r p f < <(grep -o '<assembly [^>]*' "$xml" | awk '{ match($0, / passed="[0-9]+"/); p += substr($0, RSTART + 9, RLENGTH - 10); match($0, / failed="[0-9]+"/); f += substr($0, RSTART + 9, RLENGTH - 10) } END { print p + 0, f + 0 }')
