@@ -10,10 +10,11 @@ runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)
 # The program reads its data from Application.StartupPath: run the console runner from the test output.
 cp -u "$runner"/* "$out"/
 rm -f "$out"/results-*.xml
-# One X server for the whole run: an xvfb-run per class can find its display taken by the last one's.
+# One X server for the whole run. -noreset: a test process first connects and leaves at once, and a
+# server that resets when its last client leaves may refuse the connection that follows.
 display=90
 while [ -e /tmp/.X$display-lock ]; do display=$((display + 1)); done
-Xvfb :$display -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+Xvfb :$display -screen 0 1280x1024x24 -nolisten tcp -noreset >/dev/null 2>&1 &
 xvfb=$!
 trap 'kill $xvfb' EXIT
 for _ in $(seq 50); do [ -S /tmp/.X11-unix/X$display ] && break; sleep 0.1; done
