@@ -22,12 +22,16 @@ namespace Servo.ParametersConfiguration.PDOConfig
             _info = info;
             _slaveAdd = ServoProject.GetAxisCount()[0];
             _config.Init(_slaveAdd, info);
-            string errMsg;
-            _config.Read(_slaveAdd, out errMsg);
-            if (!string.IsNullOrEmpty(errMsg)) Util.ShowInfoMsg(errMsg);
-            // The map slots get the objects of the values just read; a value not in the table
-            // leaves the slot empty, as Init does.
-            _config.PdoList.ForEach(p => p.PdoMap.ForEach(m => m.Tag = info.PdoObjectTable.Find(o => o.Value == m.Value)));
+            // Offline nothing is read: the dialog shows the project's values, which Init fills in.
+            if (ServoProject.SerialPortState)
+            {
+                string errMsg;
+                _config.Read(_slaveAdd, out errMsg);
+                if (!string.IsNullOrEmpty(errMsg)) Util.ShowInfoMsg(errMsg);
+                // The map slots get the objects of the values just read; a value not in the table
+                // leaves the slot empty, as Init does.
+                _config.PdoList.ForEach(p => p.PdoMap.ForEach(m => m.Tag = info.PdoObjectTable.Find(o => o.Value == m.Value)));
+            }
             _config.PdoList.ForEach(p => cmbPdo.Items.Add(p.PdoName));
             cmbPdo.SelectedIndex = 0;
         }

@@ -237,7 +237,7 @@ namespace Servo.ParametersConfiguration.PDOConfig
                 }
                 if (!string.IsNullOrEmpty(tmpMsg)) break;
                 //警告：事件时间必须大于禁止时间
-                if (pdo.EventTime.Value != 0 && pdo.EventTime.Value <= pdo.ProhibitedTime.Value)
+                if (pdo.EventTime.Value != 0 && pdo.EventTime.Value * 10 <= pdo.ProhibitedTime.Value)
                 {
                     Utility.Util.ShowInfoMsg(Lang.Tr("事件时间必须大于禁止时间"));
                     return false;
