@@ -159,6 +159,21 @@ namespace Tests
         }
 
         [Fact]
+        public void TheViewsSaveFile_HoldsTheEditsNotYetWritten()
+        {
+            New("TDF");
+            Edit(Grids()[0], "P0-13", "1234");
+            Edit(Grids()[1], "P0-82", "200");
+            var svo = Save(null, "a.svo");
+            Assert.Equal(2, ServoProject.BackgroundProject.ModifiedParas.Sum(p => p.Value.Count));
+
+            Answer(() => ViewMenu("打开文件ToolStripMenuItem").PerformClick(), path: svo);
+
+            Assert.Equal(new[] { "1234", "1" }, Grids().Select(dg => Value(dg, "P0-13")));
+            Assert.Equal(new[] { "120", "200" }, Grids().Select(dg => Value(dg, "P0-82")));
+        }
+
+        [Fact]
         public void OutOfRangeValue_IsRefusedWithTheCodesMessage()
         {
             New("TDL1");

@@ -238,9 +238,11 @@ namespace Servo
 
             var fileName = pgroupFileDlg.FileName;
             if (File.Exists(fileName)) File.Delete(fileName);
-            // Values are copied into SData just before writing, so the file reflects the current
-            // sets.
+            // Values are copied into SData just before writing, and the edits not yet written are
+            // merged in, so the file holds what the grid shows.
             SData.SetGroupVals(PgroupInfo, UgroupInfo, CanOpenConfigInfo);
+            ServoAndMotorInfo.ServoInformation.UpdateChangedPara(ModifiedParas, SData.Group);
+            ServoAndMotorInfo.ServoInformation.UpdateChangedPara(ModifiedParas, SData.CanOpenConfig);
             SData.Ver = (int)ServoProject.ServoAxisType; //导出时保存文件时将系统类型保存
             XMLFile.Write(SData, fileName);
         }
