@@ -126,21 +126,25 @@ namespace Tests
         }
 
         [Fact]
-        public void SearchSelectsTheParameterBySerialOrName()
+        public void TheSearchBoxSelectsAParameterBySerialOrName()
         {
-            using (Form form = new Form())
+            using (NetworkConfigForm form = ShowNetwork(Scan()))
             {
-                ParameterConfigControl control = new ParameterConfigControl(Scan().ServoList[1001]) { Dock = DockStyle.Fill };
-                form.Controls.Add(control);
-                control.LoadControl();
-                form.Show();
-                DataGridView grid = Descendants(control).OfType<DataGridView>().Single();
-
-                Assert.Empty(Answer(() => control.Search("P7-10"), null));
-                Assert.Equal("P7-10", grid.CurrentRow.Cells[0].Value);
-                // Names show in the current language.
-                Assert.Empty(Answer(() => control.Search(Lang.Tr("使能方式")), null));
-                Assert.Equal("P0-03", grid.CurrentRow.Cells[0].Value);
+                TreeView tree = Field<TreeView>(form, "tvwSlaveInfo");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];                           // 1001
+                ToolStripTextBox box = Field<ToolStripTextBox>(form, "tstxtSearch");
+                Assert.Equal(120, box.Width);
+                Assert.True(box.Owner.ClientRectangle.Contains(box.Bounds));
+                DataGridView grid = Descendants(Field<Dictionary<ushort, ParameterConfigControl>>(form, "_dicParam")[1001]).OfType<DataGridView>().Single();
+                // Names show in the current language; a text that matches nothing leaves the row.
+                foreach (var search in new[] { new[] { "P7-10", "P7-10" }, new[] { Lang.Tr("使能方式"), "P0-03" }, new[] { "no such", "P0-03" } })
+                {
+                    box.Text = search[0];
+                    List<string> texts = Answer(() => Invoke(box.Control, "OnKeyUp", new KeyEventArgs(Keys.Return)), null);
+                    Assert.Equal(search[0] == "no such" ? new[] { Lang.Tr("未找到该参数！") } : new string[0], texts);
+                    Assert.Equal(search[1], grid.CurrentRow.Cells[0].Value);
+                }
+                form.Close();
             }
         }
 
@@ -424,20 +428,28 @@ namespace Tests
         }
 
         [Fact]
-        public void GainChangedInQuickAdjustReadsBack()
+        public void QuickAdjustRefusesAGainOutOfRangeAndWritesOneInRange()
         {
             NetworkManager manager = Scan();
             using (QuickAdjustingForm form = new QuickAdjustingForm(manager.ServoList))
             {
                 form.Show();
-                Field<ComboBox>(form, "cmbAxis").SelectedIndex = 3;                 // 1003 axis 2
+                Field<ComboBox>(form, "cmbAxis").SelectedIndex = 1;                 // 1002
                 DataGridView grid = Field<DataGridView>(form, "dgvGains");
-                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "P2-10");
-                RealParaItem item = manager.ServoList[1003].FindParam("P2-10");
-                int value = item.GetValue(row.Cells[2].Value.ToString()) + 5;
-                row.Cells[2].Value = item.GetValue(value);
-                Assert.Empty(Answer(form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Last().PerformClick, null));
-                Assert.Equal(value, Scan().ServoList[1003].GetValue(1, "P2-10"));
+                Button write = form.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Last();
+                int before = Scan().ServoList[1002].GetValue(0, "P2-10");
+                foreach (string text in new[] { "5000", "55" })
+                {
+                    // Write shows the gains anew, in new rows.
+                    DataGridViewCell cell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "P2-10").Cells[2];
+                    grid.CurrentCell = cell;
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    Assert.Equal(text == "55", grid.EndEdit());
+                    Assert.Equal(text == "55" ? "" : Lang.Tr("设置值超出范围！！！"), cell.ErrorText);
+                    Assert.Empty(Answer(write.PerformClick, null));
+                    Assert.Equal(text == "55" ? 55 : before, Scan().ServoList[1002].GetValue(0, "P2-10"));
+                }
             }
         }
     }

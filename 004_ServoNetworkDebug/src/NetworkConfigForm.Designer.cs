@@ -32,7 +32,7 @@ namespace ServoNetworkDebug
             this.tsbtnWrite = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.tslblSearch = new System.Windows.Forms.ToolStripLabel();
-            this.tstxtSearch = new System.Windows.Forms.ToolStripTextBox();
+            this.tstxtSearch = new ParameterConfig.SearchTextBox();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.tsbtnCopy = new System.Windows.Forms.ToolStripButton();
             this.tsbtnCompare = new System.Windows.Forms.ToolStripButton();
@@ -269,7 +269,7 @@ namespace ServoNetworkDebug
         private System.Windows.Forms.ToolStripButton tsbtnWrite;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripLabel tslblSearch;
-        private System.Windows.Forms.ToolStripTextBox tstxtSearch;
+        private ParameterConfig.SearchTextBox tstxtSearch;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripButton tsbtnCopy;
         private System.Windows.Forms.ToolStripButton tsbtnCompare;

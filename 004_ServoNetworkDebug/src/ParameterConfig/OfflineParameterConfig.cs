@@ -102,17 +102,18 @@ namespace ServoNetworkDebug.ParameterConfig
                 tstxtSearch.Focus();
             }
         }
+    }
 
-        /// <summary>
-        /// A tool strip text box as wide as its Size: Mono's tool strip sizes a text box by its
-        /// text, so an empty one would have no width.
-        /// </summary>
-        private class SearchTextBox : ToolStripTextBox
+    /// <summary>
+    /// A tool strip text box as wide as its Size: Mono's tool strip sizes a text box by its
+    /// text, so an empty one would have no width. The search box of this form and of
+    /// NetworkConfigForm.
+    /// </summary>
+    internal class SearchTextBox : ToolStripTextBox
+    {
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
         {
-            public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
-            {
-                return Size;
-            }
+            return Size;
         }
     }
 }

@@ -49,6 +49,7 @@ namespace ServoNetworkDebug.QuickAdjusting
             cmbAxis.SelectedIndexChanged += (o, e) => ShowGains();
             btnRead.Click += (o, e) => ReadGains();
             btnWrite.Click += (o, e) => WriteGains();
+            dgvGains.CellValidating += dgvGains_CellValidating;
             if (_axes.Count > 0)
             {
                 cmbAxis.SelectedIndex = 0;
@@ -67,6 +68,22 @@ namespace ServoNetworkDebug.QuickAdjusting
             }
         }
 
+        /// <summary>
+        /// A value out of the parameter's range is refused, as in the parameter grid: it stays in
+        /// the cell with the check's message and is not written.
+        /// </summary>
+        private void dgvGains_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        {
+            if (!dgvGains.IsCurrentCellInEditMode)
+            {
+                return;
+            }
+            string error;
+            DataGridViewCell cell = dgvGains.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            cell.ErrorText = _shown[e.RowIndex].IsValueInvalid(cell, out error) ? "" : error;
+            e.Cancel = cell.ErrorText != "";
+        }
+
         private void ReadGains()
         {
             string error = _axes[cmbAxis.SelectedIndex].Key.ReadParameters(n => { }, () => false);
@@ -82,7 +99,11 @@ namespace ServoNetworkDebug.QuickAdjusting
         /// </summary>
         private void WriteGains()
         {
-            dgvGains.EndEdit();
+            // A value the grid refused stays in its cell, and nothing is written.
+            if (!dgvGains.EndEdit())
+            {
+                return;
+            }
             Servo servo = _axes[cmbAxis.SelectedIndex].Key;
             byte axis = _axes[cmbAxis.SelectedIndex].Value;
             for (int r = 0; r < _shown.Count; r++)
