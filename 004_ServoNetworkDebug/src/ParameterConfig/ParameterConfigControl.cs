@@ -107,9 +107,17 @@ namespace ServoNetworkDebug.ParameterConfig
             {
                 return;
             }
+            RefuseInvalid(_shown[e.RowIndex], dgvParams.Rows[e.RowIndex].Cells[e.ColumnIndex], e);
+        }
+
+        /// <summary>
+        /// Refuses an edited value that RealParaItem.IsValueInvalid rejects: it stays in the cell,
+        /// with the check's message as the cell's error. Quick adjust's grid refuses the same way.
+        /// </summary>
+        internal static void RefuseInvalid(RealParaItem item, DataGridViewCell cell, DataGridViewCellValidatingEventArgs e)
+        {
             string error;
-            DataGridViewCell cell = dgvParams.Rows[e.RowIndex].Cells[e.ColumnIndex];
-            cell.ErrorText = _shown[e.RowIndex].IsValueInvalid(cell, out error) ? "" : error;
+            cell.ErrorText = item.IsValueInvalid(cell, out error) ? "" : error;
             e.Cancel = cell.ErrorText != "";
         }
 

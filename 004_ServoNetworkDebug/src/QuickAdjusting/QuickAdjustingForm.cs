@@ -78,10 +78,7 @@ namespace ServoNetworkDebug.QuickAdjusting
             {
                 return;
             }
-            string error;
-            DataGridViewCell cell = dgvGains.Rows[e.RowIndex].Cells[e.ColumnIndex];
-            cell.ErrorText = _shown[e.RowIndex].IsValueInvalid(cell, out error) ? "" : error;
-            e.Cancel = cell.ErrorText != "";
+            ParameterConfig.ParameterConfigControl.RefuseInvalid(_shown[e.RowIndex], dgvGains.Rows[e.RowIndex].Cells[e.ColumnIndex], e);
         }
 
         private void ReadGains()
