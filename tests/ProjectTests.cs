@@ -143,6 +143,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ATwoAxisProject_IsNewAfterAOneAxisDriveWasOnline()
+        {
+            var saved = new SavedConnection();
+            var drive = new StandInDrive("DS5L1-20P7-PTA");
+            try
+            {
+                DriveTests.ConnectAndRead(drive.Port);
+                // As the parameter view shows the drive: its motor type names one motor.
+                ServoProject.ServoDatas.PgroupData = ServoProject.BackgroundProject.SData;
+            }
+            finally
+            {
+                saved.Restore(drive);
+            }
+
+            New("TDF");
+            Assert.Equal(2, Grids().Count);
+            Assert.All(Grids(), dg => Assert.Equal("0001", Value(dg, "P0-33")));
+        }
+
+        [Fact]
         public void ExportedSvo_OpensWithItsValues()
         {
             New("TDL1");

@@ -916,7 +916,7 @@ namespace Servo.ServoAndMotorInfo
                     return;
                 }
 
-                var index = motorDatas.FindIndex(item => item.MotorName == motorCode[slaveAdd]);
+                var index = slaveAdd < motorCode.Length ? motorDatas.FindIndex(item => item.MotorName == motorCode[slaveAdd]) : -1;
                 if (index == -1)
                 {
                     return;
