@@ -207,6 +207,31 @@ namespace Tests
         }
 
         [Fact]
+        public void SavingIntoAFolderWithASpace_IsRefused_WhileSpacesAreDroppedFromTheFileName()
+        {
+            New("TDL1");
+            var folder = Path.Combine(_dir, "a b");
+            Directory.CreateDirectory(folder);
+
+            var messages = Answer(() => Menu("tsmiSave").PerformClick(), path: Path.Combine(folder, "c.spro"));
+
+            Assert.Equal(new[] { Lang.Tr("文件名或保存路径中包含空格，无法保存工程！！！") }, messages);
+            Assert.Empty(Directory.GetFiles(folder));
+            Answer(() => Menu("tsmiSave").PerformClick(), path: Path.Combine(_dir, "c d.spro"));
+            Assert.True(File.Exists(Path.Combine(_dir, "cd.spro")));
+        }
+
+        [Fact]
+        public void TheClosedParameterView_LeavesTheMouseWheelToOtherWindows()
+        {
+            New("TDL1");
+            Answer(() => Menu("tsmiClose").PerformClick());
+
+            var wheel = Message.Create(IntPtr.Zero, 0x020A, IntPtr.Zero, IntPtr.Zero);
+            Assert.False(Application.FilterMessage(ref wheel));
+        }
+
+        [Fact]
         public void Search_FindsAParameterByName_ThenTheNextOne()
         {
             New("TDL1");

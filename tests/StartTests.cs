@@ -153,5 +153,57 @@ namespace Tests
             Assert.Contains(form.Controls.OfType<StatusStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()),
                 i => i.Text.StartsWith(ServoProject.SoftCurrentVer) && ServoProject.SoftCurrentVer.Length > 0);
         }
+
+        [Fact]
+        public void TheCommunicationLogKeepsItsEarlierLinesWhenReopened()
+        {
+            ProgramStart.Ensure();
+            bool print = Rs232Log.IsPrint;
+            Rs232Log.IsPrint = true;
+            string log = Path.Combine(Application.StartupPath, "Log", "232Log.txt");
+            try
+            {
+                Rs232Log.ResetStream("a first line, longer than the next ones");
+                Rs232Log.CloseStream();
+                Rs232Log.ResetStream("second");
+                Rs232Log.CloseStream();
+                Rs232Log.Init();
+                Rs232Log.RS232_Log("third");
+                Rs232Log.CloseStream();
+
+                var lines = File.ReadAllLines(log);
+                Assert.Equal(new[] { "a first line, longer than the next ones", "second", "third" }, lines.Skip(lines.Length - 3));
+            }
+            finally
+            {
+                Rs232Log.ResetStream("");
+                Rs232Log.IsPrint = print;
+            }
+        }
+
+        [Fact]
+        public void TheStatusStripStopsScrollingWhileTheMouseIsOnIt()
+        {
+            ProgramStart.Ensure();
+            var status = new ServoStatusManagement();
+            var panel = new Panel();
+            var axes = new List<byte> { 0 };
+            status.Init(panel, axes);
+            var label = panel.Controls[0];
+            int left = label.Left;
+
+            Raise(label, "OnMouseEnter");
+            status.RefreshStatus(axes, 1);
+            Assert.Equal(left, label.Left);
+
+            Raise(label, "OnMouseLeave");
+            status.RefreshStatus(axes, 1);
+            Assert.Equal(left - 10, label.Left);
+        }
+
+        private static void Raise(Control control, string method)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
     }
 }

@@ -82,9 +82,15 @@ namespace Tests
         {
             Control<CheckBox>("chkServoOn").Checked = true;
 
-            var dialogs = WithDialogs(() => _main.Close());
+            // Every box is answered with its first button, so a close prompt would be confirmed.
+            var texts = new List<string>();
+            Answer(() => _main.Close(), f =>
+            {
+                texts.Add(Text(f));
+                Press(f, 0);
+            });
 
-            Assert.Equal(Lang.Tr("请先关闭试运行使能"), Text(dialogs[0]));
+            Assert.Equal(new[] { Lang.Tr("请先关闭试运行使能") }, texts);
             Assert.True(_main.Visible);
         }
 

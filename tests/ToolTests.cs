@@ -83,6 +83,11 @@ namespace Tests
                 Find<Button>(f, "btnCalculation").PerformClick();
                 rows.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
 
+                // 1.001 mm is 1001 thousandths, though 1.001 * 1000 in binary lies just below 1001.
+                Find<NumericUpDown>(f, "nudCommUnit").Value = 1.001m;
+                Find<Button>(f, "btnCalculation").PerformClick();
+                rows.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
+
                 // 65537 mm at 0.003 mm is not a whole number of pulses, 65537 exceeds 16 bits,
                 // and a 2500-line encoder has no 32-bit row.
                 resolution.SelectedIndex = 3;
@@ -93,7 +98,7 @@ namespace Tests
                 f.Close();
             });
 
-            Assert.Equal(new[] { "1 6000 1 1 1 1", "2 0 8192 375 1 1", "3 0 0 0 8192 375", "0" }, rows);
+            Assert.Equal(new[] { "1 6000 1 1 1 1", "2 0 8192 375 1 1", "3 0 0 0 8192 375", "1 0 0 0 8200192 375", "0" }, rows);
             Assert.Single(messages);
             Assert.Contains(Lang.Tr("请检查配置是否正确"), messages[0]);
             Assert.NotEqual("请检查配置是否正确", Lang.Tr("请检查配置是否正确"));

@@ -122,13 +122,24 @@ namespace Tests
         }
 
         [Fact]
-        public void FieldsAreBigEndianAndReadWordsAreSwappedBack()
+        public void FieldsAndReplyWordsAreBigEndian_AndAShortPdoReplyIsNoSuccess()
         {
             Assert.Equal(new byte[] { 0x12, 0x34 }, DataAlgorithm.UshortToByteArray(0x1234));
             Assert.Equal(new byte[] { 0x00, 0x9A, 0x9B, 0x00 }, DataAlgorithm.UintToByteArray(0x009A9B00));
             var bytes = DataAlgorithm.ShortArrayToByteArray(new short[] { 0x0209, -2 });
-            Assert.Equal(new byte[] { 0x09, 0x02, 0xFE, 0xFF }, bytes);
-            Assert.Equal(new short[] { 0x0902, unchecked((short)0xFEFF) }, DataAlgorithm.ByteArrayToShortArray(bytes));
+            Assert.Equal(new byte[] { 0x02, 0x09, 0xFF, 0xFE }, bytes);
+            Assert.Equal(new short[] { 0x0209, -2 }, DataAlgorithm.ByteArrayToShortArray(bytes));
+
+            var reply = new byte[] { 0x01, 0x03, 0x02, 0x12, 0x34, 0, 0 };
+            DataAlgorithm.CalcCrc(reply, 5, out reply[5], out reply[6]);
+            var words = new short[1];
+            Assert.Equal(Servo.Communication.SerialComm.ErrorCode.Success, Servo.Communication.Modbus.WordsReader.Response_Buffer(reply, words));
+            Assert.Equal(0x1234, words[0]);
+
+            // A PDO reply whose CRC checks but that ends before the value bytes.
+            var pdo = new byte[] { 0x3C, 0x3C, 0x3C, 0, 0 };
+            DataAlgorithm.CalcCrc(pdo, 3, out pdo[3], out pdo[4]);
+            Assert.NotEqual(Servo.Communication.SerialComm.ErrorCode.Success, Servo.Communication.PdoComm.PdoReader.Response_Buffer(pdo, 2, out uint value));
         }
 
         [Fact]

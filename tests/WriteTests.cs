@@ -165,6 +165,37 @@ namespace Tests
         }
 
         [Fact]
+        public void AWriteTheDriveRefusesKeepsTheUncheckedEditAndThePolling()
+        {
+            int before = Read(0, "P1-02");
+            Edit(0, "P1-02", 600);
+            Edit(0, "P1-06", 150);
+            Assert.True(Main.ReadFlag);
+
+            // The write dialog's own steps, without its window: under Mono a modal dialog that
+            // disposes itself, as a failed write does, never returns from ShowDialog.
+            var prompt = WritePrompt.Instance;
+            prompt.InitForm();
+            Field<DataGridView>(prompt, "DG").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[2].Value == "P1-06").Cells[0].Value = false;
+            var texts = Run(prompt.WriteData);
+
+            Assert.StartsWith(Lang.Tr("参数写入失败，请确认参数修改值是否正确！"), texts.Single());
+            Assert.Equal(before, Read(0, "P1-02"));
+            Assert.True(Main.ReadFlag);
+            Assert.Contains(ServoProject.BackgroundProject.ModifiedParas[0], p => p.SerialNumber == "P1-06" && p.Value == 150);
+        }
+
+        [Fact]
+        public void AParameterListedTwiceIsWrittenAndReadOnce()
+        {
+            ServoComm.Write(0, new List<ServoParaVal> { new ServoParaVal("P1-02", 260), new ServoParaVal("P1-02", 260), new ServoParaVal("P1-06", 120) });
+
+            var read = ServoComm.Read(0, new List<ServoParaVal> { new ServoParaVal("P1-02", 0), new ServoParaVal("P1-02", 0), new ServoParaVal("P1-06", 0) });
+
+            Assert.Equal(new[] { 260, 260, 120 }, read.Select(p => p.Value));
+        }
+
+        [Fact]
         public void WhileTheAxisRunsAParameterSetOnlyWhenStoppedIsGreyedAndSkipped()
         {
             Edit(0, "P1-00", 1);

@@ -154,10 +154,10 @@ namespace Servo
             {
                 Util.ShowInfoMsg(Lang.Tr("请先关闭试运行使能"));
                 e.Cancel = true;
+                return;
             }
 
-            // The prompt is skipped for a language restart. A test-run enable sets Cancel before
-            // the prompt is shown.
+            // The prompt is skipped for a language restart.
             if (!_isLangReStart && Util.ShowAskMsg(Lang.Tr("确定关闭软件？")) != DialogResult.OK)
             {
                 e.Cancel = true;
@@ -216,12 +216,13 @@ namespace Servo
 
             var serverList = ServoProject.GetAxisCount();
             // The worker swaps in a whole new dictionary rather than editing the old one, so this
-            // pass reads one consistent snapshot.
+            // pass reads the one snapshot taken here.
+            var statuses = _statuses;
             serverList.ForEach(slaveAdd =>
             {
                 // An axis missing from the snapshot shows as Idle. The worker leaves the
                 // dictionary empty when CheckServoId fails, so every axis then reads Idle.
-                var status = _statuses.ContainsKey(slaveAdd) ? _statuses[slaveAdd] : ServoAndMotorInfo.ServoStatus.Idle;
+                var status = statuses.ContainsKey(slaveAdd) ? statuses[slaveAdd] : ServoAndMotorInfo.ServoStatus.Idle;
                 _servoStatusInfo.ServoMessage(slaveAdd, status);
                 ServoProject.ServoState[slaveAdd] = status == ServoAndMotorInfo.ServoStatus.Run;
                 ServoProject.ServoAlarm[slaveAdd] = status == ServoAndMotorInfo.ServoStatus.Error;
@@ -340,16 +341,17 @@ namespace Servo
                 return;
             }
             var savefiledialog = new SaveFileDialog { Filter = "SPRO|*.spro" };
-            // hh is the 12-hour clock, so 13:05:09 on a given day is stamped with 010509.
-            var time = DateTime.Now.ToString("yyyyMMddhhmmss");
+            // HH is the 24-hour clock, so 13:05:09 on a given day is stamped with 130509.
+            var time = DateTime.Now.ToString("yyyyMMddHHmmss");
             savefiledialog.FileName = $"{ ServoSeriesForm.DomesticConversionToOverseas(((DeviceInfo.ServoModel)ServoProject.BackgroundProject.SData.ServoSerialNum).ToString(), ServoProject.BackgroundProject.SData.SevroSerial)}_{ServoProject.BackgroundProject.SData.FileVersion}_{ServoProject.SoftCurrentVer}_{ time}";
             if (savefiledialog.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
-            // Every space is removed from the whole chosen path, folder names included. For
-            // example, "My Proj.spro" is saved as "MyProj.spro".
-            string filepath = savefiledialog.FileName.Trim().Replace(" ", "");
+            // Every space is removed from the file name, so "My Proj.spro" is saved as
+            // "MyProj.spro"; a folder name with a space is refused below.
+            string filepath = savefiledialog.FileName.Trim();
+            filepath = Path.Combine(Path.GetDirectoryName(filepath), Path.GetFileName(filepath).Replace(" ", ""));
             if (filepath.Contains(" ") || filepath.Contains("    "))
             {
                 Util.ShowInfoMsg(Lang.Tr("文件名或保存路径中包含空格，无法保存工程！！！"));
@@ -375,7 +377,7 @@ namespace Servo
         private static void SaveCurrentPgroupdata()
         {
             var savefiledialog = new SaveFileDialog { Filter = "SVO|*.svo" };
-            var time = DateTime.Now.ToString("yyyyMMddhhmmss");
+            var time = DateTime.Now.ToString("yyyyMMddHHmmss");
             savefiledialog.FileName = $"{ 
                 ServoSeriesForm.DomesticConversionToOverseas(((DeviceInfo.ServoModel)ServoProject.BackgroundProject.SData.ServoSerialNum).ToString(), ServoProject.BackgroundProject.SData.SevroSerial)}_{
                 ServoProject.BackgroundProject.SData.FileVersion}_{ServoProject.SoftCurrentVer}_{time}";

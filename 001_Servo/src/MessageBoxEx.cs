@@ -13,10 +13,11 @@ namespace Servo
     internal class MessageBoxEx
     {
         /// <summary>
-        /// Callback shape SetWindowsHookEx expects. The delegate passed in Lock is created from a
-        /// static method group.
+        /// Callback shape SetWindowsHookEx expects. The delegate passed in Lock is kept in a static
+        /// field, so the collector cannot free it while the native hook still calls it.
         /// </summary>
         public delegate IntPtr HookProc(int nCode, IntPtr wParam, IntPtr lParam);
+        private static readonly HookProc _hookProc = CbtHookCallback;
         /// <summary>
         /// Hook id for a CBT hook and the code it reports when a window is about to be activated.
         /// Both are 5 in the Win32 headers.
@@ -143,7 +144,7 @@ namespace Servo
         private static void Lock()
         {
             IntPtr hInstance = GetModuleHandle(null);
-            _hookHandle = SetWindowsHookEx(WhCbt, CbtHookCallback, hInstance, GetCurrentThreadId());
+            _hookHandle = SetWindowsHookEx(WhCbt, _hookProc, hInstance, GetCurrentThreadId());
             if (_hookHandle == IntPtr.Zero)
             {
                 Marshal.GetLastWin32Error();

@@ -230,7 +230,7 @@ namespace Servo
                 return;
             }
             var pgroupFileDlg = new SaveFileDialog {Filter = filter};
-            string strDate = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+            string strDate = System.DateTime.Now.ToString("yyyyMMddHHmmss");
             // Name order is model, firmware, software version, then timestamp.
             pgroupFileDlg.FileName = string.Format("{0}_{1}_{3}_{2}",
                 ServoSeriesForm.DomesticConversionToOverseas(((ServoDataStructure.DeviceInfo.ServoModel)SData.ServoSerialNum).ToString(), SData.SevroSerial), SData.FileVersion, strDate,ServoProject.SoftCurrentVer);

@@ -31,11 +31,11 @@ namespace Servo
         /// </summary>
         internal static void Init()
         {
-            // CreateDirectory does nothing when the folder already exists. FileShare.ReadWrite
-            // lets other processes open the log while it is held.
+            // CreateDirectory does nothing when the folder already exists. New lines go after the
+            // earlier ones. FileShare.ReadWrite lets other processes open the log while it is held.
             Directory.CreateDirectory(string.Format("{0}/Log", Application.StartupPath));
             Sw = new StreamWriter(new FileStream(string.Format("{0}/Log/232Log.txt", Application.StartupPath),
-                FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite));
+                FileMode.Append, FileAccess.Write, FileShare.ReadWrite));
             //初始化日志设置
             string str=ServoConfig.ReadString("General","printlog", "",string.Format("{0}/config/setup.ini", Application.StartupPath));
             // Only the exact lowercase "true" enables logging. Any other value, including empty,
@@ -112,7 +112,7 @@ namespace Servo
                     Sw.Close();
                 }
                 Sw = new StreamWriter(new FileStream(string.Format("{0}/Log/232Log.txt", Application.StartupPath),
-                    FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite));
+                    FileMode.Append, FileAccess.Write, FileShare.ReadWrite));
             }
             WriteToLogFile(originalStr);
         }

@@ -158,10 +158,10 @@ namespace Servo
             {
                 string name, size;
                 // The model is taken after the first full-width colon up to the next space:
-                // "型号：ABC-10 x" gives model "ABC-10" in series "ABC". Text without that colon
-                // makes arr[1] throw, and the catch returns null.
+                // "型号：ABC-10 x" gives model "ABC-10" in series "ABC". Text without that colon is
+                // the model itself, its series before the first dash.
                 var arr = list2.Split('：');
-                if (arr.Length == 0)
+                if (arr.Length == 1)
                 {
                     var arrNameAndSize = list2.Split('-');
                     if (arrNameAndSize.Length == 0) return list2;
@@ -242,7 +242,7 @@ namespace Servo
 
         private void listBox_DoubleClick(object sender, EventArgs e)
         {
-            if (_modelVerDict.ContainsKey(OverseasConversionIsDomestic(listBox1.SelectedItem.ToString(), listBox2.SelectedItem.ToString())))
+            if (_modelVerDict.ContainsKey(OverseasConversionIsDomestic(listBox1.SelectedItem.ToString(), listBox2.SelectedItem.ToString())) && listBox3.Items.Count > 0)
             {
                 // Setting DialogResult on a modal form closes it and runs FormClosing, which
                 // builds the project.
@@ -312,7 +312,7 @@ namespace Servo
                 listBox3.SelectedIndex = listBox3.Items.Count > _lb3Selectedindex ? _lb3Selectedindex : 0;
             }
 
-            btnOK.Enabled = true;
+            btnOK.Enabled = listBox3.Items.Count > 0;
         }
 
         private void listBox3_MouseClick(object sender, MouseEventArgs e)

@@ -43,11 +43,11 @@ namespace Servo
 
                 label.MouseEnter += (a, b) =>
                 {
-                    IsTimeOut = false;
+                    IsTimeOut = true;
                 };
                 label.MouseLeave += (a, b) =>
                 {
-                    IsTimeOut = true;
+                    IsTimeOut = false;
                 };
                 panel.Controls.Add(label);
                 _labels.Add(slaveAdd, label);
@@ -58,10 +58,10 @@ namespace Servo
         internal void InitLabel()
         {
             int x = 0;
-            byte index = 0;
-            foreach (Label label in _labels.Values)
+            foreach (byte slaveAdd in _labels.Keys)
             {
-                label.Text = GetErrMsg(index++, Lang.Tr("伺服未连接"));
+                Label label = _labels[slaveAdd];
+                label.Text = GetErrMsg(slaveAdd, Lang.Tr("伺服未连接"));
                 label.Location = new Point(x, 15);
                 label.ForeColor = Color.Red;
                 x += label.Width;
@@ -111,7 +111,7 @@ namespace Servo
             if (IsScroll)
             {
                 // The scroll step runs only while IsTimeOut is false. It starts false, entering a
-                // label sets it false, and leaving a label sets it true.
+                // label sets it true, and leaving a label sets it false.
                 if (IsTimeOut) return;
                 int lastRight = 0;
 

@@ -1,7 +1,8 @@
 // Stands in for the servo drive on the serial line (a host these machines lack): one or two Modbus
 // stations on the drive's end of a pty pair. It answers function 0x03 and 0x10 requests and the
-// 13-byte PDO frames, keeps a register file per station seeded from the model's AllPara.xml, and
-// computes the side effects of the command registers (/work/shared/PROTOCOL.md §3, §5).
+// 13-byte PDO frames, keeps a register file per station seeded from the model's AllPara.xml, refuses
+// a parameter value outside its range, and computes the side effects of the command registers
+// (/work/shared/PROTOCOL.md §3, §5).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -9,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Utility;
+using Utility.ServoDataStructure;
 
 namespace Drive
 {
@@ -94,6 +96,11 @@ namespace Drive
         private readonly Dictionary<uint, int> _pdoSizes;
         private readonly HashSet<int> _known = new HashSet<int>();
         private readonly HashSet<int> _reported = new HashSet<int>();
+
+        /// <summary>
+        /// The plain decimal P parameters by address, whose written value must lie in their range.
+        /// </summary>
+        private readonly Dictionary<int, RealParaItem> _ranges = new Dictionary<int, RealParaItem>();
         private readonly Stopwatch _clock = Stopwatch.StartNew();
 
         [DllImport("libc")]
@@ -138,6 +145,8 @@ namespace Drive
             }
             for (int i = 0; i < Fixed.GetLength(0); i++)
                 _known.UnionWith(Enumerable.Range(Fixed[i, 0], Fixed[i, 1]));
+            foreach (var item in model.Items.Where(i => i.BitLength == 0 && !i.IsHex && i.ModbusAddress < 0x1000))
+                _ranges[item.ModbusAddress] = item;
             _pdo = new Dictionary<uint, uint>(model.PdoDefaults);
             _pdoSizes = model.PdoSizes;
         }
@@ -265,6 +274,11 @@ namespace Drive
             }
             else
             {
+                // A value out of range is refused as Illegal Data, the exception frame padded to the
+                // 8 bytes of a write reply (PROTOCOL.md §2.1).
+                for (int i = 0; i < count; i++)
+                    if (!InRange(address + i, (short)(f[7 + 2 * i] << 8 | f[8 + 2 * i])))
+                        return new byte[] { f[0], 0x90, 0x03, 0, 0, 0, 0, 0 };
                 for (int i = 0; i < count; i++)
                     Write(s, (ushort)(address + i), (ushort)(f[7 + 2 * i] << 8 | f[8 + 2 * i]));
                 reply = new byte[8];
@@ -273,6 +287,15 @@ namespace Drive
             reply[0] = f[0];
             reply[1] = f[1];
             return reply;
+        }
+
+        private bool InRange(int address, short word)
+        {
+            RealParaItem item;
+            if (!_ranges.TryGetValue(address, out item))
+                return true;
+            int value = item.IsUnsigned ? (ushort)word : word;
+            return value >= item.Min && value <= item.Max;
         }
 
         /// <summary>

@@ -188,8 +188,8 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
     return (int)copied;
 }
 
-/* Returns nonzero on success. */
-long WritePrivateProfileString(const char *section, const char *key, const char *value,
+/* Returns nonzero on success (a 32-bit BOOL, as on Windows). */
+int WritePrivateProfileString(const char *section, const char *key, const char *value,
                                const char *path)
 {
     IniFile ini;
@@ -227,7 +227,7 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     }
 
     FILE *f = fopen(path, "wb");
-    long ok = 0;
+    int ok = 0;
     if (f)
     {
         ok = fwrite(ini.text, 1, cut_start, f) == cut_start

@@ -37,7 +37,7 @@ namespace Servo.CommConfig
             // The placeholder indices put SoftCurrentVer (index 3) before the timestamp (index 2).
             // A number that is not a defined ServoModel prints as digits.
             ServoWaveformCurve.WaveformCurveComm.GetSaveFileName =
-                () => string.Format("{0}_{1}_{3}_{2:yyyyMMddhhmmss}", ServoSeriesForm.DomesticConversionToOverseas(((DeviceInfo.ServoModel) ServoProject.BackgroundProject.SData.ServoSerialNum).ToString(), ServoProject.BackgroundProject.SData.SevroSerial), ServoProject.BackgroundProject.SData.FileVersion, DateTime.Now, ServoProject.SoftCurrentVer);
+                () => string.Format("{0}_{1}_{3}_{2:yyyyMMddHHmmss}", ServoSeriesForm.DomesticConversionToOverseas(((DeviceInfo.ServoModel) ServoProject.BackgroundProject.SData.ServoSerialNum).ToString(), ServoProject.BackgroundProject.SData.SevroSerial), ServoProject.BackgroundProject.SData.FileVersion, DateTime.Now, ServoProject.SoftCurrentVer);
             ServoWaveformCurve.WaveformCurveComm.ShowFilePath =
                 fileName => NotifyManager.ChangeControlState.Show_FilePath(fileName);
             ServoWaveformCurve.WaveformCurveComm.OpenFileRsvm = filepath => MainForm.Instance.OpenFileRsvm(filepath);

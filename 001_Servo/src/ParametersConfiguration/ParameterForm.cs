@@ -145,7 +145,7 @@ namespace Servo.ParametersConfiguration
 
         /// <summary>
         /// Unhooks each grid from the static ModbusRead notifier, which would otherwise keep
-        /// references to the closed grids.
+        /// references to the closed grids, and the form from the application's message filters.
         /// </summary>
         private void ParameterForm_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -153,6 +153,7 @@ namespace Servo.ParametersConfiguration
             {
                 NotifyManager.ModbusRead.OnEvent -= dg.ModbusRead_OnEvent;
             });
+            Application.RemoveMessageFilter(this);
         }
 
         void tView_Click(object sender, EventArgs e)

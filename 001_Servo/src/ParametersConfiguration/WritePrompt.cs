@@ -136,16 +136,22 @@ namespace Servo.ParametersConfiguration
         private void button1_Click(object sender, EventArgs e)
         {
             // While WriteData runs from this button, IsOpenFile reads false, so CheckAndRewrite
-            // compares only the selected rows. The saved value is restored afterwards.
+            // compares only the selected rows. The saved value is restored afterwards, also when
+            // WriteData throws.
             bool isOpenFile = ServoProject.IsOpenFile;
             if (isOpenFile)
             {
                 ServoProject.IsOpenFile = false;
             }
 
-            WriteData();
-
-            ServoProject.IsOpenFile = isOpenFile;
+            try
+            {
+                WriteData();
+            }
+            finally
+            {
+                ServoProject.IsOpenFile = isOpenFile;
+            }
         }
 
         #endregion
@@ -531,9 +537,9 @@ namespace Servo.ParametersConfiguration
             Dictionary<int, List<ServoParaVal>> clone = new Dictionary<int, List<ServoParaVal>>();
             foreach (var key in ServoProject.BackgroundProject.ModifiedParas.Keys)
             {
-                // Axes with no read-back data keep their list unchanged. Other entries stay only
-                // if some read entry reports IsUnEqualValue against them.
-                var needData = dictionary.ContainsKey(key) ? ServoProject.BackgroundProject.ModifiedParas[key].FindAll(item => dictionary[key].Exists(param => item.IsUnEqualValue(param))) : ServoProject.BackgroundProject.ModifiedParas[key];
+                // Axes with no read-back data keep their list unchanged. Other entries stay if
+                // some read entry reports IsUnEqualValue against them, or if none was read back.
+                var needData = dictionary.ContainsKey(key) ? ServoProject.BackgroundProject.ModifiedParas[key].FindAll(item => dictionary[key].Exists(param => item.IsUnEqualValue(param)) || !dictionary[key].Exists(param => param.SerialNumber == item.SerialNumber)) : ServoProject.BackgroundProject.ModifiedParas[key];
                 clone.Add(key, needData);
             }
 

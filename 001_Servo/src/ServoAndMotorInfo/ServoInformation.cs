@@ -357,6 +357,7 @@ namespace Servo.ServoAndMotorInfo
                     SerialComm.ReadWords(slaveAdds, 0x0c00, dic[DeviceInfo.PGroupParameter.PD00]);
                     SerialComm.ReadWords(slaveAdds, 0x0d00, dic[DeviceInfo.PGroupParameter.PE00]);
                     SerialComm.ReadWords(slaveAdds, 0x0e00, dic[DeviceInfo.PGroupParameter.PF00]);
+                    SerialComm.ReadWords(slaveAdds, 0x0f00, dic[DeviceInfo.PGroupParameter.Pf00]);
                 }
                 catch (TimeoutException)
                 {
@@ -755,8 +756,8 @@ namespace Servo.ServoAndMotorInfo
 
             List<ServoParaVal> P7List = new List<ServoParaVal>();
 
-            // ReadFlag is cleared while writing and set again at the end only if it was set on
-            // entry.
+            // ReadFlag is cleared while writing and set again at the end, or on an early return,
+            // only if it was set on entry.
             Boolean flag = MainForm.Instance.ReadFlag;
             if (MainForm.Instance.ReadFlag)
             {
@@ -793,6 +794,10 @@ namespace Servo.ServoAndMotorInfo
                     ServoComm.Write(Convert.ToByte(key), restWrite, out errMsg);//写P7-10，P7-11以外的参数
                     if (!string.IsNullOrEmpty(errMsg))
                     {
+                        if (flag)
+                        {
+                            MainForm.Instance.ReadFlag = true;
+                        }
                         return false;
                     }
 

@@ -160,14 +160,15 @@ namespace Servo.ServoPara
                 if (!realpi.Exists(tmp => tmp.SerialNumber == param[i].SerialNumber))
                 {
                     realpi.Add(ServoProject.BackgroundProject.AllParas.FindParam(param[i].SerialNumber));
+                    var item = realpi[realpi.Count - 1];
 
                     // Same rule as the single write. The whole batch is refused before any
                     // register is written if one parameter is not writable while
                     // ServoState[slaveAdd] is set.
-                    if (realpi[i].SerialNumber != "F1-05" && !realpi[i].IsWR && realpi[i].ChangeState !=2 && realpi[i].ChangeState !=1)
+                    if (item.SerialNumber != "F1-05" && !item.IsWR && item.ChangeState !=2 && item.ChangeState !=1)
                     {
                         if (ServoProject.ServoState[slaveAdd])
-                            throw new Exception($"{Lang.Tr("不能写入参数： ")}{realpi[i].SerialNumber}");
+                            throw new Exception($"{Lang.Tr("不能写入参数： ")}{item.SerialNumber}");
                     }
                 }
                 #endregion
@@ -278,18 +279,19 @@ namespace Servo.ServoPara
                     {
                         //处理原始参数
                         realpi.Add(ServoProject.BackgroundProject.AllParas.FindParam(sparam[i].SerialNumber));
+                        var item = realpi[realpi.Count - 1];
 
-                        lstMB.Add(realpi[i].ModbusAddress);
+                        lstMB.Add(item.ModbusAddress);
                         // A 32-bit parameter adds two register addresses and a 64-bit one adds
                         // four. For example, a 64-bit parameter at 0x0210 adds 0x0210 to 0x0213.
-                        if (realpi[i].BitLength == 32 || realpi[i].BitLength == 64)
+                        if (item.BitLength == 32 || item.BitLength == 64)
                         {
-                            lstMB.Add(realpi[i].ModbusAddress + 1);
+                            lstMB.Add(item.ModbusAddress + 1);
                         }
-                        if (realpi[i].BitLength == 64)
+                        if (item.BitLength == 64)
                         {
-                            lstMB.Add(realpi[i].ModbusAddress + 2);
-                            lstMB.Add(realpi[i].ModbusAddress + 3);
+                            lstMB.Add(item.ModbusAddress + 2);
+                            lstMB.Add(item.ModbusAddress + 3);
                         }
                     }
                     #endregion

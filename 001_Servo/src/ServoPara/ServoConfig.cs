@@ -13,10 +13,10 @@ namespace Servo.ServoPara
         #region 从系统中读取值(声明，私有)
 
         /// <summary>
-        /// No CharSet is given, so strings are marshaled as ANSI.
+        /// No CharSet is given, so strings are marshaled as ANSI. The result is the 32-bit BOOL.
         /// </summary>
         [DllImport("kernel32")]
-        private static extern long WritePrivateProfileString(string section, string key,
+        private static extern int WritePrivateProfileString(string section, string key,
                                                              string val, string filePath);
 
         [DllImport("kernel32")]

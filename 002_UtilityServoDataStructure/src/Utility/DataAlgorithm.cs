@@ -43,17 +43,15 @@ namespace Utility
         }
 
         /// <summary>
-        /// Two bytes per word, low byte first. WordsReader builds each word with BitConverter from the
-        /// wire's high-first bytes, so on a little-endian host the words arrive swapped; this and
-        /// ByteArrayToShortArray (high byte first) together swap them back.
+        /// Two bytes per word, high byte first, as ByteArrayToShortArray reads them back.
         /// </summary>
         public static byte[] ShortArrayToByteArray(short[] values)
         {
             var bytes = new byte[values.Length * 2];
             for (int i = 0; i < values.Length; i++)
             {
-                bytes[2 * i] = (byte)values[i];
-                bytes[2 * i + 1] = (byte)(values[i] >> 8);
+                bytes[2 * i] = (byte)(values[i] >> 8);
+                bytes[2 * i + 1] = (byte)values[i];
             }
             return bytes;
         }

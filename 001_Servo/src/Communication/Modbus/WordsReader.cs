@@ -58,8 +58,10 @@ namespace Servo.Communication.Modbus
                         ms.Flush();
                         ms.Position = 0;
 
-                        ms.WriteByte(high2low[2 * i]);
+                        // The wire sends the high byte first; swapped here so little-endian
+                        // BitConverter reads the pair.
                         ms.WriteByte(high2low[2 * i + 1]);
+                        ms.WriteByte(high2low[2 * i]);
                         result[i] = BitConverter.ToInt16(ms.ToArray(), 0);
                     }
                 }

@@ -64,7 +64,7 @@ namespace Servo.Communication.PdoComm
             }
             catch (Exception)
             {
-                return SerialComm.ErrorCode.Success;
+                return SerialComm.ErrorCode.RecvDataErr;
             }
         }
     }

@@ -186,7 +186,7 @@ namespace Servo.ParametersConfiguration.PDOConfig
                 foreach (var sys in SystemConfig)
                 {
                     tmpMsg = writePara(sys, true);
-                    if (!string.IsNullOrEmpty(tmpMsg)) break;
+                    if (!string.IsNullOrEmpty(tmpMsg)) { errMsg += tmpMsg; break; }
                 }
             }
             //写参数完成开启PDO映射

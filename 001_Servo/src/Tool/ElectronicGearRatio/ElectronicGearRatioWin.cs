@@ -19,11 +19,14 @@ namespace Servo.Tool.ElectronicGearRatio
 
             // Designer widths assume 96 DPI, so at 144 DPI a 100-pixel column becomes 150. Column2
             // fills the remaining space and is left alone.
-            Column1.Width = (int)(Column1.Width * this.CreateGraphics().DpiX / 96);
-            Column3.Width = (int)(Column3.Width * this.CreateGraphics().DpiX / 96);
-            Column4.Width = (int)(Column4.Width * this.CreateGraphics().DpiX / 96);
-            Column5.Width = (int)(Column5.Width * this.CreateGraphics().DpiX / 96);
-            Column6.Width = (int)(Column6.Width * this.CreateGraphics().DpiX / 96);
+            using (var graphics = this.CreateGraphics())
+            {
+                Column1.Width = (int)(Column1.Width * graphics.DpiX / 96);
+                Column3.Width = (int)(Column3.Width * graphics.DpiX / 96);
+                Column4.Width = (int)(Column4.Width * graphics.DpiX / 96);
+                Column5.Width = (int)(Column5.Width * graphics.DpiX / 96);
+                Column6.Width = (int)(Column6.Width * graphics.DpiX / 96);
+            }
         }
 
         private void tvwMechStructure_AfterSelect(object sender, TreeViewEventArgs e)
@@ -176,9 +179,9 @@ namespace Servo.Tool.ElectronicGearRatio
             // The 1000 factor turns a command unit with up to three decimals into a whole number.
             // The long cast keeps the product out of 32-bit arithmetic.
             long num1 = (long)specification * 1000 * deceRatDen;  //放大3个数量级
-            // The cast truncates, so digits past the third decimal are dropped. The control
-            // minimums keep this at 1 or more, so the denominator is never 0.
-            long num2 =  deceRatMol * (long)(commUnit * 1000);
+            // Rounded, since a product such as 1.001 * 1000 lies just below the whole number in
+            // binary. The control minimums keep this at 1 or more, so the denominator is never 0.
+            long num2 =  deceRatMol * (long)Math.Round(commUnit * 1000);
             
             if (isBeltPulley)
             {
