@@ -148,6 +148,29 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void TheParameterGridRefusesAGearRatioNumeratorThatIsAMultipleOf10000()
+        {
+            using (NetworkConfigForm form = ShowNetwork(Scan()))
+            {
+                TreeView tree = Field<TreeView>(form, "tvwSlaveInfo");
+                tree.SelectedNode = tree.Nodes[0].Nodes[1];                           // 1002
+                ToolStripTextBox box = Field<ToolStripTextBox>(form, "tstxtSearch");
+                box.Text = "P0-92";
+                Answer(() => Invoke(box.Control, "OnKeyUp", new KeyEventArgs(Keys.Return)), null);
+                DataGridView grid = Descendants(Field<Dictionary<ushort, ParameterConfigControl>>(form, "_dicParam")[1002]).OfType<DataGridView>().Single();
+                DataGridViewCell cell = grid.CurrentRow.Cells[2];
+                grid.CurrentCell = cell;
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "20000";
+
+                Assert.False(grid.EndEdit());
+                Assert.Equal(Lang.Tr("设置值不能够设置为10000的倍数"), cell.ErrorText);
+                grid.CancelEdit();
+                form.Close();
+            }
+        }
+
         private static IEnumerable<Control> Descendants(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));

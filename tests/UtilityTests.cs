@@ -33,7 +33,7 @@ namespace Tests
             {
                 Para("P0-03", "2", fitMode: "1|2"), Para("P2-10"), Para("P2-100"), Para("P0-03.1.2"),
                 Para("P7-11.0～1", "9", max: "FF", hex: true), Para("P7-11.2"), Para("P0-92～P0-93", fitMode: "2"),
-                Para("U0-57～U0-60"), Para("U1-00"), Para("P5-01"),
+                Para("U0-57～U0-60"), Para("U1-00"), Para("P5-01"), Para("P0-94~P0-95"),
             });
             Comm.GetAllXmlParameter = name => name == "MODEL/3770/AllPara.xml" ? xml : null;
             var table = new AllParameter();
@@ -48,6 +48,7 @@ namespace Tests
         [InlineData("P7-11.2", 0x070B, 8, 4)]
         [InlineData("P7-11.0～1", 0x070B, 0, 8)]
         [InlineData("P0-92～P0-93", 0x005C, 0, 32)]
+        [InlineData("P0-94～P0-95", 0x005E, 0, 32)]
         [InlineData("U0-57～U0-60", 0x1039, 0, 64)]
         [InlineData("U1-00", 0x1100, 0, 12)]
         public void ParameterNameGivesModbusAddressAndBitField(string serial, int address, int startBit, int bitLength)

@@ -109,12 +109,13 @@ namespace Utility.ServoDataStructure
         
         /// <summary>
         /// Base 16 when IsHex, so "ffffffff" parses back to -1 and round-trips with GetValue(int).
+        /// An unsigned value above the int range comes back as the same 32 bits.
         /// </summary>
         public int GetValue(string value)
         {
             if (!IsHex)
             {
-                return Convert.ToInt32(value);
+                return IsUnsigned ? (int)Convert.ToUInt32(value) : Convert.ToInt32(value);
             }
             return Convert.ToInt32(value, 16);
         }
@@ -140,10 +141,10 @@ namespace Utility.ServoDataStructure
                 }
             }
             // For these two parameters any multiple of 10000 is rejected, 0 included, for example
-            // 20000.
+            // 20000. The edited text is checked, as above.
             if (SerialNumber == "P0-92～P0-93" || SerialNumber == "P0-94～P0-95")
             {
-                if (Convert.ToInt32(cell.Value.ToString()) % 10000 == 0)
+                if (Convert.ToInt32(cell.EditedFormattedValue.ToString()) % 10000 == 0)
                 {
                     errMsg = CellInputValueInvalid();
                     return false;

@@ -181,10 +181,10 @@ namespace Utility.ServoDataStructure
             ushort modbusaddress = Convert.ToByte(x, 16);
             modbusaddress = (ushort)(modbusaddress << 8);
 
-            // The index has three digits when a sixth character exists and is neither '.' nor '～'.
-            // For example, "P2-100" gives 100, which is 0x64. Convert.ToByte throws above 255.
+            // The index has three digits when a sixth character exists and is neither '.' nor a
+            // tilde. For example, "P2-100" gives 100, which is 0x64. Convert.ToByte throws above 255.
             string str = (this.SerialNumber.Length > 5) && (this.SerialNumber.Substring(5, 1) != ".") &&
-                         (this.SerialNumber.Substring(5, 1) != "～")
+                         (item.SerialNumber.Substring(5, 1) != "～")
                 ? Convert.ToString(Convert.ToUInt32(this.SerialNumber.Substring(3, 3)), 16)
                 : Convert.ToString(Convert.ToUInt32(this.SerialNumber.Substring(3, 2)), 16);
 
@@ -250,7 +250,7 @@ namespace Utility.ServoDataStructure
                 item.StartBit = (strList.Length == 3 ? (Convert.ToInt32(strList[1]) * 4) : (strList[1].Length < strList[0].Length ? Convert.ToInt32(strList[1]) * 4 : 0));
                 item.BitLength = strList.Length == 3 ? (Convert.ToInt32(strList[2]) - Convert.ToInt32(strList[1]) + 1) * 4 : (strList[1].Length < strList[0].Length ? 4 : 32);
             }
-            if ((strList[0] == "U0-57" && strList[1] == "U0-60") || (strList[0] == "U0-94" && strList[1] == "U0-97"))
+            if (strList.Length > 1 && ((strList[0] == "U0-57" && strList[1] == "U0-60") || (strList[0] == "U0-94" && strList[1] == "U0-97")))
             {
                 item.StartBit = 0;
                 item.BitLength = 64;
