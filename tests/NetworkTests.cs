@@ -113,6 +113,14 @@ namespace Tests
             }
             Assert.Equal(40, manager.ServoList[1001].GetValue(0, "P0-61"));
             Assert.False(manager.IsCancelAndRestore);
+
+            // Read with the choice of drives cancelled: the state polling goes on.
+            using (NetworkConfigForm form = ShowNetwork(manager))
+            {
+                Answer(() => Invoke(form, "tsbtnRead_Click", null, null), f => f.Close());
+                Assert.True(Field<Timer>(form, "tmrServoState").Enabled);
+                form.Close();
+            }
         }
 
         [Fact]

@@ -214,14 +214,19 @@ namespace ServoNetworkDebug
         private void tsbtnRead_Click(object sender, EventArgs e)
         {
             // Monitoring and the timer are paused so status polling does not run alongside the
-            // parameter read. Both are restarted at the end of this method.
+            // parameter read. Both are restarted at the end of this method, or when no drive is
+            // chosen.
             tmrServoState.Stop();
             _monitorFlag = false;
             if (isRestore==false)
             {
                 SelectReadDriveForm f = new SelectReadDriveForm(_networkManager);
-                if (f.ShowDialog() != DialogResult.OK) return;
-                if (f.SelectedSlave.Count == 0) return;
+                if (f.ShowDialog() != DialogResult.OK || f.SelectedSlave.Count == 0)
+                {
+                    _monitorFlag = true;
+                    tmrServoState.Start();
+                    return;
+                }
                 _networkManager._SelectedSlave = f.SelectedSlave;
             }
             // The progress dialog reads the slaves from _SelectedSlave.
@@ -328,13 +333,14 @@ namespace ServoNetworkDebug
                     foreach (byte axis in servo.AxisList)
                     {
                         // An axis in Run state is not restored and is reported instead. A slave
-                        // with several running axes appears once per axis in the message.
+                        // with several running axes appears once per axis in the message; one
+                        // with several failed axes appears once, with the last failure.
                         if (servo.ServoState[axis] != ServoStatus.Run)
                         {
                             ErrorCode code = servo.Restore(axis);
                             if (code != ErrorCode.Success)
                             {
-                                failureSlave.Add(key, code);
+                                failureSlave[key] = code;
                             }
                         }
                         else
