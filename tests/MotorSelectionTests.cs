@@ -125,9 +125,14 @@ namespace Tests
 
             // A double-click opens the detail window of that row.
             var onDoubleClick = typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance);
-            dialogs = Dialogs.WithDialogs(() => onDoubleClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 1) }));
-            var detail = Assert.IsType<SdMotorInfoForm>(Assert.Single(dialogs));
-            Assert.Equal("MP3-57-126", Find<DataGridView>(detail, "dgvInfo")[1, 0].Value);
+            // The window is disposed when it closes, so its grid is read while it is open.
+            var shown = new List<object>();
+            Dialogs.Answer(() => onDoubleClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 1) }), f =>
+            {
+                shown.Add(Find<DataGridView>(Assert.IsType<SdMotorInfoForm>(f), "dgvInfo")[1, 0].Value);
+                f.Close();
+            });
+            Assert.Equal(new object[] { "MP3-57-126" }, shown);
             form.Close();
         }
 

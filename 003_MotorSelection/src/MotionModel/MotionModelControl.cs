@@ -567,6 +567,8 @@ namespace MotorSelection.MotionModel
         /// </summary>
         private void dgvModelConfig_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
+            // The grid reuses its editing box, so the handler is removed first to be attached once.
+            e.Control.KeyPress -= dgvModelConfig_KeyPress;
             e.Control.KeyPress += dgvModelConfig_KeyPress;
         }
 

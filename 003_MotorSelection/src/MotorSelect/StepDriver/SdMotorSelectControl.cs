@@ -208,8 +208,10 @@ namespace MotorSelection.MotorSelect.StepDriver
 
             // Row i maps to _results[i] only because RefreshMotorInfo sorts that same list in
             // place before filling the grid.
-            var sdInfoForm = new SdMotorInfoForm(_results[e.RowIndex]);
-            sdInfoForm.ShowDialog();
+            using (var sdInfoForm = new SdMotorInfoForm(_results[e.RowIndex]))
+            {
+                sdInfoForm.ShowDialog();
+            }
         }
 
         /// <summary>
