@@ -24,6 +24,11 @@ namespace Servo
         /// </summary>
         public void Init(Panel panel, List<byte> slaveAdds)
         {
+            foreach (Label label in _labels.Values)
+            {
+                label.Dispose();
+                label.Font.Dispose();
+            }
             panel.Controls.Clear();
             _contentDic = new Dictionary<byte, string>();
             _showColors = new Dictionary<byte, Color>();

@@ -44,10 +44,13 @@ namespace Servo.ParametersConfiguration
             InitializeComponent();
 
             //调整系统分辨率对DataGridView列宽影响
-            this.Column6.Width = (int)(30.0F * this.CreateGraphics().DpiX / 96.0F);
-            // Sizes scale with DPI. At 144 DPI the check column is 45 px wide and rows are 34 px
-            // high, with 34.5 truncated.
-            this.DG.RowTemplate.Height = (int)(23.0F * this.CreateGraphics().DpiX / 96.0F);
+            using (var graphics = this.CreateGraphics())
+            {
+                this.Column6.Width = (int)(30.0F * graphics.DpiX / 96.0F);
+                // Sizes scale with DPI. At 144 DPI the check column is 45 px wide and rows are 34 px
+                // high, with 34.5 truncated.
+                this.DG.RowTemplate.Height = (int)(23.0F * graphics.DpiX / 96.0F);
+            }
         }
 
         #endregion

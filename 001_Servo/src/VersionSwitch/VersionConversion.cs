@@ -310,14 +310,16 @@ namespace Servo.VersionSwitch
 
         private static void SaveCurrentPgroupdata(SaveSevroPgroupData project, ref string filepath)
         {
-            SaveFileDialog dialog = new SaveFileDialog()
+            using (SaveFileDialog dialog = new SaveFileDialog()
             {
                 Filter = "SVO|*.svo"
-            };
-            // Cancelling writes nothing and leaves filepath unchanged.
-            if (dialog.ShowDialog() != DialogResult.OK) { return; }
-            filepath = dialog.FileName;
-            XMLFile.Write(project, dialog.FileName);
+            })
+            {
+                // Cancelling writes nothing and leaves filepath unchanged.
+                if (dialog.ShowDialog() != DialogResult.OK) { return; }
+                filepath = dialog.FileName;
+                XMLFile.Write(project, dialog.FileName);
+            }
         }
     }
 }
