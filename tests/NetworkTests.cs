@@ -161,13 +161,9 @@ namespace Tests
         {
             using (NetworkConfigForm form = ShowNetwork(Scan()))
             {
-                TreeView tree = Field<TreeView>(form, "tvwSlaveInfo");
-                tree.SelectedNode = tree.Nodes[0].Nodes[1];                           // 1002
-                ToolStripTextBox box = Field<ToolStripTextBox>(form, "tstxtSearch");
-                box.Text = "P0-92";
-                Answer(() => Invoke(box.Control, "OnKeyUp", new KeyEventArgs(Keys.Return)), null);
-                DataGridView grid = Descendants(Field<Dictionary<ushort, ParameterConfigControl>>(form, "_dicParam")[1002]).OfType<DataGridView>().Single();
-                DataGridViewCell cell = grid.CurrentRow.Cells[2];
+                // The first drive's P0 group is shown.
+                DataGridView grid = Descendants(Field<Dictionary<ushort, ParameterConfigControl>>(form, "_dicParam")[1001]).OfType<DataGridView>().Single();
+                DataGridViewCell cell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "P0-92～P0-93").Cells[2];
                 grid.CurrentCell = cell;
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = "20000";
