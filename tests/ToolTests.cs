@@ -78,15 +78,16 @@ namespace Tests
                 tree.SelectedNode = tree.Nodes[0].Nodes[1];
                 tree.SelectedNode = tree.Nodes[0].Nodes[0];
                 resolution.SelectedIndex = 0;
+                void Calculate(decimal commandUnit)
+                {
+                    Find<NumericUpDown>(f, "nudCommUnit").Value = commandUnit;
+                    Find<Button>(f, "btnCalculation").PerformClick();
+                    rows.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
+                }
                 Find<NumericUpDown>(f, "nudSpecification").Value = 6;
-                Find<NumericUpDown>(f, "nudCommUnit").Value = 0.001m;
-                Find<Button>(f, "btnCalculation").PerformClick();
-                rows.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
-
+                Calculate(0.001m);
                 // 1.001 mm is 1001 thousandths, though 1.001 * 1000 in binary lies just below 1001.
-                Find<NumericUpDown>(f, "nudCommUnit").Value = 1.001m;
-                Find<Button>(f, "btnCalculation").PerformClick();
-                rows.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
+                Calculate(1.001m);
 
                 // 65537 mm at 0.003 mm is not a whole number of pulses, 65537 exceeds 16 bits,
                 // and a 2500-line encoder has no 32-bit row.

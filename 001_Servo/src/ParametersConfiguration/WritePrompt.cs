@@ -540,9 +540,9 @@ namespace Servo.ParametersConfiguration
             Dictionary<int, List<ServoParaVal>> clone = new Dictionary<int, List<ServoParaVal>>();
             foreach (var key in ServoProject.BackgroundProject.ModifiedParas.Keys)
             {
-                // Axes with no read-back data keep their list unchanged. Other entries stay if
-                // some read entry reports IsUnEqualValue against them, or if none was read back.
-                var needData = dictionary.ContainsKey(key) ? ServoProject.BackgroundProject.ModifiedParas[key].FindAll(item => dictionary[key].Exists(param => item.IsUnEqualValue(param)) || !dictionary[key].Exists(param => param.SerialNumber == item.SerialNumber)) : ServoProject.BackgroundProject.ModifiedParas[key];
+                // Axes with no read-back data keep their list unchanged. Other entries stay unless
+                // they were read back with the same value, which the loop above committed.
+                var needData = dictionary.ContainsKey(key) ? ServoProject.BackgroundProject.ModifiedParas[key].FindAll(item => !dictionary[key].Exists(data => data.SerialNumber == item.SerialNumber && data.Value == item.Value)) : ServoProject.BackgroundProject.ModifiedParas[key];
                 clone.Add(key, needData);
             }
 

@@ -159,8 +159,8 @@ namespace Servo.ServoPara
                 // distinct serial in first-seen order.
                 if (!realpi.Exists(tmp => tmp.SerialNumber == param[i].SerialNumber))
                 {
-                    realpi.Add(ServoProject.BackgroundProject.AllParas.FindParam(param[i].SerialNumber));
-                    var item = realpi[realpi.Count - 1];
+                    var item = ServoProject.BackgroundProject.AllParas.FindParam(param[i].SerialNumber);
+                    realpi.Add(item);
 
                     // Same rule as the single write. The whole batch is refused before any
                     // register is written if one parameter is not writable while
@@ -278,8 +278,8 @@ namespace Servo.ServoPara
                     if (!realpi.Exists(o => o.SerialNumber == sparam[i].SerialNumber))
                     {
                         //处理原始参数
-                        realpi.Add(ServoProject.BackgroundProject.AllParas.FindParam(sparam[i].SerialNumber));
-                        var item = realpi[realpi.Count - 1];
+                        var item = ServoProject.BackgroundProject.AllParas.FindParam(sparam[i].SerialNumber);
+                        realpi.Add(item);
 
                         lstMB.Add(item.ModbusAddress);
                         // A 32-bit parameter adds two register addresses and a 64-bit one adds
