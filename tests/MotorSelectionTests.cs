@@ -33,11 +33,11 @@ namespace Tests
             if (_catalogue == null)
             {
                 var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-                while (!File.Exists(Path.Combine(dir.FullName, "001_Servo/lib/InstitutionalComponent.xml")))
+                while (!File.Exists(Path.Combine(dir.FullName, "Servo/lib/InstitutionalComponent.xml")))
                 {
                     dir = dir.Parent;
                 }
-                using (var s = File.OpenRead(Path.Combine(dir.FullName, "001_Servo/lib/InstitutionalComponent.xml")))
+                using (var s = File.OpenRead(Path.Combine(dir.FullName, "Servo/lib/InstitutionalComponent.xml")))
                 {
                     _catalogue = ((InstitutionalComponent)new XmlSerializer(typeof(InstitutionalComponent)).Deserialize(s)).Parts;
                 }

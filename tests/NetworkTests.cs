@@ -30,7 +30,7 @@ namespace Tests
             string lib = Path.Combine(dir, "lib.xlib");
             if (!File.Exists(lib))
             {
-                lib = Path.Combine(dir, "..", "..", "..", "001_Servo", "bin", "Debug", "lib.xlib");
+                lib = Path.Combine(dir, "..", "..", "..", "Servo", "bin", "Debug", "lib.xlib");
             }
             Ionic.Utils.Zip.ZipFile zip = new Ionic.Utils.Zip.ZipFile(lib);
             List<ServoSerial> serials;

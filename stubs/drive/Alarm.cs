@@ -1,4 +1,4 @@
-// Stands in for the drive's alarm reset (the register of 001_Servo/src/ServoAlarm/AlarmForm.cs):
+// Stands in for the drive's alarm reset (the register of Servo/src/ServoAlarm/AlarmForm.cs):
 // writing 1 clears the current alarm and warning; the alarm records stay.
 namespace Drive
 {

@@ -1,5 +1,5 @@
 // Stands in for the drive's firmware tables: the identity and the parameter defaults of one model of
-// the program's lib sources (001_Servo/lib), read with the classes the program itself uses.
+// the program's lib sources (Servo/lib), read with the classes the program itself uses.
 using System;
 using System.Collections.Generic;
 using System.IO;

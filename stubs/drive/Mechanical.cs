@@ -1,5 +1,5 @@
 // Stands in for the drive's frequency-response measurement (the registers of
-// 001_Servo/src/ServoMechanicalProperties/MechanicalPropertyForm.cs). The simulated load is a motor
+// Servo/src/ServoMechanicalProperties/MechanicalPropertyForm.cs). The simulated load is a motor
 // driving a load inertia through a shaft spring; torque to motor speed is
 // H(s) = (J2·s² + c·s + k) / (s·(J1·J2·s² + c·(J1 + J2)·s + k·(J1 + J2))),
 // with an anti-resonance at √(k/J2) (205 Hz) and a resonance at √(k·(J1 + J2)/(J1·J2)) (411 Hz).

@@ -84,17 +84,17 @@ namespace Drive
         }
 
         /// <summary>
-        /// 001_Servo/lib in a folder above the program's own.
+        /// Servo/lib in a folder above the program's own.
         /// </summary>
         private static string FindLib()
         {
             for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                string lib = Path.Combine(dir.FullName, "001_Servo", "lib");
+                string lib = Path.Combine(dir.FullName, "Servo", "lib");
                 if (File.Exists(Path.Combine(lib, "ServoSerial.xml")))
                     return lib;
             }
-            throw new DirectoryNotFoundException("001_Servo/lib not found; give --lib");
+            throw new DirectoryNotFoundException("Servo/lib not found; give --lib");
         }
     }
 }

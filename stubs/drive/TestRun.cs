@@ -1,6 +1,6 @@
 // Stands in for the drive's test-run (jog) motion: a simulated motor that runs at the jog speed
 // while the test run's "drive allow" is on and a jog command is held, and shows it in its speed
-// and position monitor values (the registers of 001_Servo/src/ServoTestRun/TestRunForm.cs).
+// and position monitor values (the registers of Servo/src/ServoTestRun/TestRunForm.cs).
 using System;
 using System.Diagnostics;
 

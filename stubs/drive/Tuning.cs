@@ -1,4 +1,4 @@
-// Stands in for the drive's auto-tuning (the registers of 001_Servo/src/ServoGainAdjustment/AutoTune.cs):
+// Stands in for the drive's auto-tuning (the registers of Servo/src/ServoGainAdjustment/AutoTune.cs):
 // started with the test run's "drive allow" on, it runs for two seconds, shows its progress, then
 // identifies the load inertia and, from firmware 360A on, sets the gains of the rigidity level P2-70.
 using System;

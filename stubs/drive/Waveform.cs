@@ -1,5 +1,5 @@
 // Stands in for the drive's waveform sampling (the registers of
-// 001_Servo/src/ServoWaveformCurve/CurveAcquisition/CurveCollection.cs). The drive samples its own
+// Servo/src/ServoWaveformCurve/CurveAcquisition/CurveCollection.cs). The drive samples its own
 // simulated signals: channel register R at t seconds after the start reads
 // Reg[R] + 1000·sin(2π·(1 + R % 8)·t), rounded; sample i lies at t = (trigger tick + i·ratio) / 8000.
 using System;

@@ -1,6 +1,6 @@
 /*
  * Stands in for the parts of the Windows DLLs kernel32 and user32 that the program calls through
- * DllImport (Mono has neither DLL). 001_Servo/App.config maps them here with <dllmap>:
+ * DllImport (Mono has neither DLL). Servo/App.config maps them here with <dllmap>:
  *   kernel32: GetPrivateProfileString, WritePrivateProfileString, GetPrivateProfileSection
  *             (ServoConfig.cs; ANSI strings, which Mono passes as UTF-8)
  *   user32:   GetFocus (ParameterForm.cs)
