@@ -430,14 +430,14 @@ namespace Servo.Communication
         /// 发送和接收
         /// </summary>
         /// <param name="sbuf">发送的数组</param>
-        /// <param name="s">等待接收的长度</param>
+        /// <param name="receiveLength">等待接收的长度</param>
         /// <param name="isPdo">通讯协议 Pdo为true, modbus为false</param>
         /// <returns></returns>
-        private static byte[] SandR(CommProtocol protocol, byte[] sbuf, int s, bool isPdo)
+        private static byte[] SandR(CommProtocol protocol, byte[] sbuf, int receiveLength, bool isPdo)
         {
-            // s is the exact reply length; ReceiveData waits for all s bytes.
+            // receiveLength is the exact reply length; ReceiveData waits for all receiveLength bytes.
             int times = 0;          //达到通讯超时的次数
-            byte[] rbuf = new byte[s];       //接收的数组 
+            byte[] rbuf = new byte[receiveLength];       //接收的数组 
             bool successRecv = false;        //success接收标志 
             try
             {
@@ -449,7 +449,7 @@ namespace Servo.Communication
                         bool success = SendData(sbuf, 0, sbuf.Length);
                         if (success)
                         {
-                            successRecv = ReceiveData(s, sbuf, out rbuf);
+                            successRecv = ReceiveData(receiveLength, sbuf, out rbuf);
                             if (successRecv)
                             {
                                 //CRC校验不正确 或返回报错
@@ -525,9 +525,9 @@ namespace Servo.Communication
         /// <summary>
         /// 接收数据
         /// </summary>
-        private static bool ReceiveData(int num, byte[] sendbuf, out byte[] res)
+        private static bool ReceiveData(int count, byte[] sendbuf, out byte[] res)
         {
-            res = new byte[num];
+            res = new byte[count];
 
             if (_comPort == null)
                 return false;
@@ -535,13 +535,13 @@ namespace Servo.Communication
             int numBytesRead = 0;           //当前已经接收的字节数目
             try
             {
-                // Read may return fewer bytes than asked, so the loop runs until num reaches zero.
+                // Read may return fewer bytes than asked, so the loop runs until count reaches zero.
                 // The port's ReadTimeout ends the wait with an exception, which returns false.
-                while (num > 0)//如果一次没有接收完，则继续
+                while (count > 0)//如果一次没有接收完，则继续
                 {
-                    int n = _comPort.Read(res, numBytesRead, num);
+                    int n = _comPort.Read(res, numBytesRead, count);
                     numBytesRead += n;
-                    num -= n;
+                    count -= n;
                     Thread.Sleep(1);
                 }
                 return true;
@@ -554,7 +554,7 @@ namespace Servo.Communication
 
                 Rs232Log.Rs232LogText(String.Join(" ", Array.ConvertAll(sendbuf, v => v.ToString("X2"))));
                 Rs232Log.Rs232LogText(String.Join(" ", Array.ConvertAll(res, v => v.ToString("X2"))));
-                Rs232Log.Rs232LogText(num.ToString());
+                Rs232Log.Rs232LogText(count.ToString());
                 Array.Resize(ref res, 0);
                 return false;
             }
@@ -631,7 +631,7 @@ namespace Servo.Communication
             // 不同长度分段读出
             for (int i = 0; i <= n; i++)
             {
-                ErrorCode flag;
+                ErrorCode err;
 
                 // 如果是最后一次读不满 cnt 个
                 if (i == (result.Length - 1) / cnt)
@@ -640,14 +640,14 @@ namespace Servo.Communication
                     var tmpResult = new short[lastLen];
 
                     // The start address is cast to ushort, so it wraps past 0xFFFF.
-                    flag = ReadWords_Core(slaveAdd, (ushort)(address + i * cnt), tmpResult);
+                    err = ReadWords_Core(slaveAdd, (ushort)(address + i * cnt), tmpResult);
                     ms.Write(DataAlgorithm.ShortArrayToByteArray(tmpResult), 0, lastLen * 2);
                 }
                 else
                 {
                     var tmpResult = new short[cnt];
 
-                    flag = ReadWords_Core(slaveAdd, (ushort)(address + i * cnt), tmpResult);
+                    err = ReadWords_Core(slaveAdd, (ushort)(address + i * cnt), tmpResult);
                     ms.Write(DataAlgorithm.ShortArrayToByteArray(tmpResult), 0, cnt * 2);
                 }
                 // progress receives each chunk's register count, reported before the chunk's
@@ -655,7 +655,7 @@ namespace Servo.Communication
                 if (progress != null) progress(i == n ? result.Length - cnt * i : cnt);
                 // A failed chunk returns at once and leaves result unchanged, because result is
                 // filled only after every chunk succeeds.
-                if (flag != SerialComm.ErrorCode.Success) return flag;
+                if (err != SerialComm.ErrorCode.Success) return err;
             }
 
             Array.Copy(DataAlgorithm.ByteArrayToShortArray(ms.ToArray()), result, result.Length);
@@ -687,7 +687,7 @@ namespace Servo.Communication
             int n = (result.Length - 1) / numToWrite;
             for (int i = 0; i <= n; i++)
             {
-                ErrorCode flag;
+                ErrorCode err;
 
                 if (i == (result.Length - 1) / numToWrite)
                 {
@@ -695,7 +695,7 @@ namespace Servo.Communication
                     var tmpResult = new short[lastLen];
                     int source = i * numToWrite;
                     Array.Copy(result, source, tmpResult, 0, tmpResult.Length);
-                    flag = WriteWords_Core(slaveAdd, (ushort)(address + source), tmpResult);
+                    err = WriteWords_Core(slaveAdd, (ushort)(address + source), tmpResult);
                 }
                 else
                 {
@@ -703,11 +703,11 @@ namespace Servo.Communication
                     int source = i * numToWrite;
                     Array.Copy(result, source, tmpResult, 0, numToWrite);
 
-                    flag = WriteWords_Core(slaveAdd, (ushort)(address + source), tmpResult);
+                    err = WriteWords_Core(slaveAdd, (ushort)(address + source), tmpResult);
                 }
 
                 // Earlier chunks stay written on the device when a later one fails.
-                if (flag != SerialComm.ErrorCode.Success) return flag;
+                if (err != SerialComm.ErrorCode.Success) return err;
             }
 
             return SerialComm.ErrorCode.Success;

@@ -27,9 +27,9 @@ namespace Servo.Communication.Modbus
                 ms.WriteByte(data[1]);
                 ms.WriteByte(data[0]);
             }
-            byte[] data1 = ms.ToArray();
+            byte[] frame = ms.ToArray();
             byte crcLo, crcHi;
-            DataAlgorithm.CalcCrc(data1, data1.Length, out crcLo, out crcHi);      //计算crc校验
+            DataAlgorithm.CalcCrc(frame, frame.Length, out crcLo, out crcHi);      //计算crc校验
 
             ms.WriteByte(crcLo);                         // 低位写入
             ms.WriteByte(crcHi);                         // 高位写入
