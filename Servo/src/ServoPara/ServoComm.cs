@@ -28,26 +28,26 @@ namespace Servo.ServoPara
             errMsg = "";
             for (int i = 0; i < param.Count; i++)
             {
-                ServoParaVal tmp = param[i];
+                ServoParaVal para = param[i];
                 try
                 {
-                    Write(slaveAdd, tmp);
+                    Write(slaveAdd, para);
                 }
                 catch (TimeoutException)
                 {
-                    errMsg += string.Format("{0}：{1}\r\n", tmp.SerialNumber, Lang.Tr("通讯超时。"));
+                    errMsg += string.Format("{0}：{1}\r\n", para.SerialNumber, Lang.Tr("通讯超时。"));
                 }
                 catch (IllegalException exp)
                 {
-                    errMsg += string.Format("{0}：{1}\r\n", tmp.SerialNumber, exp.ErrMsg);
+                    errMsg += string.Format("{0}：{1}\r\n", para.SerialNumber, exp.ErrMsg);
                 }
                 catch (UnauthorizedAccessException)
                 {
-                    errMsg += string.Format("{0}：{1}\r\n", tmp.SerialNumber, Lang.Tr("端口被关闭。"));
+                    errMsg += string.Format("{0}：{1}\r\n", para.SerialNumber, Lang.Tr("端口被关闭。"));
                 }
                 catch (Exception exp)
                 {
-                    errMsg += string.Format("{0}：{1}\r\n", tmp.SerialNumber, exp.Message);
+                    errMsg += string.Format("{0}：{1}\r\n", para.SerialNumber, exp.Message);
                 }
             }
         }
@@ -55,24 +55,24 @@ namespace Servo.ServoPara
         public static void Write(byte slaveAdd, ServoParaVal para)
         {
             short[] dat = new short[1] { (short)para.Value };
-            RealParaItem temp = ServoProject.BackgroundProject.AllParas.FindParam(para.SerialNumber);
+            RealParaItem realpi = ServoProject.BackgroundProject.AllParas.FindParam(para.SerialNumber);
             // F1-05 is always writable. Another parameter that is neither IsWR nor in ChangeState
             // 1 or 2 is refused only while ServoState[slaveAdd] is true.
-            if (temp.SerialNumber != "F1-05" && !temp.IsWR  && temp.ChangeState != 2 && temp.ChangeState != 1)
+            if (realpi.SerialNumber != "F1-05" && !realpi.IsWR  && realpi.ChangeState != 2 && realpi.ChangeState != 1)
             {
                 if (ServoProject.ServoState[slaveAdd])
                     throw new Exception(Lang.Tr("不能写入参数： ") + para.SerialNumber);
             }
-            // This reader ignores its address argument and always reads from temp.ModbusAddress.
+            // This reader ignores its address argument and always reads from realpi.ModbusAddress.
             // The words WriteBit returns go back to that same address.
-            Utility.Func<ushort, int, short[]> funRead = (add, num) =>
+            Utility.Func<ushort, int, short[]> funRead = (add, count) =>
             {
-                short[] tmp = new short[num];
-                SerialComm.ReadWords(slaveAdd, temp.ModbusAddress, tmp);
+                short[] tmp = new short[count];
+                SerialComm.ReadWords(slaveAdd, realpi.ModbusAddress, tmp);
                 return tmp;
             };
-            short[] value = ReadwriteOperation.WriteBit(temp, para.Value, funRead);
-            SerialComm.WriteWords(slaveAdd, temp.ModbusAddress, value);
+            short[] value = ReadwriteOperation.WriteBit(realpi, para.Value, funRead);
+            SerialComm.WriteWords(slaveAdd, realpi.ModbusAddress, value);
         }
 
         public static void WriteCanOpen(byte slaveAdd, ServoParaVal para,out string errMsg)
@@ -373,7 +373,7 @@ namespace Servo.ServoPara
         {
             errMsg = "";
             List<ServoParaVal> Sparam = new List<ServoParaVal>();
-            List<PDOConfig.EntryInfo> Info = new List<PDOConfig.EntryInfo>();
+            List<PDOConfig.EntryInfo> entries = new List<PDOConfig.EntryInfo>();
             // Serials with no CANopen entry are dropped. The result can be shorter than param and
             // holds new objects, not the caller's.
             for (int i = 0; i < param.Count; i++)
@@ -381,14 +381,14 @@ namespace Servo.ServoPara
                 PDOConfig.EntryInfo info;
                 if (ServoProject.CanOpenParams.GetEntryInfo(param[i].SerialNumber, out info))
                 {
-                    Info.Add(info);
+                    entries.Add(info);
                     Sparam.Add(new ServoParaVal { SerialNumber = param[i].SerialNumber });
                 }
             }
 
-            for (int i = 0; i < Info.Count; i++)
+            for (int i = 0; i < entries.Count; i++)
             {
-                PDOConfig.EntryInfo info = Info[i];
+                PDOConfig.EntryInfo info = entries[i];
                 uint value = 0;
                 try
                 {
@@ -412,7 +412,7 @@ namespace Servo.ServoPara
                 }
                 finally
                 {
-                    // A failed read leaves value at 0, and that is still stored, so Info and
+                    // A failed read leaves value at 0, and that is still stored, so entries and
                     // Sparam stay index-aligned. Progress moves by one per entry.
                     processbarNotify?.Invoke(1);
                     // The uint is cast to int, so a value above int.MaxValue turns negative. For
@@ -434,12 +434,12 @@ namespace Servo.ServoPara
         {
             // Turns an address into a serial number. For example, 0x0105 gives "0105", then
             // "P1-05", and 0x2310 gives "F3-16". A first hex digit above 2 gives no letter prefix.
-            string tmp = val.ToString("X4"), name = "";
-            if (string.IsNullOrEmpty(tmp))
+            string hex = val.ToString("X4"), name = "";
+            if (string.IsNullOrEmpty(hex))
             {
-                return tmp;
+                return hex;
             }
-            switch (tmp[0])
+            switch (hex[0])
             {
                 case '0':
                     name += "P";
@@ -451,8 +451,8 @@ namespace Servo.ServoPara
                     name += "F";
                     break;
             }
-            name += tmp[1];
-            int num = Convert.ToInt32(tmp.Substring(2, 2), 16);
+            name += hex[1];
+            int num = Convert.ToInt32(hex.Substring(2, 2), 16);
             name += string.Format("-{0:D2}", num);
             return name;
         }
