@@ -54,7 +54,6 @@ namespace Servo.ServoPara
 
         public static void Write(byte slaveAdd, ServoParaVal para)
         {
-            short[] dat = new short[1] { (short)para.Value };
             RealParaItem realpi = ServoProject.BackgroundProject.AllParas.FindParam(para.SerialNumber);
             // F1-05 is always writable. Another parameter that is neither IsWR nor in ChangeState
             // 1 or 2 is refused only while ServoState[slaveAdd] is true.
@@ -239,10 +238,8 @@ namespace Servo.ServoPara
             SerialComm.ReadWords(slaveAdd, realpi.ModbusAddress, dat);
             // The word at ModbusAddress+1 is passed ahead of the word at ModbusAddress. 16-bit
             // parameters are decoded from dat[0] alone.
-            Int32 value = ((realpi.BitLength == 32) ? ReadwriteOperation.ReadPulseParas(realpi.SerialNumber,
+            tmp.Value = ((realpi.BitLength == 32) ? ReadwriteOperation.ReadPulseParas(realpi.SerialNumber,
                 ReadwriteOperation.TypeConversion(dat[1], realpi.IsUnsigned), ReadwriteOperation.TypeConversion(dat[0], realpi.IsUnsigned)) : ReadwriteOperation.ReadBits(realpi, dat[0]));
-
-            tmp.Value = value;
             tmp.AxisNum = slaveAdd;
 
             return tmp;
