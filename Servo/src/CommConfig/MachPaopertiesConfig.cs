@@ -26,7 +26,7 @@ namespace Servo.CommConfig
             MachPaopertiesComm.SetRealTimeMoiState = b => RtMonitor.MonitorFlag = b;
             // Keeps at most one sample set per axis: an existing set is replaced, otherwise the
             // new one is appended. The container is created on first use.
-            MachPaopertiesComm.SetSampData = (slaveAdd, str) =>
+            MachPaopertiesComm.SetSampData = (slaveAdd, sampData) =>
             {
                 if (ServoProject.ServoDatas.MechanicalSampData == null)
                 {
@@ -38,15 +38,15 @@ namespace Servo.CommConfig
                 int idx = ServoProject.ServoDatas.MechanicalSampData.MechDatas.FindIndex(o => o.AxisNum == slaveAdd);
                 if (idx != -1)
                 {
-                    ServoProject.ServoDatas.MechanicalSampData.MechDatas[idx] = str;
+                    ServoProject.ServoDatas.MechanicalSampData.MechDatas[idx] = sampData;
                     // Restamps AxisNum so the stored entry always matches slaveAdd, whatever axis
                     // the incoming data carried.
                     ServoProject.ServoDatas.MechanicalSampData.MechDatas[idx].AxisNum = slaveAdd;
                 }
                 else
                 {
-                    str.AxisNum = slaveAdd;
-                    ServoProject.ServoDatas.MechanicalSampData.MechDatas.Add(str);
+                    sampData.AxisNum = slaveAdd;
+                    ServoProject.ServoDatas.MechanicalSampData.MechDatas.Add(sampData);
                 }
             };
             MachPaopertiesComm.GetMechSampData = () => ServoProject.ServoDatas.MechanicalSampData;

@@ -65,7 +65,7 @@ namespace Servo.CommConfig
 
                 return false;
             };
-            ParamsConfigComm.GetModifiedParam = (slaveAdd, str) =>
+            ParamsConfigComm.GetModifiedParam = (slaveAdd, serialName) =>
             {
                 // An unknown axis yields an empty ServoParaVal; a known axis with no matching
                 // serial yields Find's default value.
@@ -74,7 +74,7 @@ namespace Servo.CommConfig
                     return new ServoParaVal();
                 }
 
-                return ServoProject.BackgroundProject.ModifiedParas[slaveAdd].Find(item => item.SerialNumber == str);
+                return ServoProject.BackgroundProject.ModifiedParas[slaveAdd].Find(item => item.SerialNumber == serialName);
             };
 
             ParamsConfigComm.GetCurrentVal = (slaveAdd, serialName) =>

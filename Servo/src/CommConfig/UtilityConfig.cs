@@ -142,16 +142,16 @@ namespace Servo.CommConfig
             Utility.InteractiveInterface.IsAlarm = SlaveAdd => ServoProject.ServoAlarm[SlaveAdd];
 
             Utility.InteractiveInterface.UpdataSingleParams =
-                (slaveAdd, tmp) =>
+                (slaveAdd, para) =>
                 {
-                    ServoAndMotorInfo.ServoInformation.UpdatePara(slaveAdd, tmp);
+                    ServoAndMotorInfo.ServoInformation.UpdatePara(slaveAdd, para);
                 };
 
             Utility.InteractiveInterface.UpdataMultParams =
-                (slaveAdd, tmp) =>
+                (slaveAdd, paras) =>
                 {
                     // Every item goes through the single-parameter update, in list order.
-                    tmp.ForEach(o => ServoAndMotorInfo.ServoInformation.UpdatePara(slaveAdd, o));
+                    paras.ForEach(o => ServoAndMotorInfo.ServoInformation.UpdatePara(slaveAdd, o));
                 };
 
             // The ModbusRead event is raised with null sender and args, so its handlers must not
