@@ -85,19 +85,19 @@ namespace Servo.CommConfig
             Utility.InteractiveInterface.IsExistParam = name => ServoProject.BackgroundProject.AllParas.IsExist(name);
             // A model match needs both identification fields in SData to equal the listed pair.
             Utility.InteractiveInterface.IsDs5C =
-                () => ServoProject.BackgroundProject.SData.ServoSerialNum == 0x36 &&
+                () => ServoProject.BackgroundProject.SData.ServoSerialNum == (int)Utility.ServoDataStructure.DeviceInfo.ServoModel.DS5C &&
                       ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31;
             Utility.InteractiveInterface.IsDS5C2 =
-                () => ServoProject.BackgroundProject.SData.ServoSerialNum == 0x3f &&
+                () => ServoProject.BackgroundProject.SData.ServoSerialNum == (int)Utility.ServoDataStructure.DeviceInfo.ServoModel.DS5C2 &&
                       ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31;
             Utility.InteractiveInterface.IsDS5C5 =
-                () => ServoProject.BackgroundProject.SData.ServoSerialNum == 0x41 &&
+                () => ServoProject.BackgroundProject.SData.ServoSerialNum == (int)Utility.ServoDataStructure.DeviceInfo.ServoModel.DS5C5 &&
                       ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31;
             // True for the DS5C2 and DS5C5 pairs above plus two further pairs. Add a pair here
             // when another model should share DS5C2 behaviour.
             Utility.InteractiveInterface.IsDS5C2OfTheSameKind =
-                () => ((ServoProject.BackgroundProject.SData.ServoSerialNum == 0x3f) && (ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31)) ||
-                      ((ServoProject.BackgroundProject.SData.ServoSerialNum == 0x41) && (ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31)) ||
+                () => ((ServoProject.BackgroundProject.SData.ServoSerialNum == (int)Utility.ServoDataStructure.DeviceInfo.ServoModel.DS5C2) && (ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31)) ||
+                      ((ServoProject.BackgroundProject.SData.ServoSerialNum == (int)Utility.ServoDataStructure.DeviceInfo.ServoModel.DS5C5) && (ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31)) ||
                       ((ServoProject.BackgroundProject.SData.ServoSerialNum == 0x42) && (ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31)) ||
                       ((ServoProject.BackgroundProject.SData.ServoSerialNum == 0x05) && (ServoProject.BackgroundProject.SData.ServoSerialNo == 0x33));
             // The first pair is always blocked. The second pair is blocked only when the firmware
@@ -105,7 +105,7 @@ namespace Servo.CommConfig
             Utility.InteractiveInterface.IsProhibitParamsModify =
                 () => (ServoProject.BackgroundProject.SData.ServoSerialNum == 0x01 &&
                       ServoProject.BackgroundProject.SData.ServoSerialNo == 0x32) ||
-                      (ServoProject.BackgroundProject.SData.ServoSerialNum == 0x3C &&
+                      (ServoProject.BackgroundProject.SData.ServoSerialNum == (int)Utility.ServoDataStructure.DeviceInfo.ServoModel.DS5K &&
                       ServoProject.BackgroundProject.SData.ServoSerialNo == 0x31 &&
                       ServoAndMotorInfo.ServoInformation.VersionAfter3770());
 
