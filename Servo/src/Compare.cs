@@ -21,15 +21,15 @@ namespace Servo
         /// </summary>
         public static ServoDataStructure.ParaCompareResults CompareDalWri(Dictionary<int, List<ServoDataStructure.ServoParaVal>> paraChange)
         {
-            ServoDataStructure.ParaCompareResults tmp = new ServoDataStructure.ParaCompareResults {Group = new List<ServoDataStructure.DifParaData>()};
+            ServoDataStructure.ParaCompareResults results = new ServoDataStructure.ParaCompareResults {Group = new List<ServoDataStructure.DifParaData>()};
 
-            foreach (var keyValuePair in paraChange.Keys)
+            foreach (var axis in paraChange.Keys)
             {
-                tmp.Group.AddRange(Comparison(ProPara.Group.FindAll(item => item.AxisNum == keyValuePair), ServoProject.BackgroundProject.AllParas, paraChange[keyValuePair], keyValuePair));
-                tmp.Group.AddRange(Comparison(ProPara.CanOpenConfig.FindAll(item => item.AxisNum == keyValuePair), ServoProject.BackgroundProject.AllParas, paraChange[keyValuePair], keyValuePair));
+                results.Group.AddRange(Comparison(ProPara.Group.FindAll(item => item.AxisNum == axis), ServoProject.BackgroundProject.AllParas, paraChange[axis], axis));
+                results.Group.AddRange(Comparison(ProPara.CanOpenConfig.FindAll(item => item.AxisNum == axis), ServoProject.BackgroundProject.AllParas, paraChange[axis], axis));
             }
 
-            tmp.Group.Sort((a, b) =>
+            results.Group.Sort((a, b) =>
                            {
                                int result = string.Compare(a.SerialNumber, b.SerialNumber, StringComparison.Ordinal);
                                if (result != 0)
@@ -40,7 +40,7 @@ namespace Servo
                                result = a.ComparaAxis.CompareTo(b.ComparaAxis);
                                return result;
                            });
-            return tmp;
+            return results;
         }
 
         /// <summary>
@@ -49,9 +49,9 @@ namespace Servo
         /// </summary>
         public static ServoDataStructure.ParaCompareResults Comparison_Parameter(string servoSerial, List<ServoDataStructure.ServoParaVal> rawdata, List<ServoDataStructure.ServoParaVal> comdata, ServoDataStructure.AllParameter totaldata)
         {
-            ServoDataStructure.ParaCompareResults tmp = new ServoDataStructure.ParaCompareResults { ServoSerial = servoSerial, Group = Comparison(rawdata, totaldata, comdata) };
-            if (tmp.Group.Count != 0)
-                return tmp;
+            ServoDataStructure.ParaCompareResults results = new ServoDataStructure.ParaCompareResults { ServoSerial = servoSerial, Group = Comparison(rawdata, totaldata, comdata) };
+            if (results.Group.Count != 0)
+                return results;
 
             Util.ShowInfoMsg(ServoDataStructure.Lang.Tr("两者参数相同！"));
             return null;
@@ -66,17 +66,17 @@ namespace Servo
         private static List<ServoDataStructure.DifParaData> Comparison(IEnumerable<ServoDataStructure.ServoParaVal> rawdata, ServoDataStructure.AllParameter totaldata, List<ServoDataStructure.ServoParaVal> comdata)
         {
             List<ServoDataStructure.DifParaData> lis = new List<ServoDataStructure.DifParaData>();
-            foreach (ServoDataStructure.ServoParaVal item in rawdata)
+            foreach (ServoDataStructure.ServoParaVal raw in rawdata)
             {
-                foreach (ServoDataStructure.ServoParaVal item1 in comdata)
+                foreach (ServoDataStructure.ServoParaVal com in comdata)
                 {
-                    if (item.SerialNumber != item1.SerialNumber || item.Value == item1.Value
-                        || item.SerialNumber.Substring(0, 2) == "PF" || item1.SerialNumber.Substring(0, 2) == "PF")
+                    if (raw.SerialNumber != com.SerialNumber || raw.Value == com.Value
+                        || raw.SerialNumber.Substring(0, 2) == "PF" || com.SerialNumber.Substring(0, 2) == "PF")
                         continue;
 
-                    lis.Add(new ServoDataStructure.DifParaData(item.SerialNumber,
-                                                               totaldata.FindParam(item.SerialNumber).Name, item.Value,
-                                                               item.AxisNum, item1.Value, item1.AxisNum));
+                    lis.Add(new ServoDataStructure.DifParaData(raw.SerialNumber,
+                                                               totaldata.FindParam(raw.SerialNumber).Name, raw.Value,
+                                                               raw.AxisNum, com.Value, com.AxisNum));
                 }
             }
             return lis;
@@ -89,17 +89,17 @@ namespace Servo
         private static List<ServoDataStructure.DifParaData> Comparison(IEnumerable<ServoDataStructure.ServoParaVal> rawdata, ServoDataStructure.AllParameter totaldata, List<ServoDataStructure.ServoParaVal> comdata, int slaveAdd)
         {
             List<ServoDataStructure.DifParaData> lis = new List<ServoDataStructure.DifParaData>();
-            foreach (ServoDataStructure.ServoParaVal item in rawdata)
+            foreach (ServoDataStructure.ServoParaVal raw in rawdata)
             {
-                foreach (ServoDataStructure.ServoParaVal item1 in comdata)
+                foreach (ServoDataStructure.ServoParaVal com in comdata)
                 {
-                    if (item.SerialNumber != item1.SerialNumber || item.Value == item1.Value
-                        || item.SerialNumber.Substring(0, 2) == "PF" || item1.SerialNumber.Substring(0, 2) == "PF")
+                    if (raw.SerialNumber != com.SerialNumber || raw.Value == com.Value
+                        || raw.SerialNumber.Substring(0, 2) == "PF" || com.SerialNumber.Substring(0, 2) == "PF")
                         continue;
 
-                    lis.Add(new ServoDataStructure.DifParaData(item.SerialNumber,
-                                                      totaldata.FindParam(item.SerialNumber).Name,
-                                                      item.Value, slaveAdd, item1.Value, slaveAdd));
+                    lis.Add(new ServoDataStructure.DifParaData(raw.SerialNumber,
+                                                      totaldata.FindParam(raw.SerialNumber).Name,
+                                                      raw.Value, slaveAdd, com.Value, slaveAdd));
                 }
             }
             return lis;
