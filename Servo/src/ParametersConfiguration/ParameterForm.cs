@@ -191,7 +191,7 @@ namespace Servo.ParametersConfiguration
                 RrreadServoData(InteractiveInterface.GetAxisCount());
                 if (InteractiveInterface.IsSerialPortOpen())
                 {
-                    ((Utility.Action<object, EventArgs>)InteractiveInterface.BlankingLabel)(sender, e);
+                    InteractiveInterface.BlankingLabel(sender, e);
                 }
                 Cursor = Cursors.Arrow;
                 Util.ShowInfoMsg(Lang.Tr("读取成功！"));
@@ -235,8 +235,7 @@ namespace Servo.ParametersConfiguration
             try
             {
                 // After a restore, every axis is read back, not only the restored ones.
-                var axisCount = ServoProject.GetAxisCount();
-                RrreadServoData(axisCount);
+                RrreadServoData(ServoProject.GetAxisCount());
                 string msg = Lang.Tr("恢复出厂设置成功！");
                 if (btnCanOpen.Visible)
                 {
@@ -247,7 +246,7 @@ namespace Servo.ParametersConfiguration
                 ServoProject.IsReset = true;
                 if (InteractiveInterface.IsSerialPortOpen())
                 {
-                    ((Utility.Action<object, EventArgs>)InteractiveInterface.BlankingLabel)(sender, e);
+                    InteractiveInterface.BlankingLabel(sender, e);
                 }
             }
             finally
