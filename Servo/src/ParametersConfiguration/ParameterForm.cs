@@ -455,7 +455,7 @@ namespace Servo.ParametersConfiguration
         /// </summary>
         private void ServoRestore(List<byte> slaveAdds)
         {
-            bool flag = MainForm.Instance.ReadFlag;
+            bool readFlag = MainForm.Instance.ReadFlag;
             if (MainForm.Instance.ReadFlag)
                 MainForm.Instance.ReadFlag = false;
 
@@ -512,7 +512,7 @@ namespace Servo.ParametersConfiguration
                 Communication.SerialComm.IsCheckCrc = true;
             });
 
-            if (flag)
+            if (readFlag)
                 MainForm.Instance.ReadFlag = true;
         }
 
