@@ -114,9 +114,9 @@ namespace Servo.ParametersConfiguration
             }
             
             //全选部分，如果串口打开则全选有效
-            var filterDG = (DataGridViewCheckBoxColumnEx)DG.Columns[0];
+            var checkColumn = (DataGridViewCheckBoxColumnEx)DG.Columns[0];
             // Select-all starts checked only while the serial port is open.
-            filterDG.HeaderCellEx.CheckedAllState = InteractiveInterface.IsSerialPortOpen() ? CheckState.Checked : CheckState.Unchecked;
+            checkColumn.HeaderCellEx.CheckedAllState = InteractiveInterface.IsSerialPortOpen() ? CheckState.Checked : CheckState.Unchecked;
 
             int i = 0;
             // All rows are added first; i advances in dif.Group order to fill them.
@@ -250,31 +250,31 @@ namespace Servo.ParametersConfiguration
         internal bool WriteCanOpen(Dictionary<int, List<ServoParaVal>> selected, out string errMsg)
         {
             errMsg = "";
-            foreach (var del in selected.Keys)
+            foreach (var axis in selected.Keys)
             {
                 // SelectedParams leaves empty lists for axes with no matching rows.
-                if (selected[del].Count == 0) continue;
+                if (selected[axis].Count == 0) continue;
 
-                var str = new List<ServoParaVal>();
+                var canOpenParams = new List<ServoParaVal>();
                 
-                selected[del].ForEach(item =>
+                selected[axis].ForEach(item =>
                 {
                     if (item.SerialNumber.Contains("#x"))
                     {
-                        str.Add(item);
+                        canOpenParams.Add(item);
                     }
                 });
 
-                if (str.Count == 0) continue;
+                if (canOpenParams.Count == 0) continue;
 
                 var config = new CanOpenConfigInfo();
-                config.Init((byte) del, ServoProject.CanOpenParams, str);
+                config.Init((byte) axis, ServoProject.CanOpenParams, canOpenParams);
 
                 // The loop stops at the first failing axis; earlier axes have already been
                 // written.
                 if (!config.Check(out errMsg)) return false;
 
-                config.Write((byte) del, out errMsg);
+                config.Write((byte) axis, out errMsg);
 
                 if (!string.IsNullOrEmpty(errMsg)) return false;
             }
@@ -301,9 +301,9 @@ namespace Servo.ParametersConfiguration
                 return false;
             }
 
-            // tmpParams holds only axes present in selected, so func may only be called with keys
-            // taken from tmpParams.
-            Utility.Func<byte, ServoParaVal, bool> func = (slaveAdd, s) => tmpParams[slaveAdd].Exists(o => o.IsUnEqualValue(s));
+            // tmpParams holds only axes present in selected, so differsFromDrive may only be called
+            // with keys taken from tmpParams.
+            Utility.Func<byte, ServoParaVal, bool> differsFromDrive = (slaveAdd, s) => tmpParams[slaveAdd].Exists(o => o.IsUnEqualValue(s));
             foreach (var key in tmpParams.Keys)
             {
                 //比较读出的参数和修改过的参数
@@ -315,7 +315,7 @@ namespace Servo.ParametersConfiguration
                     // With a file open, candidates come from the whole current form data of the
                     // axis, minus serials the user left unchecked. CurrentFormData must hold every
                     // axis read back, or the indexer throws KeyNotFoundException.
-                    ServoProject.BackgroundProject.CurrentFormData[key].FindAll(item => func((byte)key, item)).ForEach(t =>
+                    ServoProject.BackgroundProject.CurrentFormData[key].FindAll(item => differsFromDrive((byte)key, item)).ForEach(t =>
                     {
                         dif.Add(new ServoParaVal(t.SerialNumber, t.Value));
                     });
@@ -329,7 +329,7 @@ namespace Servo.ParametersConfiguration
                 {
                     if (selected.ContainsKey(key))
                     {
-                        dif = selected[key].FindAll(item => func((byte)key, item));
+                        dif = selected[key].FindAll(item => differsFromDrive((byte)key, item));
                     }
                 }
 
@@ -402,19 +402,19 @@ namespace Servo.ParametersConfiguration
         private static bool GetServoVals(Dictionary<int, List<ServoParaVal>> selected, ref string errMsg, out Dictionary<int, List<ServoParaVal>> tmpParams)
         {
             string readErr = "";
-            List<byte> axisCount = ServoProject.GetAxisCount();
+            List<byte> slaveAdds = ServoProject.GetAxisCount();
             tmpParams = new Dictionary<int, List<ServoParaVal>>();
             try
             {
-                // The loop uses positions 0 to axisCount.Count - 1 as axis keys. A selected key
+                // The loop uses positions 0 to slaveAdds.Count - 1 as axis keys. A selected key
                 // outside that range gets no entry in tmpParams and is not rewritten.
-                for (var i = 0; i < axisCount.Count; i++)
+                for (var i = 0; i < slaveAdds.Count; i++)
                 {
                     if (selected.ContainsKey(i))
                     {
                         List<ServoParaVal> tmpList = selected[i];
 
-                        List<string> tmp = new List<string>();
+                        List<string> serialNumbers = new List<string>();
                         System.Action<List<string>> readParm = delegate(List<string> strList)
                         {
                             // A group is read only if some selected serial contains one of its
@@ -422,16 +422,16 @@ namespace Servo.ParametersConfiguration
                             // whole second group is read. Only group members are read, so a
                             // selected parameter outside every triggered group is never read back
                             // here.
-                            if (tmpList.Exists(str => strList.Exists(s => str.SerialNumber.Contains(s))))
+                            if (tmpList.Exists(para => strList.Exists(s => para.SerialNumber.Contains(s))))
                             {
                                 strList.ForEach(s =>
                                                     ServoProject.BackgroundProject.AllParas.GetParameterList(s).ForEach(ss =>
                                                         {
                                                             // P0-04 is in all three groups; this check keeps it
                                                             // and other shared entries from being read twice.
-                                                            if (!tmp.Contains(ss))
+                                                            if (!serialNumbers.Contains(ss))
                                                             {
-                                                                tmp.Add(ss);
+                                                                serialNumbers.Add(ss);
                                                             }
                                                         }));
 
@@ -441,13 +441,13 @@ namespace Servo.ParametersConfiguration
                         readParm(_firstCheckGroup);
                         readParm(_secondCheckGroup);
                         readParm(_thirdCheckGroup);
-                        tmp.Sort();
+                        serialNumbers.Sort();
 
-                        var serialNumber = tmp.ConvertAll(o => new ServoParaVal(o));
+                        var readVals = serialNumbers.ConvertAll(o => new ServoParaVal(o));
                         string serverErr;
-                        serialNumber = ServoComm.Read((byte)i, serialNumber, out serverErr);
+                        readVals = ServoComm.Read((byte)i, readVals, out serverErr);
                         readErr += serverErr;
-                        tmpParams.Add(i, serialNumber);
+                        tmpParams.Add(i, readVals);
                     }
                 }
             }
@@ -478,13 +478,13 @@ namespace Servo.ParametersConfiguration
 
             #region 从动驱中读取CanOpen之外的所有参数
 
-            foreach (var item in data.Keys)
+            foreach (var axis in data.Keys)
             {
-                readParams.Add(item, new List<ServoParaVal>());
+                readParams.Add(axis, new List<ServoParaVal>());
 
                 string serverErr;
-                var notCanOpen = data[item].FindAll(s => !s.SerialNumber.Contains("#x")); //排除CanOpen参数
-                readParams[item].AddRange(ServoComm.Read((byte)item, notCanOpen, out serverErr));
+                var notCanOpen = data[axis].FindAll(s => !s.SerialNumber.Contains("#x")); //排除CanOpen参数
+                readParams[axis].AddRange(ServoComm.Read((byte)axis, notCanOpen, out serverErr));
                 errMag += serverErr;
             }
 
@@ -497,14 +497,14 @@ namespace Servo.ParametersConfiguration
 
             #region P5组处理
             //将P5组的数据向动驱内部写一次
-            foreach (var item in ServoProject.BackgroundProject.ModifiedParas.Keys)
+            foreach (var axis in ServoProject.BackgroundProject.ModifiedParas.Keys)
             {
                 string serverErr;
-                var p5 = ServoProject.BackgroundProject.ModifiedParas[item].FindAll(u => u.SerialNumber.Contains("P5"));
+                var p5 = ServoProject.BackgroundProject.ModifiedParas[axis].FindAll(u => u.SerialNumber.Contains("P5"));
 
                 // P5 entries still pending are rewritten for every axis with the last flag set to
                 // true.
-                ServoInformation.UpdateP5PortParams((byte)item, p5, true, out serverErr);
+                ServoInformation.UpdateP5PortParams((byte)axis, p5, true, out serverErr);
                 errMag += serverErr;
             }
             #endregion
@@ -515,15 +515,15 @@ namespace Servo.ParametersConfiguration
             NotifyManager.ModbusRead.Notify(null, null);
         }
 
-        private static void UpdateModifyParams(Dictionary<int, List<ServoParaVal>> dictionary)
+        private static void UpdateModifyParams(Dictionary<int, List<ServoParaVal>> readParams)
         {
             foreach (var key in ServoProject.BackgroundProject.ModifiedParas.Keys)
             {
-                if (dictionary.ContainsKey(key))
+                if (readParams.ContainsKey(key))
                 {
                     ServoProject.BackgroundProject.ModifiedParas[key].ForEach(item =>
                     {
-                        dictionary[key].ForEach(data =>
+                        readParams[key].ForEach(data =>
                         {
                             //找到读出来的参数中与待写入列表中存在的参数并一致的
                             if (data.SerialNumber == item.SerialNumber && data.Value == item.Value)
@@ -542,7 +542,7 @@ namespace Servo.ParametersConfiguration
             {
                 // Axes with no read-back data keep their list unchanged. Other entries stay unless
                 // they were read back with the same value, which the loop above committed.
-                var needData = dictionary.ContainsKey(key) ? ServoProject.BackgroundProject.ModifiedParas[key].FindAll(item => !dictionary[key].Exists(data => data.SerialNumber == item.SerialNumber && data.Value == item.Value)) : ServoProject.BackgroundProject.ModifiedParas[key];
+                var needData = readParams.ContainsKey(key) ? ServoProject.BackgroundProject.ModifiedParas[key].FindAll(item => !readParams[key].Exists(data => data.SerialNumber == item.SerialNumber && data.Value == item.Value)) : ServoProject.BackgroundProject.ModifiedParas[key];
                 clone.Add(key, needData);
             }
 
@@ -582,10 +582,10 @@ namespace Servo.ParametersConfiguration
             }
 
             // Here the axis byte values are the keys, whereas GetServoVals uses list positions.
-            List<byte> axisCount = InteractiveInterface.GetAxisCount();
+            List<byte> slaveAdds = InteractiveInterface.GetAxisCount();
             string errMsg = "";
             //其次更新P5映射通道参数
-            axisCount.ForEach(slaveAdd =>
+            slaveAdds.ForEach(slaveAdd =>
             {
                 // P0-01 also triggers the P5 update, and jointAxis is true only when P0-01 was
                 // selected.
@@ -727,9 +727,9 @@ namespace Servo.ParametersConfiguration
         /// <param name="dataGridView">输入的表格</param>
         private void CheckLabel(DataGridView dataGridView, Label labelTip)
         {
-            int isChecked = dataGridView.Rows.Count;
+            int rowCount = dataGridView.Rows.Count;
             labelTip.Visible = false;
-            for (int i = 0; i < isChecked; i++)
+            for (int i = 0; i < rowCount; i++)
             {
                 if (!Convert.ToBoolean(dataGridView.Rows[i].Cells[0].Value))
                 {
