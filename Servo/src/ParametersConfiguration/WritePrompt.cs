@@ -125,9 +125,7 @@ namespace Servo.ParametersConfiguration
             {
                 // InitDataTable dereferences the result, so the delegate must return an item for
                 // every listed serial.
-                RealParaItem cell = InteractiveInterface.GetParamInfo.Invoke(item.SerialNumber);
-
-                InitDataTable(cell, i++, item);
+                InitDataTable(InteractiveInterface.GetParamInfo.Invoke(item.SerialNumber), i++, item);
             });
 
             CheckLabel(DG, label1);
