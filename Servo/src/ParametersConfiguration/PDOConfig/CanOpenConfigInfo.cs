@@ -40,7 +40,7 @@ namespace Servo.ParametersConfiguration.PDOConfig
             //填充的是界面上相关的
             Func<EntryInfo, bool, PdoParameter> packParaVal = (entry, isMap) =>
             {
-                PdoParameter tmp = new PdoParameter();
+                PdoParameter para = new PdoParameter();
                 RealParaItem real = Utility.InteractiveInterface.GetParamInfo(entry.ShowIndex);
                 int value;
                 if (valueList == null)
@@ -52,17 +52,17 @@ namespace Servo.ParametersConfiguration.PDOConfig
                     int index = valueList.FindIndex(v => v.SerialNumber == real.SerialNumber && v.AxisNum == slaveAddr);
                     value = index != -1 ? valueList[index].Value : Utility.InteractiveInterface.GetParamVal(slaveAddr, entry.ShowIndex).Value;
                 }
-                tmp.Value = value;
-                tmp.Entry = entry;
-                tmp.ParamInfo = real;
+                para.Value = value;
+                para.Entry = entry;
+                para.ParamInfo = real;
                 if (isMap)
                 {
                     // A mapped value with no match in PdoObjectTable leaves Tag null, so the slot
                     // counts as empty and is not written.
-                    int index = canOpenInfo.PdoObjectTable.FindIndex(o => o.Value == tmp.Value);
-                    if (index != -1) tmp.Tag = canOpenInfo.PdoObjectTable[index];
+                    int index = canOpenInfo.PdoObjectTable.FindIndex(o => o.Value == para.Value);
+                    if (index != -1) para.Tag = canOpenInfo.PdoObjectTable[index];
                 }
-                return tmp;
+                return para;
             };
 
             Func<PdoParams, List<PdoConfig>> packPdoConfig = pdoParams =>
@@ -143,16 +143,16 @@ namespace Servo.ParametersConfiguration.PDOConfig
             if (!string.IsNullOrEmpty(errMsg)) return;
             Func<PdoParameter, bool, string> writePara = (p, isWrite) =>
             {
-                string tmp = "";
+                string msg = "";
                 ServoParaVal val = p.GetParaVal(slaveAddr);
                 // Slots with no selected object are not sent, but the UI and the project copy are
                 // still refreshed with their value, and an empty message is returned.
-                if (isWrite) Servo.ServoPara.ServoComm.WriteCanOpen(slaveAddr, val, out tmp);
+                if (isWrite) Servo.ServoPara.ServoComm.WriteCanOpen(slaveAddr, val, out msg);
                 //刷新界面参数值
                 Utility.InteractiveInterface.UpdataSingleParams?.Invoke(slaveAddr, val);
                 ServoProject.BackgroundProject.RefreshModifyParams(slaveAddr, new List<ServoParaVal> { val });
                 action?.Invoke();
-                return tmp;
+                return msg;
             };
             string tmpMsg = "";
             foreach (var pdo in PdoList)
@@ -331,12 +331,12 @@ namespace Servo.ParametersConfiguration.PDOConfig
         /// <summary>
         /// 添加配置
         /// </summary>
-        /// <param name="tmp"></param>
-        internal void Add(List<PdoObject> tmp)
+        /// <param name="objects"></param>
+        internal void Add(List<PdoObject> objects)
         {
             // Four map slots exist per PDO; a full PDO opens no dialog.
             if (ConfigPdoMap().Count == 4) return;
-            PDOMapForm addFrm = new PDOMapForm(tmp, null);
+            PDOMapForm addFrm = new PDOMapForm(objects, null);
             if (addFrm.ShowDialog() != DialogResult.OK) return;
             PdoObject val = addFrm.SelectedPdoObject;
             // Mapped slots are kept packed from slot 0 (Del shifts them down), so the count of
@@ -355,11 +355,11 @@ namespace Servo.ParametersConfiguration.PDOConfig
         /// 修改配置
         /// </summary>
         /// <param name="index"></param>
-        /// <param name="tmp"></param>
-        internal void Edit(int index, List<PdoObject> tmp)
+        /// <param name="objects"></param>
+        internal void Edit(int index, List<PdoObject> objects)
         {
             PdoObject selVal = (PdoObject)PdoMap[index].Tag;
-            PDOMapForm addFrm = new PDOMapForm(tmp, selVal);
+            PDOMapForm addFrm = new PDOMapForm(objects, selVal);
             if (addFrm.ShowDialog() == DialogResult.OK)
             {
                 PdoObject val = addFrm.SelectedPdoObject;
@@ -400,8 +400,8 @@ namespace Servo.ParametersConfiguration.PDOConfig
             {
                 if (m.Tag != null)
                 {
-                    PdoObject value = (PdoObject)m.Tag;
-                    count += PdoInfo.GetDataSize(value.DType);
+                    PdoObject obj = (PdoObject)m.Tag;
+                    count += PdoInfo.GetDataSize(obj.DType);
                 }
             });
             // Sums the data sizes of all mapped objects; e.g. two 4-byte objects give exactly 8
