@@ -50,15 +50,15 @@ namespace Servo.Communication.PdoComm
                     // The value field runs most significant byte first, so byte 10 is the lowest
                     // byte. Type 1 uses it alone, type 2 uses bytes 9..10, and any other type uses
                     // all four.
-                    byte[] tmp = new byte[4] { buf[10], buf[9], buf[8], buf[7] };
+                    byte[] valueBytes = new byte[4] { buf[10], buf[9], buf[8], buf[7] };
                     if (type == 1)
                         value = buf[10];
                     else if (type == 2)
-                        value = BitConverter.ToUInt16(tmp, 0);
+                        value = BitConverter.ToUInt16(valueBytes, 0);
                     else if (type == 4)
-                        value = BitConverter.ToUInt32(tmp, 0);
+                        value = BitConverter.ToUInt32(valueBytes, 0);
                     else
-                        value = BitConverter.ToUInt32(tmp, 0);
+                        value = BitConverter.ToUInt32(valueBytes, 0);
                 }
                 return err;
             }
