@@ -52,7 +52,7 @@ namespace Servo.ServoAndMotorInfo
             short[] data = new Int16[15];
 
             //读取设备信息
-            SerialComm.ReadWords(slaveAdd, 0x1200, data);
+            SerialComm.ReadWords(slaveAdd, (ushort)ServoMotoInfoAdd.Servoadd, data);
 
             // An all-zero identity block is treated as no answer from the drive.
             if (new List<short>(data).TrueForAll(o => o == 0))
@@ -64,7 +64,7 @@ namespace Servo.ServoAndMotorInfo
             var servotype = ReadSerialType(slaveAdd);
 
             short[] model = new Int16[2];
-            SerialComm.ReadWords(slaveAdd, 0x1219, model);
+            SerialComm.ReadWords(slaveAdd, (ushort)ServoMotoInfoAdd.ServoMol, model);
 
             // GetNaturalFre gets the raw series code, before the 50→30 and 54→59 remapping below.
             SerMotInfo.NaturalFrequency = GetNaturalFre(slaveAdd, data[1], servotype, data[7]);
@@ -137,7 +137,7 @@ namespace Servo.ServoAndMotorInfo
             {
 
                 short[] sp = new short[1];
-                SerialComm.ReadWords(slaveAdd, 0x1212, sp);
+                SerialComm.ReadWords(slaveAdd, (ushort)ServoMotoInfoAdd.SpecialModels, sp);
                 
                 // IsDs3Float is taken from the raw series code before the remapping below. Series
                 // 50 with servotype 49 is rewritten to 30 a few lines down, so moving this after
@@ -235,7 +235,7 @@ namespace Servo.ServoAndMotorInfo
                 // DS3 layout applies when the series code is below DS5 with servotype 49: 11 words
                 // from 0xf00. Others use 13 words from 0x1300, and the word positions differ.
                 var isDs3 = typecode < (int)MachineProtocol.DS5 && serialType == 49;
-                var addr = isDs3 ? (UInt16)0xf00 : (UInt16)0x1300;
+                var addr = isDs3 ? (UInt16)ServoMotoInfoAdd.MotorInfoAdd : (UInt16)ServoMotoInfoAdd.Ds5BaftAdd;
                 var len = isDs3 ? 11 : 13;
                 short[] motorinfo = new Int16[len];
                 SerialComm.ReadWords(slaveAdd, addr, motorinfo);
@@ -283,7 +283,7 @@ namespace Servo.ServoAndMotorInfo
         /// <returns></returns>
         private static Int16 ReadSerialType(Byte slaveAddr)
         {
-            var addr = 0x121f;
+            var addr = ServoMotoInfoAdd.ServoType;
             var servotype = new Int16[1];
             try
             {
@@ -497,33 +497,33 @@ namespace Servo.ServoAndMotorInfo
             {
                 if (serialtype == 49)
                 {
-                    Frequency = 8000;
+                    Frequency = (int)NatFrequencu.Ds3Ds5NatFre;
                 }
             }
             if (serialcode == 31 && serialtype == 49)
             {
-                Frequency = 24000;
+                Frequency = (int)NatFrequencu.Ds3ENatFre;
             }
 
             if (serialcode >= (int)MachineProtocol.DS5 || serialtype > 49)
             {
-                Frequency = 36000;
+                Frequency = (int)NatFrequencu.Ds5BaftNatFre;
             }
 
             // && binds tighter than ||. This reads as (series 1 or 60 with firmware at or above
             // 0x3791), or series 64 with servotype 49, or series 62 with servotype 49.
             if ((serialcode == 1 || serialcode == 60) && Convert.ToInt16(VER, 16) >= 0x3791 || (serialcode == 64 && serialtype == 49 || serialcode == 62 && serialtype == 49))
             {
-                Frequency = 30000;
+                Frequency = (int)NatFrequencu.Ds5Ds5NatFre;
             }
             if (serialcode == 61 && serialtype == 49)
             {
-                Frequency = 20000;
+                Frequency = (int)NatFrequencu.Ds5l2NatFre;
             }
             if (DeviceInfo.IsDS5C2ofTheSameKind(serialcode))
             {
                 short[] tmpData = new Int16[1];
-                SerialComm.ReadWords(slaveAdd, 0x0e29, tmpData);
+                SerialComm.ReadWords(slaveAdd, (ushort)ServoMotoInfoAdd.DS5C2NatFrequencu, tmpData);
                 // The register is read unsigned and doubled, so a raw 18000 gives 36000. This
                 // overrides every rule above.
                 Frequency = (UInt16)tmpData[0] * 2;
