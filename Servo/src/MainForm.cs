@@ -202,7 +202,7 @@ namespace Servo
                             // The autotune forms are disposed only when a drive type was known
                             // before going offline. These are the same series conditions that make
                             // jumpVersion true in tsbtnComm_Click.
-                            if (ServoInformation.SerMotInfo.Servoseries >= 51 || ServoInformation.SerMotInfo.SerialNo != 49)
+                            if (ServoInformation.SerMotInfo.Servoseries >= (int)MachineProtocol.DS5 || ServoInformation.SerMotInfo.SerialNo != 49)
                             {
                                 AutotuneForm.Instance.Dispose();
                                 OldAutotuneForm.Instance.Dispose();
@@ -551,7 +551,7 @@ namespace Servo
 
                     // jumpVersion needs a known drive type, a qualifying series and firmware no
                     // later than the version VersionAfter365C checks.
-                    var jumpVersion = ServoInformation.SerMotInfo.Servotype != "" && (ServoInformation.SerMotInfo.Servoseries >= 51 || ServoInformation.SerMotInfo.SerialNo > 49) && !ServoInformation.VersionAfter365C();
+                    var jumpVersion = ServoInformation.SerMotInfo.Servotype != "" && (ServoInformation.SerMotInfo.Servoseries >= (int)MachineProtocol.DS5 || ServoInformation.SerMotInfo.SerialNo > 49) && !ServoInformation.VersionAfter365C();
                     var serverList = ServoProject.GetAxisCount();
                     DataReadProgress.Value = 0;
                     // One progress step per parameter per axis. The 61 extra per axis are budgeted
@@ -1808,7 +1808,7 @@ namespace Servo
             }
             // The order of checks fixes which message the user sees: series first, then enable,
             // then alarm, then quick adjust, and the firmware split only after all of them pass.
-            if (ServoInformation.SerMotInfo.Servoseries < 51 && ServoInformation.SerMotInfo.SerialNo == 49)
+            if (ServoInformation.SerMotInfo.Servoseries < (int)MachineProtocol.DS5 && ServoInformation.SerMotInfo.SerialNo == 49)
             {
                 return ReturnCode.WrongSerial;
             }
