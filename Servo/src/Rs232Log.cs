@@ -219,7 +219,7 @@ namespace Servo
         private static string ResponseBuf(byte[] buf)
         {
             // Lowercase hex joined by spaces, e.g. {0x01, 0x03} gives "01 03".
-            string[] hex = Array.ConvertAll(buf, (Converter<byte, string>)delegate(byte tmp) { return string.Format("{0:x2}", tmp); });
+            string[] hex = Array.ConvertAll(buf, delegate(byte tmp) { return string.Format("{0:x2}", tmp); });
             return string.Join(" ", hex);
         }
         /// <summary>
@@ -250,7 +250,7 @@ namespace Servo
             }
 
             // x4 on a short prints its 16-bit pattern, so -1 gives "ffff".
-            string[] hex = Array.ConvertAll(values, (Converter<short, string>)delegate(short tmp) { return string.Format("{0:x4}", tmp); });
+            string[] hex = Array.ConvertAll(values, delegate(short tmp) { return string.Format("{0:x4}", tmp); });
             return string.Join(" ", hex);
         }
         /// <summary>

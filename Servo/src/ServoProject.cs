@@ -310,7 +310,7 @@ namespace Servo
         {
             //先把原始文件读到内存
             Stream s = new MemoryStream();
-            ParaLibZip.Extract(filePath, (Stream)s);
+            ParaLibZip.Extract(filePath, s);
             s.Seek(0, SeekOrigin.Begin);
             StreamReader sr = new StreamReader(s);
             try

@@ -213,7 +213,7 @@ namespace Servo
             string strAllErr = "";
             //读取伺服的当前报警
             short[] erver = new short[2];
-            SerialComm.ReadWords(slaveAdd, (ushort) 0x1100, erver, null);
+            SerialComm.ReadWords(slaveAdd, 0x1100, erver, null);
             for (int i = 0; i < 2; i++)
             {
                 // A zero word means that slot holds no alarm. Slot 0 yields E codes and slot 1

@@ -47,7 +47,7 @@ namespace Servo.ServoAndMotorInfo
         /// </summary>
         public void ReadMotorType()
         {
-            object obj = this as object;
+            object obj = this;
             // On return, obj may hold a different object from this one; the cast below decides
             // whether anything is taken from it.
             ServoProject.ReadLib(ref obj, "MotorType.xml");
@@ -119,7 +119,7 @@ namespace Servo.ServoAndMotorInfo
         /// </summary>
         public void ReadMotorType()
         {
-            object obj = this as object;
+            object obj = this;
             ServoProject.ReadLib(ref obj, "OverseasMotorType.xml");
 
             // Same rule as the domestic table: a failed cast leaves both lists untouched.

@@ -1190,13 +1190,13 @@ namespace Servo.ServoAndMotorInfo
             }
             else if (buf[2] != 0 && buf[3] != 0)
             {
-                d = (double)(feedback / (buf[2] / (double)buf[3]));
+                d = feedback / (buf[2] / (double)buf[3]);
             }
             else if (convertpara.Count != 0)
             {
                 if (convertpara.TrueForAll(item => item.Value != 0))
                 {
-                    d = (double)(feedback / (convertpara[0].Value / (double)convertpara[1].Value));
+                    d = feedback / (convertpara[0].Value / (double)convertpara[1].Value);
                 }
 
             }
