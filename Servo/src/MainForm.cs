@@ -329,8 +329,7 @@ namespace Servo
             {
                 return;
             }
-            var filepath = openFileDialog.FileName;
-            OpenFile(filepath);
+            OpenFile(openFileDialog.FileName);
         }
 
         private void tsmiSave_Click(object sender, EventArgs e)
@@ -831,8 +830,7 @@ namespace Servo
             {
                 return;
             }
-            var filepath = openFileDialog.FileName;
-            OpenFileSvo(filepath, true);
+            OpenFileSvo(openFileDialog.FileName, true);
         }
 
         private void tsbtnTestRun_Click(object sender, EventArgs e)

@@ -126,11 +126,9 @@ namespace Servo
                 serialnum = (int) Enum.Parse(typeof (ServoDataStructure.DeviceInfo.ServoModel),
                     servotype.Split('-', '_')[0], true);
 
-            string version = fileversion;
             string paramGroupPath = UseNewGroups(serialnum, fileversion) ? "NewGroups" : "Groups";
 
-            string allParaFileName = ServoProject.FileCheck(serialnum, serialNo, servotype, version);
-            AllParaFileName = allParaFileName;
+            AllParaFileName = ServoProject.FileCheck(serialnum, serialNo, servotype, fileversion);
             GroupParaDicPath = paramGroupPath;
 
         }
@@ -258,8 +256,7 @@ namespace Servo
             Dictionary<int, List<ServoParaVal>> tmpParmVals = new Dictionary<int, List<ServoParaVal>>();
             foreach (var key in ModifiedParas.Keys)
             {
-                var tmp = selected.ContainsKey(key) ? ModifiedParas[key].FindAll(item => !(selected[key].Exists(data => data.SerialNumber == item.SerialNumber))) : ModifiedParas[key];
-                tmpParmVals.Add(key, tmp);
+                tmpParmVals.Add(key, selected.ContainsKey(key) ? ModifiedParas[key].FindAll(item => !(selected[key].Exists(data => data.SerialNumber == item.SerialNumber))) : ModifiedParas[key]);
             }
             ModifiedParas = tmpParmVals;
         }

@@ -541,8 +541,7 @@ namespace Servo.ServoAndMotorInfo
             ServoProject.GetAxisCount().ForEach(p =>
             {
                 if (!dic.ContainsKey(p)) dic.Add(p, new List<ServoParaVal>());
-                var p3 = InteractiveInterface.ReadSingleParam(p, new ServoParaVal("P7-11.0～1", 0));
-                dic[p].Add(p3);
+                dic[p].Add(InteractiveInterface.ReadSingleParam(p, new ServoParaVal("P7-11.0～1", 0)));
             });
             return dic;
         }
@@ -558,8 +557,7 @@ namespace Servo.ServoAndMotorInfo
             {
                 if (!dic.ContainsKey(p)) dic.Add(p, new List<ServoParaVal>());
                 // Every axis gets the same fixed value 9 for P7-11.0～1.
-                var p3 = new ServoParaVal("P7-11.0～1", 9);
-                dic[p].Add(p3);
+                dic[p].Add(new ServoParaVal("P7-11.0～1", 9));
             });
             return dic;
         }
