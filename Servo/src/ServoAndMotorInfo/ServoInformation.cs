@@ -448,14 +448,14 @@ namespace Servo.ServoAndMotorInfo
         /// <returns>key为站号，value为读取的数据</returns>
         public static Dictionary<Int32, List<ServoParaVal>> GroupData(List<Byte> slaveAdds, String groupname, Action<Int32> processbarNotify = null)
         {
-            var tmp = new Dictionary<int, List<ServoParaVal>>();
+            var result = new Dictionary<int, List<ServoParaVal>>();
             slaveAdds.ForEach(slaveAdd =>
             {
                 // Add throws on a repeated address. Each address does its own reads and may show
                 // its own error box.
-                tmp.Add(slaveAdd, GroupData(slaveAdd, groupname, processbarNotify));
+                result.Add(slaveAdd, GroupData(slaveAdd, groupname, processbarNotify));
             });
-            return tmp;
+            return result;
         }
 
 
@@ -467,16 +467,16 @@ namespace Servo.ServoAndMotorInfo
         /// <returns></returns>
         internal static Dictionary<int, List<ServoParaVal>> GetPdoConfig(List<byte> slaveAdds, Action<int> processbarNotify = null)
         {
-            var tmp = new Dictionary<int, List<ServoParaVal>>();
+            var result = new Dictionary<int, List<ServoParaVal>>();
             slaveAdds.ForEach(slaveAdd =>
             {
                 // The error text from ReadCanOpen is discarded here.
                 var servoParaVals = ServoProject.BackgroundProject.AllParas.GetServoParaVal(0, 2, "#x");
                 string errMsg;
                 servoParaVals = ServoPara.ServoComm.ReadCanOpen(slaveAdd, servoParaVals, out errMsg, processbarNotify);
-                tmp.Add(slaveAdd, servoParaVals);
+                result.Add(slaveAdd, servoParaVals);
             });
-            return tmp;
+            return result;
         }
 
         /// <summary>
@@ -619,11 +619,11 @@ namespace Servo.ServoAndMotorInfo
         public static void UpdateRelatedParameters(Byte slaveAdd, List<String> paramsList)
         {
             // Every name starts at 0, so the stored values come only from the drive read.
-            var tmp = paramsList.ConvertAll(o => new ServoParaVal(o, 0));
+            var paras = paramsList.ConvertAll(o => new ServoParaVal(o, 0));
 
-            tmp = ServoPara.ServoComm.Read(slaveAdd, tmp);
+            paras = ServoPara.ServoComm.Read(slaveAdd, paras);
 
-            tmp.ForEach(item =>
+            paras.ForEach(item =>
             {
                 UpdatePara(slaveAdd, item);
             });
@@ -678,16 +678,16 @@ namespace Servo.ServoAndMotorInfo
         /// <param name="savedlist"></param>
         public static void UpdateChangedPara(Dictionary<Int32, List<ServoParaVal>> changedlist, List<ServoParaVal> savedlist)
         {
-            foreach (var keyValuePair in changedlist.Keys)
+            foreach (var axisNum in changedlist.Keys)
             {
-                changedlist[keyValuePair].ForEach(item1 =>
+                changedlist[axisNum].ForEach(changed =>
                 {
                     // For each axis key, the first saved entry with that AxisNum that matches by
                     // IsUnEqualValue takes the changed value. Unmatched items are ignored.
-                    var findp = savedlist.FindIndex(o => item1.IsUnEqualValue(o) && o.AxisNum == keyValuePair);
+                    var findp = savedlist.FindIndex(o => changed.IsUnEqualValue(o) && o.AxisNum == axisNum);
                     if (findp != -1)
                     {
-                        savedlist[findp].Value = item1.Value;
+                        savedlist[findp].Value = changed.Value;
                     }
                 });
             }
@@ -756,7 +756,7 @@ namespace Servo.ServoAndMotorInfo
 
             // ReadFlag is cleared while writing and set again at the end, or on an early return,
             // only if it was set on entry.
-            Boolean flag = MainForm.Instance.ReadFlag;
+            Boolean readFlagWasSet = MainForm.Instance.ReadFlag;
             if (MainForm.Instance.ReadFlag)
             {
                 MainForm.Instance.ReadFlag = false;
@@ -769,21 +769,21 @@ namespace Servo.ServoAndMotorInfo
                     List<ServoParaVal> restWrite = new List<ServoParaVal>();
                     List<ServoParaVal> serialWrite = new List<ServoParaVal>();
                     List<ServoParaVal> canOpenListWrite = new List<ServoParaVal>();
-                    writeData[key].ForEach(str => //过滤掉P7-10，P7-11
+                    writeData[key].ForEach(para => //过滤掉P7-10，P7-11
                     {
                         // P7-10 and P7-11 names go to serialWrite, "#x" names to canOpenListWrite,
                         // and everything else to restWrite.
-                        if (str.SerialNumber.Contains("P7-10") || str.SerialNumber.Contains("P7-11"))
+                        if (para.SerialNumber.Contains("P7-10") || para.SerialNumber.Contains("P7-11"))
                         {
-                            serialWrite.Add(str);
+                            serialWrite.Add(para);
                         }
-                        else if (str.SerialNumber.Contains("#x"))
+                        else if (para.SerialNumber.Contains("#x"))
                         {
-                            canOpenListWrite.Add(str);
+                            canOpenListWrite.Add(para);
                         }
                         else
                         {
-                            restWrite.Add(str);
+                            restWrite.Add(para);
                         }
                     });
                     // This axis's ordinary parameters are written first. An error there returns
@@ -792,7 +792,7 @@ namespace Servo.ServoAndMotorInfo
                     ServoComm.Write(Convert.ToByte(key), restWrite, out errMsg);//写P7-10，P7-11以外的参数
                     if (!string.IsNullOrEmpty(errMsg))
                     {
-                        if (flag)
+                        if (readFlagWasSet)
                         {
                             MainForm.Instance.ReadFlag = true;
                         }
@@ -820,7 +820,7 @@ namespace Servo.ServoAndMotorInfo
                 //读取通讯串口下写入的参数信息              
                 SerialComm.RefreshPort(Convert.ToByte(key), P7List);
             }
-            if (flag)
+            if (readFlagWasSet)
             {
                 MainForm.Instance.ReadFlag = true;
             }
@@ -1114,14 +1114,14 @@ namespace Servo.ServoAndMotorInfo
   
                         // PE-00.0 is fetched by writing its Modbus address to 0x2e04 and then
                         // reading 0x1f09. Any failure keeps the existing default.
-                        var tmparraddr = new Int16[1];
-                        var Senstr = data.FindParam("PE-00.0");//根据Ver版本数据结构发生了改变,区分不同的版本参数
-                        SerialComm.WriteWords(slaveAdd, 0x2e04, new Int16[] { (Int16)Senstr.ModbusAddress });
-                        SerialComm.ReadWords(slaveAdd, 0x1f09, tmparraddr);
+                        var pe00Value = new Int16[1];
+                        var pe00Info = data.FindParam("PE-00.0");//根据Ver版本数据结构发生了改变,区分不同的版本参数
+                        SerialComm.WriteWords(slaveAdd, 0x2e04, new Int16[] { (Int16)pe00Info.ModbusAddress });
+                        SerialComm.ReadWords(slaveAdd, 0x1f09, pe00Value);
                         var index2 = defaultList.FindIndex(item => item.SerialNumber == "PE-00.0");
                         if (index2 != -1)
                         {
-                            defaultList[index2].Value = CheckUnsigned(Senstr.IsUnsigned, tmparraddr[0]);
+                            defaultList[index2].Value = CheckUnsigned(pe00Info.IsUnsigned, pe00Value[0]);
                         }
                     }
                 }
@@ -1220,9 +1220,9 @@ namespace Servo.ServoAndMotorInfo
         /// <returns></returns>
         public static ServoStatus GetServoStatus(byte slaveAdd)
         {
-            var cmdLen = new Int16[2];
-            SerialComm.ReadWords(slaveAdd, 0x1f0a, cmdLen);
-            int val = ReadwriteOperation.BitRead(cmdLen[0], 1, 3);
+            var statusWords = new Int16[2];
+            SerialComm.ReadWords(slaveAdd, 0x1f0a, statusWords);
+            int val = ReadwriteOperation.BitRead(statusWords[0], 1, 3);
             // Enum.Parse accepts any numeric string, so a value with no ServoStatus name comes
             // back as an undefined enum value instead of throwing.
             return (ServoStatus)Enum.Parse(typeof(ServoStatus), val.ToString());
@@ -1404,9 +1404,9 @@ namespace Servo.ServoAndMotorInfo
         /// <returns></returns>
         private static OperatingMode GetServoOperatingMode(Byte slaveAdd)
         {
-            var cmdLen = new Int16[2];
-            SerialComm.ReadWords(slaveAdd, 0x1f0e, cmdLen);
-            int val = ReadwriteOperation.BitRead(cmdLen[0], 0, 3);
+            var modeWords = new Int16[2];
+            SerialComm.ReadWords(slaveAdd, 0x1f0e, modeWords);
+            int val = ReadwriteOperation.BitRead(modeWords[0], 0, 3);
 
             // As in GetServoStatus, a number with no OperatingMode name is returned as an
             // undefined value rather than rejected.
@@ -1649,7 +1649,7 @@ namespace Servo.ServoAndMotorInfo
         /// <returns></returns>
         public static Dictionary<Int32, List<ServoParaVal>> FindFileDifData(Dictionary<Int32, List<ServoParaVal>> pGroupData, Dictionary<Int32, List<ServoParaVal>> canOpenData, Boolean isFilter)
         {
-            var tmp = new Dictionary<Int32, List<ServoParaVal>>();
+            var result = new Dictionary<Int32, List<ServoParaVal>>();
             Action<Dictionary<Int32, List<ServoParaVal>>> action = new Action<Dictionary<Int32, List<ServoParaVal>>>(data =>
             {
                 // The Compare group must hold every axis key present in data.
@@ -1673,15 +1673,15 @@ namespace Servo.ServoAndMotorInfo
                     }
 
                     // Results of both dictionaries are appended per axis, P group first.
-                    if (tmp.ContainsKey(key)) tmp[key].AddRange(val);
-                    else tmp.Add(key, val);
+                    if (result.ContainsKey(key)) result[key].AddRange(val);
+                    else result.Add(key, val);
                     
                 }
             });
             action(pGroupData);
             action(canOpenData);
 
-            return tmp;
+            return result;
         }
 
         /// <summary>
@@ -1690,22 +1690,22 @@ namespace Servo.ServoAndMotorInfo
         /// <returns></returns>
         public static bool JudgeNewStatusShow()
         {
-            var servocode = SerMotInfo;
+            var deviceInfo = SerMotInfo;
             // Online uses the drive's identity, offline the project file. DS5C with servotype 49
             // is checked first (threshold 3670). Other DS5 models need 3700 or exactly "3640", and
             // older series need servotype 49 and a series at or below DS5L3.
             if (ServoProject.SerialPortState)
             {
-                if (servocode.Servoseries == (int)MachineProtocol.DS5C && servocode.SerialNo == 49) //DS5C
+                if (deviceInfo.Servoseries == (int)MachineProtocol.DS5C && deviceInfo.SerialNo == 49) //DS5C
                 {
-                    return (Convert.ToInt16(servocode.Firmversion, 16) >= Convert.ToInt16("3670", 16));
+                    return (Convert.ToInt16(deviceInfo.Firmversion, 16) >= Convert.ToInt16("3670", 16));
                 }
-                if (servocode.Servoseries >= (int)MachineProtocol.DS5 || servocode.SerialNo > 49)
+                if (deviceInfo.Servoseries >= (int)MachineProtocol.DS5 || deviceInfo.SerialNo > 49)
                 {
-                    return (Convert.ToInt16(servocode.Firmversion, 16) >= Convert.ToInt16("3700", 16)) || servocode.Firmversion == "3640";
+                    return (Convert.ToInt16(deviceInfo.Firmversion, 16) >= Convert.ToInt16("3700", 16)) || deviceInfo.Firmversion == "3640";
 
                 }
-                return servocode.Servoseries <= (int)MachineProtocol.DS5L3 && servocode.SerialNo == 49; //其他机型
+                return deviceInfo.Servoseries <= (int)MachineProtocol.DS5L3 && deviceInfo.SerialNo == 49; //其他机型
             }
 
             if (ServoProject.BackgroundProject.SData.ServoSerialNum == (int)MachineProtocol.DS5C &&
@@ -1744,21 +1744,21 @@ namespace Servo.ServoAndMotorInfo
         /// <returns></returns>
         internal static bool IsSameSerialType(string serialone, string serialtwo)
         {
-            var inlay2 = serialone;
-            var inlay3 = serialtwo;
+            var comparedOne = serialone;
+            var comparedTwo = serialtwo;
 
             // Two empty or null names match; exactly one empty does not.
-            if (string.IsNullOrEmpty(inlay2) && string.IsNullOrEmpty(inlay3))
+            if (string.IsNullOrEmpty(comparedOne) && string.IsNullOrEmpty(comparedTwo))
             {
                 return true;
             }
 
-            if (string.IsNullOrEmpty(inlay2) && !string.IsNullOrEmpty(inlay3))
+            if (string.IsNullOrEmpty(comparedOne) && !string.IsNullOrEmpty(comparedTwo))
             {
                 return false;
             }
 
-            if (!string.IsNullOrEmpty(inlay2) && string.IsNullOrEmpty(inlay3))
+            if (!string.IsNullOrEmpty(comparedOne) && string.IsNullOrEmpty(comparedTwo))
             {
                 return false;
             }
@@ -1768,15 +1768,15 @@ namespace Servo.ServoAndMotorInfo
             // ordinal and case-sensitive, so "DS5C1-X" equals "DS5C-X".
             if (serialone.Contains("DS5L") && serialtwo.Contains("DS5L"))
             {
-                inlay2 = serialone.Replace("DS5L1", "DS5L");
-                inlay3 = serialtwo.Replace("DS5L1", "DS5L");
+                comparedOne = serialone.Replace("DS5L1", "DS5L");
+                comparedTwo = serialtwo.Replace("DS5L1", "DS5L");
             }
             if (serialone.Contains("DS5C") && serialtwo.Contains("DS5C"))
             {
-                inlay2 = serialone.Replace("DS5C1", "DS5C");
-                inlay3 = serialtwo.Replace("DS5C1", "DS5C");
+                comparedOne = serialone.Replace("DS5C1", "DS5C");
+                comparedTwo = serialtwo.Replace("DS5C1", "DS5C");
             }
-            return inlay2.Equals(inlay3);
+            return comparedOne.Equals(comparedTwo);
         }
 
 
