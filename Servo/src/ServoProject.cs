@@ -292,13 +292,13 @@ namespace Servo
         {
             // ReadLib's result is not checked. When deserializing fails, the empty list passed in
             // is kept.
-            object type = new List<ServoDataStructure.ServoSerial>();
-            ReadLib(ref type, "ServoSerial.xml");
-            Serials = (List<ServoDataStructure.ServoSerial>)type;
+            object serialList = new List<ServoDataStructure.ServoSerial>();
+            ReadLib(ref serialList, "ServoSerial.xml");
+            Serials = (List<ServoDataStructure.ServoSerial>)serialList;
 
-            type = new List<ServoDataStructure.OverseasServoSerial>();
-            ReadLib(ref type, "OverseasServoSerial.xml");
-            OverseasSerials = (List<ServoDataStructure.OverseasServoSerial>)type;
+            serialList = new List<ServoDataStructure.OverseasServoSerial>();
+            ReadLib(ref serialList, "OverseasServoSerial.xml");
+            OverseasSerials = (List<ServoDataStructure.OverseasServoSerial>)serialList;
         }
 
         /// <summary>
@@ -429,21 +429,21 @@ namespace Servo
             }
             // Replaces the first '-' segment with "DS5C", then "DS5C1", using the exact ver. This
             // happens only when the second segment is longer than four characters; a type without
-            // '-' throws IndexOutOfRangeException at str1[1].
-            bool isDrive = serialnum == 54 || serialnum == 59;
-            if (serialNo == 49 && isDrive)
+            // '-' throws IndexOutOfRangeException at str_ds5c[1].
+            bool isDS5C = serialnum == 54 || serialnum == 59;
+            if (serialNo == 49 && isDS5C)
             {
-                string[] str1 = type.Split(new char[] { '-' });
-                str1[0] = "DS5C";
-                string[] str2 = type.Split(new char[] { '-' });
-                str2[0] = "DS5C1";
-                if (str1[1].Length > 4)
+                string[] str_ds5c = type.Split(new char[] { '-' });
+                str_ds5c[0] = "DS5C";
+                string[] str_ds5c1 = type.Split(new char[] { '-' });
+                str_ds5c1[0] = "DS5C1";
+                if (str_ds5c[1].Length > 4)
                 {
                     string fileformat = servotype.Contains("ZJ") ? "ZJ/{0}/{1}/AllPara.xml" : "{0}/{1}/AllPara.xml";
-                    string fileName1 = string.Format(fileformat, String.Join("-", str1), ver);
-                    string fileName2 = string.Format(fileformat, String.Join("-", str2), ver);
-                    if (files.Contains(fileName1)) fileName = fileName1;
-                    else if (files.Contains(fileName2)) fileName = fileName2;
+                    string fileName_ds5c = string.Format(fileformat, String.Join("-", str_ds5c), ver);
+                    string fileName_ds5c1 = string.Format(fileformat, String.Join("-", str_ds5c1), ver);
+                    if (files.Contains(fileName_ds5c)) fileName = fileName_ds5c;
+                    else if (files.Contains(fileName_ds5c1)) fileName = fileName_ds5c1;
                     else fileName = GetDS5CDS5LFileName(serialNo, servotype, ver, serialnum, type, files);
                 }
                 else
@@ -462,9 +462,9 @@ namespace Servo
         /// <param name="ver"></param>
         /// <param name="serialnum"></param>
         /// <param name="type"></param>
-        /// <param name="strs"></param>
+        /// <param name="files"></param>
         /// <returns></returns>
-        private static string GetDS5CDS5LFileName(int serialNo, string servotype, string ver, int serialnum, string type, System.Collections.ObjectModel.ReadOnlyCollection<string> strs)
+        private static string GetDS5CDS5LFileName(int serialNo, string servotype, string ver, int serialnum, string type, System.Collections.ObjectModel.ReadOnlyCollection<string> files)
         {
             // Only DS5C (54/59) and DS5L (52/57) with serialNo 49 can resolve a file; everything
             // else throws the translated "no configuration file" message.
@@ -484,8 +484,8 @@ namespace Servo
                 string fileformat = servotype.Contains("ZJ") ? "ZJ/{0}/{1}/AllPara.xml" : "{0}/{1}/AllPara.xml";
                 string fileName_ds5c = string.Format(fileformat, String.Join("-", str_ds5c), _ver);
                 string fileName_ds5c1 = string.Format(fileformat, String.Join("-", str_ds5c1), _ver);
-                if (strs.Contains(fileName_ds5c)) fileName = fileName_ds5c;
-                else if (strs.Contains(fileName_ds5c1)) fileName = fileName_ds5c1;
+                if (files.Contains(fileName_ds5c)) fileName = fileName_ds5c;
+                else if (files.Contains(fileName_ds5c1)) fileName = fileName_ds5c1;
                 else throw new Exception(ServoDataStructure.Lang.Tr("没有找到该机型的配置文件！"));
             }
             else
