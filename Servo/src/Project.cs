@@ -144,19 +144,19 @@ namespace Servo
             AllParas.ReadAllParaXml(AllParaFileName);//读取AllPara文件
 
             /*再判断是不是需要把allpara.xml默认文件里面的canopen参数加上去*/
-            string str= ServoConfig.ReadString("General","IsSupportCanOpen","", string.Format("{0}/config/setup.ini", Application.StartupPath));
+            string isSupportCanOpen= ServoConfig.ReadString("General","IsSupportCanOpen","", string.Format("{0}/config/setup.ini", Application.StartupPath));
             if (serialnum == 1 && serialNo == 50)
             {
                 // Firmware is compared as hex, so "3791" and above qualify. A setup value of "1"
                 // enables the parameters regardless of version.
-                if (Convert.ToInt16(firmVersion,16) > Convert.ToInt16("3790", 16) || str=="1")
+                if (Convert.ToInt16(firmVersion,16) > Convert.ToInt16("3790", 16) || isSupportCanOpen=="1")
                 {                   
                     AllParas.AddRange(ServoProject.CanOpenParams.ConvertRealParaItems());
                 }
             }
             if (serialnum == 60)
             {
-                if (Convert.ToInt16(firmVersion, 16) > Convert.ToInt16("3790", 16) || str == "1")
+                if (Convert.ToInt16(firmVersion, 16) > Convert.ToInt16("3790", 16) || isSupportCanOpen == "1")
                 {
                     AllParas.AddRange(ServoProject.CanOpenParams.ConvertRealParaItems());
                 }
@@ -280,9 +280,9 @@ namespace Servo
         /// <returns></returns>
         public bool IsEnableCanOpen()
         {
-            string str=ServoConfig.ReadString("General","IsSupportCanOpen","", string.Format("{0}/config/setup.ini", Application.StartupPath));
+            string isSupportCanOpen=ServoConfig.ReadString("General","IsSupportCanOpen","", string.Format("{0}/config/setup.ini", Application.StartupPath));
             // Unlike InitParaXml, model 1 passes here for any serialNo.
-            return (SData.ServoSerialNum == 1 || SData.ServoSerialNum == 60) && (str=="1" || Convert.ToInt16(SData.FileVersion, 16) > Convert.ToInt16("3790", 16));
+            return (SData.ServoSerialNum == 1 || SData.ServoSerialNum == 60) && (isSupportCanOpen=="1" || Convert.ToInt16(SData.FileVersion, 16) > Convert.ToInt16("3790", 16));
         }
     }
 }
