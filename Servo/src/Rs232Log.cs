@@ -37,10 +37,10 @@ namespace Servo
             Sw = new StreamWriter(new FileStream(string.Format("{0}/Log/232Log.txt", Application.StartupPath),
                 FileMode.Append, FileAccess.Write, FileShare.ReadWrite));
             //初始化日志设置
-            string str=ServoConfig.ReadString("General","printlog", "",string.Format("{0}/config/setup.ini", Application.StartupPath));
+            string printLog=ServoConfig.ReadString("General","printlog", "",string.Format("{0}/config/setup.ini", Application.StartupPath));
             // Only the exact lowercase "true" enables logging. Any other value, including empty,
             // leaves IsPrint unchanged.
-            if (str == "true")
+            if (printLog == "true")
             {
                 IsPrint = true;
             }
@@ -157,58 +157,58 @@ namespace Servo
             // Address as four hex digits. A leading 0, 1 or 2 gives a P, U or F prefix, the group
             // digit and a decimal index: 0x0112 gives "P1-18". Leading digits from 3 to F give
             // "0x3000" style.
-            string str = "";
+            string sn = "";
             string addressStr = address.ToString("X4");
             switch (addressStr[0])
             {
                 case '0':
-                    str = "P";
+                    sn = "P";
                     break;
                 case '1':
-                    str = "U";
+                    sn = "U";
                     break;
                 case '2':
-                    str = "F";
+                    sn = "F";
                     break;
             }
             if (addressStr[0] < '3')
             {
-                str += string.Format("{0}-", addressStr[1]);
-                str += Convert.ToInt32(addressStr.Substring(2, 2), 16).ToString("D2");
+                sn += string.Format("{0}-", addressStr[1]);
+                sn += Convert.ToInt32(addressStr.Substring(2, 2), 16).ToString("D2");
             }
             else
             {
-                str += string.Format("0x{0}", addressStr);
+                sn += string.Format("0x{0}", addressStr);
             }
-            return str;
+            return sn;
         }
 
         /// <summary>
         /// 生成目标码信息
         /// </summary>
         /// <param name="op"></param>
-        /// <param name="myByte"></param>
+        /// <param name="frame"></param>
         /// <returns></returns>
-        private static string GenerateTargetstr(Operation op, byte[] myByte)
+        private static string GenerateTargetstr(Operation op, byte[] frame)
         {
             // Bytes 2-3 hold the big-endian address. For function 3, bytes 4-5 hold the count. For
             // function 0x10, byte 6 holds the data byte count and data starts at byte 7.
             var target = new StringBuilder();
-            target.Append(GenerateSn(Convert.ToUInt16(myByte[2] << 8 | myByte[3])));
+            target.Append(GenerateSn(Convert.ToUInt16(frame[2] << 8 | frame[3])));
             target.Append("  ");
             switch (op)
             {
                 case Operation.Fun3:
-                    int sum1 = Convert.ToInt32(myByte[4] << 8 | myByte[5]);
+                    int count = Convert.ToInt32(frame[4] << 8 | frame[5]);
                     target.Append("  Number:");
-                    target.Append(sum1.ToString());
+                    target.Append(count.ToString());
                     break;
                 case Operation.Fun10:
                     // The byte count is appended straight after the address, with no label.
-                    int sum2 = Convert.ToInt32(myByte[6]);
-                    target.Append(sum2.ToString());
+                    int byteCount = Convert.ToInt32(frame[6]);
+                    target.Append(byteCount.ToString());
                     target.Append("  Value:");
-                    target.Append(analysisFun_10(myByte));
+                    target.Append(analysisFun_10(frame));
                     break;
                 default:
                     break;
@@ -225,27 +225,27 @@ namespace Servo
         /// <summary>
         /// 解析功能号10号发送的数据
         /// </summary>
-        /// <param name="myByte"></param>
+        /// <param name="frame"></param>
         /// <returns></returns>
-        private static string analysisFun_10(byte[] myByte)
+        private static string analysisFun_10(byte[] frame)
         {
-            // myByte[2] is only the initial capacity.
-            var ms = new MemoryStream(myByte[2]);
-            for (int i = 0; i < myByte[6]; i++)
+            // frame[2] is only the initial capacity.
+            var ms = new MemoryStream(frame[2]);
+            for (int i = 0; i < frame[6]; i++)
             {
-                ms.WriteByte(myByte[i + 7]);
+                ms.WriteByte(frame[i + 7]);
             }
-            var a = ms.ToArray();
+            var data = ms.ToArray();
             //发送的值
-            var values = new short[(myByte.Length - 9) / 2];
+            var values = new short[(frame.Length - 9) / 2];
             for (int j = 0; j < values.Length; j++)
             {
                 ms.Flush();
                 ms.Position = 0;
                 // Bytes are swapped so little-endian BitConverter reads the big-endian pair.
                 // ToArray can return more than two bytes, but only indexes 0 and 1 are read.
-                ms.WriteByte(a[2 * j + 1]);
-                ms.WriteByte(a[2 * j]);
+                ms.WriteByte(data[2 * j + 1]);
+                ms.WriteByte(data[2 * j]);
                 values[j] = BitConverter.ToInt16(ms.ToArray(), 0);
             }
 
@@ -256,33 +256,33 @@ namespace Servo
         /// <summary>
         /// 解析写入数据的日志 发送 true 接收 false
         /// </summary>
-        /// <param name="myByte"></param>
+        /// <param name="frame"></param>
         /// <param name="sendmode"></param>
         /// <returns></returns>
-        private static string AnalysisWriterLog(byte[] myByte, bool sendmode)
+        private static string AnalysisWriterLog(byte[] frame, bool sendmode)
         {
-            // myByte[1] is the function code. Codes other than 3 and 16 yield an empty line.
-            var str = "";
+            // frame[1] is the function code. Codes other than 3 and 16 yield an empty line.
+            var line = "";
             //读取指令
-            if (myByte[1] == 3)
+            if (frame[1] == 3)
             {
                 if (sendmode)
                 {
-                    string osb = GenerateTargetstr(Operation.Fun3, myByte);
-                    str += string.Format("{0}  Read parameters:{1}", DateTime.Now.TimeOfDay, osb);
+                    string target = GenerateTargetstr(Operation.Fun3, frame);
+                    line += string.Format("{0}  Read parameters:{1}", DateTime.Now.TimeOfDay, target);
                 }
                 else
                 {
-                    str += string.Format("{0}  Receive:{1}", DateTime.Now.TimeOfDay, ResponseBuf(myByte));
+                    line += string.Format("{0}  Receive:{1}", DateTime.Now.TimeOfDay, ResponseBuf(frame));
                 }
             }
-            else if (myByte[1] == 16)
+            else if (frame[1] == 16)
             {
-                str += sendmode
-                    ? string.Format("{0}  Write parameters:{1}", DateTime.Now.TimeOfDay, GenerateTargetstr(Operation.Fun10, myByte))
+                line += sendmode
+                    ? string.Format("{0}  Write parameters:{1}", DateTime.Now.TimeOfDay, GenerateTargetstr(Operation.Fun10, frame))
                     : string.Format("{0}  Receive:", DateTime.Now.TimeOfDay);
             }
-            return str;
+            return line;
         }
 
         /// <summary>
