@@ -95,22 +95,22 @@ namespace Servo
         }
 
         /// <summary>
-        /// list1 is the overseas series, list2 the overseas model; the result is the domestic model
-        /// name, or list2 when not found.
+        /// overseasSerialName is the overseas series, overseasModelName the overseas model; the
+        /// result is the domestic model name, or overseasModelName when not found.
         /// </summary>
-        public static string OverseasConversionIsDomestic(string list1, string list2)
+        public static string OverseasConversionIsDomestic(string overseasSerialName, string overseasModelName)
         {
             foreach (var item in ServoProject.OverseasSerials)
             {
-                if (item.OverseasSerialName == list1)
+                if (item.OverseasSerialName == overseasSerialName)
                 {
                     foreach (var type in item.Types)
                     {
-                        if (type.OverseasName == list2) return type.Name;
+                        if (type.OverseasName == overseasModelName) return type.Name;
                     }
                 }
             }
-            return list2;
+            return overseasModelName;
         }
 
         public static string DomesticConversionToOverseas(string serialName)
@@ -122,37 +122,37 @@ namespace Servo
             return serialName;
         }
 
-        public static string DomesticConversionToOverseas(string list1, string list2)
+        public static string DomesticConversionToOverseas(string serialName, string modelName)
         {
             try
             {
-                // The text before the first '-' names the series and replaces list1; "ABC-10"
+                // The text before the first '-' names the series and replaces serialName; "ABC-10"
                 // looks in series "ABC". A name without '-' is returned as is.
-                var arrNameAndSize = list2.Split('-');
-                if (arrNameAndSize.Length == 1) return list2;
+                var arrNameAndSize = modelName.Split('-');
+                if (arrNameAndSize.Length == 1) return modelName;
                 var name = arrNameAndSize[0];
-                list1 = (list1 == name) ? list1 : name;
+                serialName = (serialName == name) ? serialName : name;
 
                 foreach (var item in ServoProject.OverseasSerials)
                 {
-                    if (item.SerialName == list1)
+                    if (item.SerialName == serialName)
                     {
                         foreach (var type in item.Types)
                         {
-                            if (type.Name == list2) return type.OverseasName;
+                            if (type.Name == modelName) return type.OverseasName;
                         }
                     }
 
                 }
-                return list2;
+                return modelName;
             }
             catch (Exception)
             {
-                return list2;
+                return modelName;
             }
         }
 
-        public static string DomesticConversionToOverseas2(string list2)
+        public static string DomesticConversionToOverseas2(string text)
         {
             try
             {
@@ -160,21 +160,21 @@ namespace Servo
                 // The model is taken after the first full-width colon up to the next space:
                 // "型号：ABC-10 x" gives model "ABC-10" in series "ABC". Text without that colon is
                 // the model itself, its series before the first dash.
-                var arr = list2.Split('：');
+                var arr = text.Split('：');
                 if (arr.Length == 1)
                 {
-                    var arrNameAndSize = list2.Split('-');
-                    if (arrNameAndSize.Length == 0) return list2;
+                    var arrNameAndSize = text.Split('-');
+                    if (arrNameAndSize.Length == 0) return text;
                     name = arrNameAndSize[0];
-                    size = list2;
+                    size = text;
                 }
                 else
                 {
                     arr = arr[1].Split(' ');
-                    if (arr.Length == 0) return list2;
+                    if (arr.Length == 0) return text;
                     size = arr[0];
                     var arrNameAndSize = size.Split('-');
-                    if (arrNameAndSize.Length == 0) return list2;
+                    if (arrNameAndSize.Length == 0) return text;
                     name = arrNameAndSize[0];
                 }
                 foreach (var item in ServoProject.OverseasSerials)
@@ -184,12 +184,12 @@ namespace Servo
                         foreach (var type in item.Types)
                         {
                             if (type.Name == size)
-                            return list2.Replace(size, type.OverseasName);
+                            return text.Replace(size, type.OverseasName);
                         }
                     }
 
                 }
-                return list2;
+                return text;
             }
             catch (Exception)
             {
@@ -273,11 +273,11 @@ namespace Servo
         {
             e.DrawBackground();
             // Models with no version entry are drawn gray.
-            Brush role = _modelVerDict.ContainsKey(OverseasConversionIsDomestic(listBox1.SelectedItem.ToString(), listBox2.Items[e.Index].ToString()))
+            Brush brush = _modelVerDict.ContainsKey(OverseasConversionIsDomestic(listBox1.SelectedItem.ToString(), listBox2.Items[e.Index].ToString()))
                 ? Brushes.Black
                 : Brushes.Gray;
             e.DrawFocusRectangle();
-            e.Graphics.DrawString(OverseasConversionIsDomestic(listBox1.SelectedItem.ToString(), listBox2.Items[e.Index].ToString()), e.Font, role, e.Bounds, StringFormat.GenericDefault);
+            e.Graphics.DrawString(OverseasConversionIsDomestic(listBox1.SelectedItem.ToString(), listBox2.Items[e.Index].ToString()), e.Font, brush, e.Bounds, StringFormat.GenericDefault);
         }
 
         private void listBox2_MouseClick(object sender, MouseEventArgs e)
