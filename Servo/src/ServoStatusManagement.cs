@@ -212,15 +212,15 @@ namespace Servo
         {
             string strAllErr = "";
             //读取伺服的当前报警
-            short[] erver = new short[2];
-            SerialComm.ReadWords(slaveAdd, 0x1100, erver, null);
+            short[] alarmWords = new short[2];
+            SerialComm.ReadWords(slaveAdd, 0x1100, alarmWords, null);
             for (int i = 0; i < 2; i++)
             {
                 // A zero word means that slot holds no alarm. Slot 0 yields E codes and slot 1
                 // yields A codes.
-                if (erver[i] == 0) continue;
+                if (alarmWords[i] == 0) continue;
                 //报警代码及报警信息:E-xxx 伺服内部报警，A-xxx 驱动器内部报警
-                string strErr = string.Format("{0}-{1:D3}", i == 0 ? "E" : "A", erver[i] & 0x0FFF);
+                string strErr = string.Format("{0}-{1:D3}", i == 0 ? "E" : "A", alarmWords[i] & 0x0FFF);
                 int index = ServoProject.Alarm.AlarmLists.FindIndex(item => item.ErrorCode == strErr);
                 // Codes missing from the alarm list are dropped. Found entries are joined with no
                 // separator. With no alarm the result is empty, so the label shows only the axis
