@@ -512,7 +512,7 @@ namespace Servo
             var serialConfigForm = new ServoCommunication(ServoProject.SpConfig);
             // The timer state is recorded so that closing the dialog without reconnecting can
             // restart polling only if it was running before.
-            var tmp = timer1.Enabled;
+            var timerWasEnabled = timer1.Enabled;
             ServoProject.TmpAxisType = ServoProject.ServoAxisType;
             ReadFlag = false;
             NotifyManager.ChangeControlState.Close_Timer(null, null);
@@ -630,7 +630,7 @@ namespace Servo
                     ChangeControlState();
                     return;
                 }
-                if (tmp)
+                if (timerWasEnabled)
                 {
                     ReadFlag = true;
                     NotifyManager.ChangeControlState.Open_Timer(null, null);
@@ -1054,11 +1054,11 @@ namespace Servo
         public void OpenFileSvp(string filepath)
         {
             ServoProject.IsOpenFile = true;
-            MechSampData temp;
+            MechSampData mechData;
             int dotVer;
-            if (MechUtility.OpenFile(filepath, out temp, out dotVer))
+            if (MechUtility.OpenFile(filepath, out mechData, out dotVer))
             {
-                ServoProject.ServoDatas.MechanicalSampData = temp;
+                ServoProject.ServoDatas.MechanicalSampData = mechData;
                 MechanicalPropertyForm.Instance.Dispose();
                 MechanicalPropertyForm.Instance.Show(dockPanel1, WeifenLuo.WinFormsUI.Docking.DockState.Document);
             }
@@ -1078,17 +1078,17 @@ namespace Servo
                 ServoProject.BackgroundProject = altedProject;
             }
             object pgroupDate = new SaveSevroPgroupData();
-            // A file that does not deserialize as SaveSevroPgroupData leaves temp null and is
+            // A file that does not deserialize as SaveSevroPgroupData leaves savedData null and is
             // refused.
             XMLFile.ReadZip(ref pgroupDate, filepath);
-            var temp = pgroupDate as SaveSevroPgroupData;
-            if (temp == null)
+            var savedData = pgroupDate as SaveSevroPgroupData;
+            if (savedData == null)
             {
                 Util.ShowInfoMsg(Lang.Tr("当前软件伺服类型无法打开该文件"));
                 ClearFilePath();
                 return;
             }
-            altedProject.SData = temp;
+            altedProject.SData = savedData;
             altedProject.PgroupInfo = altedProject.SData.GetGroupVals();
             altedProject.UgroupInfo = altedProject.SData.GetUGroupVals();
             altedProject.CanOpenConfigInfo = altedProject.SData.GetCanOpenValues();
@@ -1126,30 +1126,30 @@ namespace Servo
         public void OpenFileSvm(string filepath)
         {
             ServoProject.IsOpenFile = true;
-            object cn23Sampdata = new SampConfigAndData();
-            XMLFile.Read(ref cn23Sampdata, filepath);
-            var cn23Temp = cn23Sampdata as SampConfigAndData;
-            if (cn23Temp == null)
+            object fileData = new SampConfigAndData();
+            XMLFile.Read(ref fileData, filepath);
+            var sampData = fileData as SampConfigAndData;
+            if (sampData == null)
             {
                 return;
             }
-            if (cn23Temp.StationNo == null || cn23Temp.StationNo.Count == 0)
+            if (sampData.StationNo == null || sampData.StationNo.Count == 0)
             {
-                cn23Temp.StationNo = new List<List<short>>();
+                sampData.StationNo = new List<List<short>>();
 
                 // Files without station numbers get one zero per channel for the first four
                 // channel groups. ChannelConfig must hold at least four groups.
                 for (int i = 0; i < 4; i++)
                 {
-                    cn23Temp.StationNo.Add(new List<short>());
-                    for (var j = 0; j < cn23Temp.ChannelConfig[i].Count; j++)
+                    sampData.StationNo.Add(new List<short>());
+                    for (var j = 0; j < sampData.ChannelConfig[i].Count; j++)
                     {
-                        cn23Temp.StationNo[i].Add(0);
+                        sampData.StationNo[i].Add(0);
                     }
                 }
             }
 
-            ServoProject.ServoDatas.SampData = cn23Temp;
+            ServoProject.ServoDatas.SampData = sampData;
             CurveCollection.Instance.Close();
             CurveCollection.Instance.Dispose();
             CurveCollection.Instance.Show(dockPanel1, WeifenLuo.WinFormsUI.Docking.DockState.Document);
@@ -1159,16 +1159,16 @@ namespace Servo
         public void OpenFileRsvm(string filepath)
         {
             ServoProject.IsOpenFile = true;
-            var cn3Data = new RealTimeDataSave();
+            var realTimeData = new RealTimeDataSave();
             try
             {
-                cn3Data.ReadSampleData(filepath);
+                realTimeData.ReadSampleData(filepath);
                 if (RtMonitor.SetSampleTimesAndIntervals())
                 {
                     CurveCollection.Instance.Enabled = false;
                     RealTimeMonitor.Instance.IsOpenFile = true;
                     // Only the first saved sample block is shown.
-                    RealTimeMonitor.Instance.Datas = cn3Data.saveSampData[0];
+                    RealTimeMonitor.Instance.Datas = realTimeData.saveSampData[0];
                     RealTimeMonitor.Instance.FilePath = filepath;
                     RealTimeMonitor.Instance.Show(dockPanel1, WeifenLuo.WinFormsUI.Docking.DockState.Document);
                 }
@@ -1260,21 +1260,21 @@ namespace Servo
                 ProgressBarForm.Instance.Show();
             }
             Application.DoEvents();
-            var flag = CheckOpenServoFile(project, filepath, isSilent, new Utility.Action<string, int>((des, val) =>
+            var checkPassed = CheckOpenServoFile(project, filepath, isSilent, new Utility.Action<string, int>((des, val) =>
             {
                 ProgressBarForm.Instance.SetDexAndProgressBar(des, val);
                 Application.DoEvents();
             }));
             // Parameters are written to the drive only for a download whose checks passed.
             // Progress goes 10, 20, 40 and 60 in the checks, then 80 and 100 here.
-            if (isSilent && flag)
+            if (isSilent && checkPassed)
             {
                 ProgressBarForm.Instance.SetDexAndProgressBar(Lang.Tr("参数文件下载中"), 80);
                 WritePrompt.Instance.InitForm();
                 WritePrompt.Instance.WriteData();
                 ProgressBarForm.Instance.SetDexAndProgressBar(Lang.Tr("参数文件下载完成"), 100);
             }
-            return flag;
+            return checkPassed;
         }
         /// <summary>
         /// 打开文件
@@ -1325,28 +1325,28 @@ namespace Servo
                 action.Invoke(Lang.Tr("开始构建下载内容"), 60);
             }
             tsslblServoType.Text = $"{Lang.Tr("驱动器型号：")}{ServoSeriesForm.DomesticConversionToOverseas(((DeviceInfo.ServoModel)project.SData.ServoSerialNum).ToString(), project.SData.SevroSerial)} ";
-            var str = " ";
+            var motorTypes = " ";
             try
             {
                 // Motor names are joined with the full-width semicolon '；', one per axis. Any
                 // failure while mapping names shows a blank motor type instead of aborting the
                 // open.
-                var strarr = project.SData.MotorType.Split('；');
-                if (strarr.Length != 0)
+                var motorNames = project.SData.MotorType.Split('；');
+                if (motorNames.Length != 0)
                 {
-                    var temp = new List<string>();
-                    foreach (var t in strarr)
+                    var overseasNames = new List<string>();
+                    foreach (var t in motorNames)
                     {
-                        temp.Add(ServoProject.OverseasMotorInfo.GetOverseasMotorName(t.Trim()));
+                        overseasNames.Add(ServoProject.OverseasMotorInfo.GetOverseasMotorName(t.Trim()));
                     }
-                    str = string.Join("；", temp.ToArray());
+                    motorTypes = string.Join("；", overseasNames.ToArray());
                 }
             }
             catch
             {
-                str = " ";
+                motorTypes = " ";
             }
-            tsslblMotortype.Text = $"{Lang.Tr("电机型号：")}{str} ";
+            tsslblMotortype.Text = $"{Lang.Tr("电机型号：")}{motorTypes} ";
             tsslblFirm.Text = $"{Lang.Tr("版本：")}{project.SData.FileVersion}";
             // The checked project replaces BackgroundProject only after every check and conversion
             // has returned.
@@ -1385,9 +1385,9 @@ namespace Servo
             if (ServoProject.SerialPortState)
             {
                 var msg = string.Empty;
-                var res = ServoInformation.IsSameSerialType(lastSerialType, project.SData.SevroSerial);
-                var resNum = ServoInformation.IsSameSerialNum(project.SData.ServoSerialNum, lastSerialNum);
-                if (res && resNum)
+                var sameSerialType = ServoInformation.IsSameSerialType(lastSerialType, project.SData.SevroSerial);
+                var sameSerialNum = ServoInformation.IsSameSerialNum(project.SData.ServoSerialNum, lastSerialNum);
+                if (sameSerialType && sameSerialNum)
                 {
                     // A file with serial number 0 matches any connected serial number of the same
                     // type and series.
@@ -1457,17 +1457,17 @@ namespace Servo
             lastSerialNum = ServoInformation.SerMotInfo.Servoseries != 0 ? ServoInformation.SerMotInfo.Servoseries : ServoProject.BackgroundProject.SData.ServoSerialNum;
             lastSerialNo = ServoInformation.SerMotInfo.Servoseries != 0 ? ServoInformation.SerMotInfo.SerialNo : ServoProject.BackgroundProject.SData.ServoSerialNo;
             lastVersion = ServoInformation.SerMotInfo.Firmversion ?? ServoProject.BackgroundProject.SData.FileVersion;
-            var sb = "";
+            var motorCodes = "";
             if (ServoInformation.SerMotInfo.MotorBaiscInfos != null)
             {
-                var temp = new List<string>();
+                var codes = new List<string>();
                 foreach (var t in ServoInformation.SerMotInfo.MotorBaiscInfos.Values)
                 {
-                    temp.Add(t.Motorcode);
+                    codes.Add(t.Motorcode);
                 }
-                sb = string.Join("；", temp.ToArray());
+                motorCodes = string.Join("；", codes.ToArray());
             }
-            lastMotorCode = !string.IsNullOrEmpty(sb) ? sb : ServoProject.BackgroundProject.SData.MotorCode;
+            lastMotorCode = !string.IsNullOrEmpty(motorCodes) ? motorCodes : ServoProject.BackgroundProject.SData.MotorCode;
         }
         /// <summary>
         /// 版本不一致时进行转化
@@ -1530,14 +1530,14 @@ namespace Servo
             // Model, motor and firmware labels are refilled from the connected drive, and SData is
             // re-initialized from it.
             tsslblServoType.Text = $"{Lang.Tr("驱动器型号：")}{ServoSeriesForm.DomesticConversionToOverseas(((DeviceInfo.ServoModel)ServoInformation.SerMotInfo.Servoseries).ToString(), ServoInformation.SerMotInfo.Servotype)} ";
-            var sb = "";
+            var motorTypes = "";
             if (ServoInformation.SerMotInfo.MotorBaiscInfos != null)
             {
-                var temp = new List<string>();
-                temp.AddRange(from t in ServoInformation.SerMotInfo.MotorBaiscInfos.Values select ServoProject.OverseasMotorInfo.GetOverseasMotorName2(t.Motorcode, t.Motormodel));
-                sb = string.Join("；", temp.ToArray());
+                var names = new List<string>();
+                names.AddRange(from t in ServoInformation.SerMotInfo.MotorBaiscInfos.Values select ServoProject.OverseasMotorInfo.GetOverseasMotorName2(t.Motorcode, t.Motormodel));
+                motorTypes = string.Join("；", names.ToArray());
             }
-            tsslblMotortype.Text = $"{Lang.Tr("电机型号：")}{sb} ";
+            tsslblMotortype.Text = $"{Lang.Tr("电机型号：")}{motorTypes} ";
             tsslblFirm.Text = $"{Lang.Tr("版本：")}{ServoInformation.SerMotInfo.Firmversion} ";
             ServoProject.BackgroundProject.SData.Ver = (int)ServoProject.ServoAxisType;
             ServoProject.BackgroundProject.SData.Init(ServoInformation.SerMotInfo);
@@ -1615,11 +1615,11 @@ namespace Servo
 
             // Every axis gets its own enable label, but the mechanical, adjust and real-time
             // entries show only for these series numbers.
-            var f = ServoInformation.SerMotInfo.Servoseries >= 50 || ServoInformation.SerMotInfo.SerialNo > 49;
-            toolStripSeparator6.Visible = f;
-            tsbtnMech.Visible = f;
-            tsddbAdjust.Visible = f;
-            tsmiRealTime.Visible = f;
+            var showTuningTools = ServoInformation.SerMotInfo.Servoseries >= 50 || ServoInformation.SerMotInfo.SerialNo > 49;
+            toolStripSeparator6.Visible = showTuningTools;
+            tsbtnMech.Visible = showTuningTools;
+            tsddbAdjust.Visible = showTuningTools;
+            tsmiRealTime.Visible = showTuningTools;
             // SerialPortState becomes true only after all parameters are read. Until this point
             // timer1_Tick and the other handlers still see the offline state.
             ServoProject.SerialPortState = true;
@@ -1630,14 +1630,14 @@ namespace Servo
 
             Text = ServoConfig.ReadString(Lang.Nation, "SoftDescription", "", ServoProject.SoftOemIniPath);
             tsslblServoType.Text = $"{Lang.Tr("驱动器型号：")}{ServoSeriesForm.DomesticConversionToOverseas(((DeviceInfo.ServoModel)ServoInformation.SerMotInfo.Servoseries).ToString(), ServoInformation.SerMotInfo.Servotype)} ";
-            var sb = "";
+            var motorTypes = "";
             if (ServoInformation.SerMotInfo.MotorBaiscInfos != null)
             {
-                var temp = new List<string>();
-                temp.AddRange(from t in ServoInformation.SerMotInfo.MotorBaiscInfos.Values select ServoProject.OverseasMotorInfo.GetOverseasMotorName2(t.Motorcode, t.Motormodel));
-                sb = string.Join("；", temp.ToArray());
+                var names = new List<string>();
+                names.AddRange(from t in ServoInformation.SerMotInfo.MotorBaiscInfos.Values select ServoProject.OverseasMotorInfo.GetOverseasMotorName2(t.Motorcode, t.Motormodel));
+                motorTypes = string.Join("；", names.ToArray());
             }
-            tsslblMotortype.Text = $"{Lang.Tr("电机型号：")}{sb} ";
+            tsslblMotortype.Text = $"{Lang.Tr("电机型号：")}{motorTypes} ";
             tsslblFirm.Text = $"{Lang.Tr("版本：")}{ServoInformation.SerMotInfo.Firmversion}";
             var openForms = Application.OpenForms;
             // Walks backwards because closing a form removes it from OpenForms. A forward index
@@ -1713,7 +1713,7 @@ namespace Servo
             try
             {
                 //防止异常来源，计算机配置上串口信息之后，拔掉串口，程序会报错。需要判断串口状态，判断串口状态的过程会抛出异常，异常被抓取
-                var f = ServoProject.SerialPort.CDHolding;
+                var cdHolding = ServoProject.SerialPort.CDHolding;
                 ServoProject.SerialPort.Close();
                 ServoProject.SerialPort.Dispose();
             }
@@ -1869,10 +1869,10 @@ namespace Servo
                     // Status is read only after the ID check passes. On an ID failure the empty
                     // dictionary and the error are still published, so the next tick takes the
                     // form offline.
-                    var temp = ServoProject.CheckServoId(out isIdChange);
-                    if (temp == SerialComm.ErrorCode.Success)
+                    var errorCode = ServoProject.CheckServoId(out isIdChange);
+                    if (errorCode == SerialComm.ErrorCode.Success)
                     {
-                        temp = GetServoStatus(out statuses, out isPowerOff);
+                        errorCode = GetServoStatus(out statuses, out isPowerOff);
                     }
                     // All four results are stored together under the lock so they describe the
                     // same poll. An exception skips the store, and the values from the previous
@@ -1880,7 +1880,7 @@ namespace Servo
                     lock (_locker)
                     {
                         _statuses = statuses;
-                        _readStatusErr = temp;
+                        _readStatusErr = errorCode;
                         _isIdChange = isIdChange;
                         _isPowerOff = isPowerOff;
                     }
@@ -1939,11 +1939,11 @@ namespace Servo
             }
             if (serverList.Count != 1)
             {
-                var f = new AxisCheckForm(serverList) { StartPosition = FormStartPosition.CenterScreen };
-                f.SetDescription(Lang.Tr("请选择清除多圈圈数的站号："));
-                if (f.ShowDialog() != DialogResult.OK)
+                var axisCheckForm = new AxisCheckForm(serverList) { StartPosition = FormStartPosition.CenterScreen };
+                axisCheckForm.SetDescription(Lang.Tr("请选择清除多圈圈数的站号："));
+                if (axisCheckForm.ShowDialog() != DialogResult.OK)
                     return;
-                serverList = f.SelectedSlave;
+                serverList = axisCheckForm.SelectedSlave;
             }
             try
             {
@@ -1978,11 +1978,11 @@ namespace Servo
             }
             if (serverList.Count != 1)
             {
-                var f = new AxisCheckForm(serverList) { StartPosition = FormStartPosition.CenterScreen };
-                f.SetDescription(Lang.Tr("请选择零点标定的站号："));
-                if (f.ShowDialog() != DialogResult.OK)
+                var axisCheckForm = new AxisCheckForm(serverList) { StartPosition = FormStartPosition.CenterScreen };
+                axisCheckForm.SetDescription(Lang.Tr("请选择零点标定的站号："));
+                if (axisCheckForm.ShowDialog() != DialogResult.OK)
                     return;
-                serverList = f.SelectedSlave;
+                serverList = axisCheckForm.SelectedSlave;
             }
             try
             {
