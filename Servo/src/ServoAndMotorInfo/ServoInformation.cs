@@ -973,10 +973,9 @@ namespace Servo.ServoAndMotorInfo
                 {
                     return;
                 }
-                decimal hundred = 100;
                 // Here the level is peak × 100 / rated, truncated. For example, 9.00 and 3.00 give
                 // 300. A zero rated current gives 0.
-                var peakcurrent = (SerMotInfo.MotorBaiscInfos[slaveAdd].Peakcurrent * hundred); //峰值电流,通讯的时候直接使用
+                var peakcurrent = (SerMotInfo.MotorBaiscInfos[slaveAdd].Peakcurrent * 100); //峰值电流,通讯的时候直接使用
 
                 var ratedcurrent = SerMotInfo.MotorBaiscInfos[slaveAdd].Ratedcurrent;  //额定电流，通讯的时候直接使用  
                 var overCurrentLevel = ratedcurrent == 0 ? 0 : (Int32)(peakcurrent / ratedcurrent);
