@@ -84,23 +84,23 @@ namespace Servo.Tool.ElectronicGearRatio
 
             // Divides the resolution by the reduced fraction. With ball screw defaults and 17
             // bits, the fraction is 6000/1 and gcd(131072, 6000) = 16, which gives 8192 and 375.
-            Int64 i = MaximumCommonDivisor(new List<Int64>() { (Int64)resolution * frac[1], frac[0] });
-            double num1 = (double)((Int64)resolution * frac[1] / i);
-            double num2 = (double)(frac[0] / i);
+            Int64 gcd = MaximumCommonDivisor(new List<Int64>() { (Int64)resolution * frac[1], frac[0] });
+            double numerator = (double)((Int64)resolution * frac[1] / gcd);
+            double denominator = (double)(frac[0] / gcd);
 
             // A pair above 65535 is stored as zeros, which ConfigGroupVals rejects, so that row is
             // dropped.
-            bool wern = num1 > ushort.MaxValue || num2 > ushort.MaxValue;
+            bool wern = numerator > ushort.MaxValue || denominator > ushort.MaxValue;
 
-            rawVals.Add(wern == true ? 0 : num1);
-            rawVals.Add(wern == true ? 0 : num2);
+            rawVals.Add(wern == true ? 0 : numerator);
+            rawVals.Add(wern == true ? 0 : denominator);
 
             // Item 3 gets no fourth or fifth value, so no third row is built and those grid
             // columns stay hidden.
             if (curSel != 3)  //光电编码器不加1
             {
-                rawVals.Add(num1);
-                rawVals.Add(num2);
+                rawVals.Add(numerator);
+                rawVals.Add(denominator);
             }
 
             RefreshDg(ConfigGroupVals(rawVals));
@@ -178,21 +178,21 @@ namespace Servo.Tool.ElectronicGearRatio
 
             // The 1000 factor turns a command unit with up to three decimals into a whole number.
             // The long cast keeps the product out of 32-bit arithmetic.
-            long num1 = (long)specification * 1000 * deceRatDen;  //放大3个数量级
+            long numerator = (long)specification * 1000 * deceRatDen;  //放大3个数量级
             // Rounded, since a product such as 1.001 * 1000 lies just below the whole number in
             // binary. The control minimums keep this at 1 or more, so the denominator is never 0.
-            long num2 =  deceRatMol * (long)Math.Round(commUnit * 1000);
+            long denominator =  deceRatMol * (long)Math.Round(commUnit * 1000);
             
             if (isBeltPulley)
             {
                 // With belt defaults of 100 mm, 2 and 1, and 0.02 mm, this gives 31400000/4000,
                 // which reduces to 7850/1.
-                num1 = num1 * 314;  /* 外径乘以圆周率，系统取为3.14，分母为100 */
-                num2 = num2 * 100; /* 归一化处理 */
+                numerator = numerator * 314;  /* 外径乘以圆周率，系统取为3.14，分母为100 */
+                denominator = denominator * 100; /* 归一化处理 */
             }
             
-            frac.Add(num1);
-            frac.Add(num2);
+            frac.Add(numerator);
+            frac.Add(denominator);
 
             long maxDivision = MaximumCommonDivisor(frac);
 
