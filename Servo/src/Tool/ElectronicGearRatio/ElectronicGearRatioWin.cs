@@ -85,8 +85,8 @@ namespace Servo.Tool.ElectronicGearRatio
             // Divides the resolution by the reduced fraction. With ball screw defaults and 17
             // bits, the fraction is 6000/1 and gcd(131072, 6000) = 16, which gives 8192 and 375.
             Int64 gcd = MaximumCommonDivisor(new List<Int64>() { (Int64)resolution * frac[1], frac[0] });
-            double numerator = (double)((Int64)resolution * frac[1] / gcd);
-            double denominator = (double)(frac[0] / gcd);
+            double numerator = (Int64)resolution * frac[1] / gcd;
+            double denominator = frac[0] / gcd;
 
             // A pair above 65535 is stored as zeros, which ConfigGroupVals rejects, so that row is
             // dropped.
