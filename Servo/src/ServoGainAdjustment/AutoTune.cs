@@ -4,8 +4,7 @@ using Utility.ServoDataStructure;
 namespace ServoGainAdjustment
 {
     /// <summary>
-    /// The drive's auto-tuning registers, which the main tool's code does not name, and the lib
-    /// tables of the parameters tuning touches.
+    /// The drive's auto-tuning registers and the lib tables of the parameters tuning touches.
     /// </summary>
     public static class AutoTune
     {

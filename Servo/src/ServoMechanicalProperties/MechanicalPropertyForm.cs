@@ -17,8 +17,7 @@ namespace ServoMechanicalProperties
     /// </summary>
     public partial class MechanicalPropertyForm : DockContent
     {
-        // The drive's frequency-response measurement registers. No other code names them; the stand-in
-        // drive acts on them in stubs/drive/Mechanical.cs. Settings: speed limit (r/min), start and end
+        // The drive's frequency-response measurement registers. Settings: speed limit (r/min), start and end
         // frequency (Hz), then the command (1 starts; reads 1 while measuring, 2 done, 0 stopped) and
         // the number of points measured.
         public const ushort SettingsRegister = 0x2900;

@@ -13,8 +13,7 @@ namespace ServoWaveformCurve.CurveAcquisition
 {
     public partial class CurveCollection : DockContent
     {
-        // The drive's sampling registers (F8 group). No other code names them; the stand-in drive
-        // acts on them in stubs/drive/Waveform.cs. Settings: mode, ratio, count, trigger channel,
+        // The drive's sampling registers (F8 group). Settings: mode, ratio, count, trigger channel,
         // threshold, condition, the CH1-CH4 registers (0 = unused), then the command (1 start, 0 stop).
         public const ushort SettingsRegister = 0x2800;
         public const ushort CommandRegister = 0x280A;
