@@ -199,10 +199,10 @@ namespace Servo.VersionSwitch
 
                       if (ParasPropertychange.Exists(p => p.SerialName == item.SerialNumber))
                           return;
-                      RealParaItem i = ServoProject.BackgroundProject.AllParas.FindParam(item.SerialNumber);
-                      if (item.Value <= i.Max && item.Value >= i.Min)//(参数范围检测)
+                      RealParaItem paraItem = ServoProject.BackgroundProject.AllParas.FindParam(item.SerialNumber);
+                      if (item.Value <= paraItem.Max && item.Value >= paraItem.Min)//(参数范围检测)
                           return;
-                      if (i.Hide)
+                      if (paraItem.Hide)
                       {
                           return;
                       }
@@ -277,34 +277,34 @@ namespace Servo.VersionSwitch
         /// <returns>转换后参数</returns>
         private static List<ServoParaVal> VersionConversion_ParaVal(List<ServoParaVal> project)
         {
-            List<ServoParaVal> tmp = new List<ServoParaVal>();
+            List<ServoParaVal> converted = new List<ServoParaVal>();
             Dictionary<int, List<ServoParaVal>> groupVal = Compare.ProPara.GetGroupVals();
             foreach (int key in groupVal.Keys)
             {
-                tmp.AddRange(groupVal[key].ConvertAll<ServoParaVal>(o => new ServoParaVal { SerialNumber = o.SerialNumber, Value = o.Value, AxisNum = key }));
+                converted.AddRange(groupVal[key].ConvertAll<ServoParaVal>(o => new ServoParaVal { SerialNumber = o.SerialNumber, Value = o.Value, AxisNum = key }));
             }
-            tmp.ForEach(num =>
+            converted.ForEach(para =>
             {
                 // Only the first five characters are compared, so a serial shorter than five
                 // characters throws ArgumentOutOfRangeException.
-                if (_isFilterThermalPowerParas && ServoInformation.VerConvertShieldParas.Exists(s => num.SerialNumber.Substring(0, 5) == s))
+                if (_isFilterThermalPowerParas && ServoInformation.VerConvertShieldParas.Exists(s => para.SerialNumber.Substring(0, 5) == s))
                 {
                     return;
                 }
 
-                if (_isFilterDs5Cds5C1Paras && ServoInformation.Ds5Cds5C1FilterParameter.Exists(s => num.SerialNumber.Substring(0, 5) == s))
+                if (_isFilterDs5Cds5C1Paras && ServoInformation.Ds5Cds5C1FilterParameter.Exists(s => para.SerialNumber.Substring(0, 5) == s))
                 {
                     return;
                 }
 
-                int index = project.FindIndex(item => num.IsUnEqualValue(item) && num.AxisNum == item.AxisNum);
+                int index = project.FindIndex(item => para.IsUnEqualValue(item) && para.AxisNum == item.AxisNum);
                 if (index == -1)
                 {
                     return;
                 }
-                num.Value = project[index].Value;
+                para.Value = project[index].Value;
             });
-            return tmp;
+            return converted;
         }
 
 
