@@ -1632,9 +1632,9 @@ namespace Servo.ServoAndMotorInfo
             // True for a Ds5C1 file on a Ds5C drive, or a Ds5C file on a Ds5C1 drive. Serial type
             // must be 49 or 0 on both sides.
             return saveServo.ServoSerialNum == (int)MachineProtocol.Ds5C1 && (saveServo.ServoSerialNo == 49 || saveServo.ServoSerialNo == 0)  //因为文件里结构不一致，所以需要特殊处理
-                                     && device.Servoseries == (int)MachineProtocol.Ds5C &&
+                                     && device.Servoseries == (int)MachineProtocol.DS5C &&
                                      (device.SerialNo == 49 || device.SerialNo == 0)
-                || saveServo.ServoSerialNum == (int)MachineProtocol.Ds5C &&
+                || saveServo.ServoSerialNum == (int)MachineProtocol.DS5C &&
                     (saveServo.ServoSerialNo == 49 || saveServo.ServoSerialNo == 0) && device.Servoseries == (int)MachineProtocol.Ds5C1 &&
                     (device.SerialNo == 49 || device.SerialNo == 0);
         }

@@ -9,10 +9,6 @@ namespace Utility.ServoDataStructure
         DS5 = 51,
         DS5_2222 = 53,
         DS5C = 54,
-        /// <summary>
-        /// DS5C as a parameter file series, paired with Ds5C1.
-        /// </summary>
-        Ds5C = 54,
         DS5_3 = 55,
         DS5_2223 = 56,
         DS5L3 = 58,
