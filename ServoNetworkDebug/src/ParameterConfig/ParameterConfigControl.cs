@@ -111,13 +111,13 @@ namespace ServoNetworkDebug.ParameterConfig
         }
 
         /// <summary>
-        /// Refuses an edited value that RealParaItem.IsValueInvalid rejects: it stays in the cell,
+        /// Refuses an edited value that RealParaItem.IsValueValid rejects: it stays in the cell,
         /// with the check's message as the cell's error. Quick adjust's grid refuses the same way.
         /// </summary>
         internal static void RefuseInvalid(RealParaItem item, DataGridViewCell cell, DataGridViewCellValidatingEventArgs e)
         {
             string error;
-            cell.ErrorText = item.IsValueInvalid(cell, out error) ? "" : error;
+            cell.ErrorText = item.IsValueValid(cell, out error) ? "" : error;
             e.Cancel = cell.ErrorText != "";
         }
 

@@ -124,7 +124,7 @@ namespace Utility.ServoDataStructure
         /// Returns true when the value is acceptable. It returns false and sets errMsg on a parse
         /// error, an out-of-range value or a rejected multiple.
         /// </summary>
-        public bool IsValueInvalid(DataGridViewCell cell, out string errMsg)
+        public bool IsValueValid(DataGridViewCell cell, out string errMsg)
         {
             if (IsHex)
             {

@@ -84,7 +84,7 @@ namespace ServoGainAdjustment.QuickAdjusting
             var cell = dgvParams[e.ColumnIndex, e.RowIndex];
             int value = InteractiveInterface.GetParamVal(Axis, item.SerialNumber).Value;
             string errMsg;
-            if (!item.IsValueInvalid(cell, out errMsg))
+            if (!item.IsValueValid(cell, out errMsg))
             {
                 Util.ShowErrMsg(errMsg);
                 cell.Value = item.GetValue(value);
