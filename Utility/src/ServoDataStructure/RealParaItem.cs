@@ -46,15 +46,15 @@ namespace Utility.ServoDataStructure
             }
             switch (ChangeState)
             {
-                case 1:
+                case ChangeStatus.Online:
                     return Color.White;
-                case 0:
+                case ChangeStatus.DownloadedToFile:
                     return Color.Moccasin;
                 case 2:
                     // State 2 is the only state that asks func, choosing Thistle when it returns
                     // true.
                     return func() ? Color.Thistle : Color.LightPink;
-                case 3:
+                case ChangeStatus.NotExistsServo:
                     return Color.LightPink;
                 default:
                     return Color.White;
@@ -68,13 +68,13 @@ namespace Utility.ServoDataStructure
         {
             switch (ChangeState)
             {
-                case 1:
+                case ChangeStatus.Online:
                     return Color.White;
-                case 0:
+                case ChangeStatus.DownloadedToFile:
                     return Color.Moccasin;
                 case 2:
                     return func() ? Color.Thistle : Color.LightPink;
-                case 3:
+                case ChangeStatus.NotExistsServo:
                     return Color.LightPink;
                 default:
                     return Color.White;
