@@ -29,7 +29,7 @@ namespace Utility.ServoDataStructure
         }
         private static ParmGroupChildNode ReadFromXml(string fileName)
         {
-            return (ParmGroupChildNode)Comm.GetParmGroupChildNode(fileName); 
+            return Comm.GetParmGroupChildNode(fileName); 
         }
 
         public void InitOverView(AllParameter allParams)

@@ -8,13 +8,9 @@ namespace Utility.ServoDataStructure
     {
         public List<BaundRate> BaudRates = new List<BaundRate>();
 
-        /// <summary>
-        /// Comm.GetRtMonitorFreq must return an RTMonitorFreq; any other type makes the cast throw.
-        /// </summary>
         public void Read()
         {
-            object Temp = Comm.GetRtMonitorFreq("RTSampFreq.xml");
-            BaudRates = ((RTMonitorFreq)Temp).BaudRates;
+            BaudRates = Comm.GetRtMonitorFreq("RTSampFreq.xml").BaudRates;
         }
     }
 

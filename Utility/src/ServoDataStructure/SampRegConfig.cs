@@ -11,9 +11,7 @@ namespace Utility.ServoDataStructure
         public List<EverySerial> Serials = new List<EverySerial>();
         public void ReadRegVal()
         {
-            // Comm.GetSampRegConfig must return a SampRegConfig, or the cast throws.
-            Object temp = Comm.GetSampRegConfig("SampRegVal.xml");
-            Serials = ((SampRegConfig)temp).Serials;
+            Serials = Comm.GetSampRegConfig("SampRegVal.xml").Serials;
         }
 
         /// <summary>

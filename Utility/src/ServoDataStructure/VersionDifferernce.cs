@@ -32,13 +32,11 @@ namespace Utility.ServoDataStructure
         public List<VersionDifferernce> Versions = new List<VersionDifferernce>();
 
         /// <summary>
-        /// Replaces Versions with the content of VersionMapping.xml. The cast throws if the result
-        /// is not a VersionDifferernceXml.
+        /// Replaces Versions with the content of VersionMapping.xml.
         /// </summary>
         public void ReadVersionDifferernce()
         {
-            object obj = Comm.GetVersionDifferernce("VersionMapping.xml");
-            Versions = ((VersionDifferernceXml)obj).Versions; 
+            Versions = Comm.GetVersionDifferernce("VersionMapping.xml").Versions;
         }
 
         /// <summary>
