@@ -48,8 +48,7 @@ namespace Utility.ServoDataStructure
         {
             try
             {
-                var xs = new XmlSerializer(o.GetType());
-                o = xs.Deserialize(myReader);
+                o = new XmlSerializer(o.GetType()).Deserialize(myReader);
             }
             catch (System.Exception )
             {

@@ -164,10 +164,8 @@ namespace Utility.ServoDataStructure
                 errMsg = CellInputValueError();
                 return false;
             }
-            int lower = Min;
-            int upper = Max;
             // Min and Max are both inclusive.
-            if (val < lower || val > upper)
+            if (val < Min || val > Max)
             {
                 errMsg = CellInputValueOutRange();
                 return false;
@@ -189,11 +187,10 @@ namespace Utility.ServoDataStructure
                 errMsg = CellInputValueError();
                 return false;
             }
-            int lower = Min;
             // Max is reinterpreted as unsigned, so Max = -1 gives an upper bound of 0xFFFFFFFF
             // (4294967295). Min stays signed.
             long upper = Convert.ToInt64((uint)Max);
-            if (val < lower || val > upper)
+            if (val < Min || val > upper)
             {
                 errMsg = CellInputValueOutRange();
                 return false;
@@ -241,8 +238,7 @@ namespace Utility.ServoDataStructure
                     break;
             }
             tmpStr += str[1];
-            int tmp = Convert.ToInt32(str.Substring(2, 2), 16);
-            tmpStr += string.Format("-{0:D2}", tmp);
+            tmpStr += string.Format("-{0:D2}", Convert.ToInt32(str.Substring(2, 2), 16));
             return tmpStr;
         }
         public RealParaItem()

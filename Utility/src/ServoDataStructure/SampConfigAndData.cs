@@ -102,7 +102,7 @@ namespace Utility.ServoDataStructure
                 con.ChannelConfig.AddRange(item.ConvertAll<short>(val => { return (short)val; }));
                 if (item.Count == 4) return;
                 for (int i = 0; i < 4 - item.Count; i++)
-                    con.ChannelConfig.Add((short)0);
+                    con.ChannelConfig.Add(0);
             });
 
             StationNo.ForEach(item =>
@@ -110,7 +110,7 @@ namespace Utility.ServoDataStructure
                 con.ChannelStationNo.AddRange(item);
                 if (item.Count == 4) return;
                 for (int i = 0; i < 4 - item.Count; i++)
-                    con.ChannelStationNo.Add((short)0);
+                    con.ChannelStationNo.Add(0);
             });
             return con;
         }

@@ -28,11 +28,9 @@ namespace Utility.ServoDataStructure
                 for (int j = 0; j < this.Serials[i].Regs.Count; j++)
                 {
                     string name = Lang.Nation == "zh-CHS" ? this.Serials[i].Regs[j].Name : this.Serials[i].Regs[j].Name_En;
-                    string val;
                     int yuan = Convert.ToInt32(this.Serials[i].Regs[j].Val);
                     yuan = Convert.ToInt32(yuan.ToString(), 16);
-                    val = yuan.ToString();
-                    onegroup.CombReg.Add(new ItemStruct(name, val));
+                    onegroup.CombReg.Add(new ItemStruct(name, yuan.ToString()));
                 }
                 onegroup.Serial = this.Serials[i].Serial;
                 dest.Serials.Add(onegroup);
