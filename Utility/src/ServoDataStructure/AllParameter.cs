@@ -120,19 +120,19 @@ namespace Utility.ServoDataStructure
         /// <summary>
         /// Serial of FindFirstParam, or null.
         /// </summary>
-        public string FindFirstSerial(string c)
+        public string FindFirstSerial(string name)
         {
-            var item = FindFirstParam(c);
+            var item = FindFirstParam(name);
             return item == null ? null : item.SerialNumber;
         }
 
         /// <summary>
-        /// Each parameter whose serial has group at position a, b characters long, with its default
+        /// Each parameter whose serial has group at position start, length characters long, with its default
         /// value: (0, 1, "P") gives the P parameters, (0, 2, "#x") the CANopen ones.
         /// </summary>
-        public List<ServoParaVal> GetServoParaVal(int a, int b, string group)
+        public List<ServoParaVal> GetServoParaVal(int start, int length, string group)
         {
-            return _items.FindAll(i => i.SerialNumber.Length >= a + b && i.SerialNumber.Substring(a, b) == group)
+            return _items.FindAll(i => i.SerialNumber.Length >= start + length && i.SerialNumber.Substring(start, length) == group)
                          .ConvertAll(i => new ServoParaVal(i.SerialNumber, i.DefaultValue));
         }
 
