@@ -19,14 +19,14 @@ namespace Utility.ServoDataStructure
         {               
             object tmpObj = new List<LanguagePackage>();
             Read(ref tmpObj, Application.StartupPath + "/config/LanguagePack.xml");
-            List<LanguagePackage> d = tmpObj as List<LanguagePackage>;
-            List<string> CHEN = new List<string>();
-            d.ForEach(item =>
+            List<LanguagePackage> packages = tmpObj as List<LanguagePackage>;
+            List<string> pairs = new List<string>();
+            packages.ForEach(item =>
             {
-                CHEN.Add(item.CH_String);
-                CHEN.Add(item.EN_String);
+                pairs.Add(item.CH_String);
+                pairs.Add(item.EN_String);
             });          
-            Lang.Add(CHEN);
+            Lang.Add(pairs);
         }
 
         /// <summary>

@@ -41,9 +41,9 @@ namespace Utility.ServoDataStructure
         /// The record is added in memory before the file is touched, and the whole list is written
         /// each time, so repeated saves accumulate every earlier record.
         /// </summary>
-        public void SaveSampleData(RealTimeDatas version, string filepath)
+        public void SaveSampleData(RealTimeDatas record, string filepath)
         {
-            saveSampData.Add(version);
+            saveSampData.Add(record);
             if (File.Exists(filepath))
             {
                 File.Delete(filepath);
