@@ -9,15 +9,15 @@ namespace Utility.ServoDataStructure
         /// <summary>
         /// Sets only the name for the current language; the other name stays null.
         /// </summary>
-        public ParmGroupChildNode(string str)
+        public ParmGroupChildNode(string name)
         {
             if (Lang.Nation == "zh-CHS")
             {
-                Name = str;
+                Name = name;
             }
             else
             {
-                Name_En = str;
+                Name_En = name;
             }
         }
         /// <summary>
@@ -88,36 +88,36 @@ namespace Utility.ServoDataStructure
                 }
                 else
                 {
-                    List<string> tmpLst = new List<string>();
+                    List<string> serials = new List<string>();
                     // OverView items are passed to SerNumber as strings.
                     if(groupType == GroupParams.OverView)
                     {
                         ((ParmGroupLeafNode)Childs[i]).Items.ForEach(str =>
                             {
-                                tmpLst.AddRange(allParams.SerNumber(str));
+                                serials.AddRange(allParams.SerNumber(str));
                             });
                     }
                     else if (groupType == GroupParams.FunctionalGroup)
                     {
                         ((ParmGroupLeafNode)Childs[i]).Items.ForEach(str =>
                             {
-                                tmpLst.AddRange(allParams.SerNumber(int.Parse(str)));
+                                serials.AddRange(allParams.SerNumber(int.Parse(str)));
                             });
                     }
                     else if (groupType == GroupParams.CanOpenConfig)
                     {
-                        tmpLst = ((ParmGroupLeafNode)Childs[i]).Items.FindAll(allParams.IsExist);
+                        serials = ((ParmGroupLeafNode)Childs[i]).Items.FindAll(allParams.IsExist);
                     }
                     else
                     {
-                        tmpLst = ((ParmGroupLeafNode)Childs[i]).Items.FindAll(allParams.IsExist);
+                        serials = ((ParmGroupLeafNode)Childs[i]).Items.FindAll(allParams.IsExist);
                     }
                     // The leaf is marked for removal but still gets the empty list.
-                    if (tmpLst.Count == 0)
+                    if (serials.Count == 0)
                     {
                         removeLst.Add(Childs[i]);
                     }
-                    ((ParmGroupLeafNode)Childs[i]).Items = tmpLst;
+                    ((ParmGroupLeafNode)Childs[i]).Items = serials;
                 }
             }
             //Remove the unused groups
@@ -128,17 +128,17 @@ namespace Utility.ServoDataStructure
         /// </summary>
         public static List<ParmGroupChildNode> ReadAllGroupXml(List<string> fileList)
         {
-            ParmGroupChildNode temp;
-            var tmpList = new List<ParmGroupChildNode>();
+            ParmGroupChildNode node;
+            var nodes = new List<ParmGroupChildNode>();
             fileList.ForEach(fileName =>
             {
-                temp = ReadFromXml(fileName);
-                if (temp != null)
+                node = ReadFromXml(fileName);
+                if (node != null)
                 {
-                    tmpList.Add(temp);
+                    nodes.Add(node);
                 }
             });
-            return tmpList;
+            return nodes;
         }
 
         /// <summary>

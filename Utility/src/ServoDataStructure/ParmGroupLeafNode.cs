@@ -8,15 +8,15 @@ namespace Utility.ServoDataStructure
     {
         [XmlArrayItem(typeof(string))]
         public List<string> Items = new List<string>();
-        public ParmGroupLeafNode(string str)
+        public ParmGroupLeafNode(string name)
         {
             if (Lang.Nation == "zh-CHS")
             {
-                Name = str;
+                Name = name;
             }
             else
             {
-                Name_En = str;
+                Name_En = name;
             }
         }
         public ParmGroupLeafNode()
