@@ -163,32 +163,32 @@ namespace Utility.ServoDataStructure
         /// </summary>
         private void GetAddress(RealParaItem item)
         {
-            string x = "";
+            string highByte = "";
             switch (this.SerialNumber[0])
             {
                 case 'P':
-                    x = "0";
+                    highByte = "0";
                     break;
                 case 'U':
-                    x = "1";
+                    highByte = "1";
                     break;
                 case 'F':
-                    x = "2";
+                    highByte = "2";
                     break;
             }
-            x = x + this.SerialNumber[1];
+            highByte = highByte + this.SerialNumber[1];
             //modbus已带转换
-            ushort modbusaddress = Convert.ToByte(x, 16);
+            ushort modbusaddress = Convert.ToByte(highByte, 16);
             modbusaddress = (ushort)(modbusaddress << 8);
 
             // The index has three digits when a sixth character exists and is neither '.' nor a
             // tilde. For example, "P2-100" gives 100, which is 0x64. Convert.ToByte throws above 255.
-            string str = (this.SerialNumber.Length > 5) && (this.SerialNumber.Substring(5, 1) != ".") &&
+            string indexHex = (this.SerialNumber.Length > 5) && (this.SerialNumber.Substring(5, 1) != ".") &&
                          (item.SerialNumber.Substring(5, 1) != "～")
                 ? Convert.ToString(Convert.ToUInt32(this.SerialNumber.Substring(3, 3)), 16)
                 : Convert.ToString(Convert.ToUInt32(this.SerialNumber.Substring(3, 2)), 16);
 
-            modbusaddress = (ushort)(modbusaddress + Convert.ToByte(str, 16));
+            modbusaddress = (ushort)(modbusaddress + Convert.ToByte(indexHex, 16));
             item.ModbusAddress = modbusaddress;
         }
 
@@ -203,32 +203,32 @@ namespace Utility.ServoDataStructure
                 return;
             }
 
-            var strList = Lang.Tr(this.ComBoxName).Split(new[] { '\n' });
-            if (strList.Length <= 1)
+            var lines = Lang.Tr(this.ComBoxName).Split(new[] { '\n' });
+            if (lines.Length <= 1)
             {
                 return;
             }
             item.Items.Clear();
-            for (var j = 0; j < strList.Length; j++)
+            for (var j = 0; j < lines.Length; j++)
             {
-                strList[j] = strList[j].Replace(" ", "");
-                if (strList[j] == "")
+                lines[j] = lines[j].Replace(" ", "");
+                if (lines[j] == "")
                 {
                     break;
                 }
-                var str = strList[j];
+                var line = lines[j];
                 // The value is the text before the first '-', '：' or ':', for example "1-xx" gives
                 // 1. The shown text keeps the whole line. A separator in first position is not
                 // treated as one, so the whole line must parse as a number.
-                var indexVal = str.IndexOfAny(new char[] { '-', '：', ':' });
+                var indexVal = line.IndexOfAny(new char[] { '-', '：', ':' });
                 var numVal = indexVal > 0
-                    ? str.Substring(0, 1) != "\n"
-                        ? this.IsHex ? Convert.ToInt32(str.Substring(0, indexVal), 16) : Convert.ToInt32(str.Substring(0, indexVal))
-                        : this.IsHex ? Convert.ToInt32(str.Substring(1, indexVal - 1), 16) : Convert.ToInt32(str.Substring(1, indexVal - 1))
-                    : str.Substring(0, 1) != "\n"
-                        ? this.IsHex ? Convert.ToInt32(str, 16) : Convert.ToInt32(str)
-                        : this.IsHex ? Convert.ToInt32(str.Substring(1, str.Length - 1), 16) : Convert.ToInt32(str.Substring(1, str.Length - 1));
-                item.Items.Add(new ItemStruct(str, numVal));
+                    ? line.Substring(0, 1) != "\n"
+                        ? this.IsHex ? Convert.ToInt32(line.Substring(0, indexVal), 16) : Convert.ToInt32(line.Substring(0, indexVal))
+                        : this.IsHex ? Convert.ToInt32(line.Substring(1, indexVal - 1), 16) : Convert.ToInt32(line.Substring(1, indexVal - 1))
+                    : line.Substring(0, 1) != "\n"
+                        ? this.IsHex ? Convert.ToInt32(line, 16) : Convert.ToInt32(line)
+                        : this.IsHex ? Convert.ToInt32(line.Substring(1, line.Length - 1), 16) : Convert.ToInt32(line.Substring(1, line.Length - 1));
+                item.Items.Add(new ItemStruct(line, numVal));
             }
         }
 
@@ -244,13 +244,13 @@ namespace Utility.ServoDataStructure
                 item.SerialNumber = this.SerialNumber.Replace("~", "～");
             }
            
-            var strList = item.SerialNumber.ToUpper().Split(new[] { '.', '～' });
-            if (strList.Length > 1)
+            var parts = item.SerialNumber.ToUpper().Split(new[] { '.', '～' });
+            if (parts.Length > 1)
             {
-                item.StartBit = (strList.Length == 3 ? (Convert.ToInt32(strList[1]) * 4) : (strList[1].Length < strList[0].Length ? Convert.ToInt32(strList[1]) * 4 : 0));
-                item.BitLength = strList.Length == 3 ? (Convert.ToInt32(strList[2]) - Convert.ToInt32(strList[1]) + 1) * 4 : (strList[1].Length < strList[0].Length ? 4 : 32);
+                item.StartBit = (parts.Length == 3 ? (Convert.ToInt32(parts[1]) * 4) : (parts[1].Length < parts[0].Length ? Convert.ToInt32(parts[1]) * 4 : 0));
+                item.BitLength = parts.Length == 3 ? (Convert.ToInt32(parts[2]) - Convert.ToInt32(parts[1]) + 1) * 4 : (parts[1].Length < parts[0].Length ? 4 : 32);
             }
-            if (strList.Length > 1 && ((strList[0] == "U0-57" && strList[1] == "U0-60") || (strList[0] == "U0-94" && strList[1] == "U0-97")))
+            if (parts.Length > 1 && ((parts[0] == "U0-57" && parts[1] == "U0-60") || (parts[0] == "U0-94" && parts[1] == "U0-97")))
             {
                 item.StartBit = 0;
                 item.BitLength = 64;
