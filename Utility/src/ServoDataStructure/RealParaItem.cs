@@ -219,27 +219,27 @@ namespace Utility.ServoDataStructure
         /// </summary>
         public static string ModbusAddressToSerialNum(ushort val)
         {
-            string str = val.ToString("X4");
-            string tmpStr = "";
-            if (string.IsNullOrEmpty(str))
+            string hex = val.ToString("X4");
+            string serial = "";
+            if (string.IsNullOrEmpty(hex))
             {
-                return str;
+                return hex;
             }
-            switch (str[0])
+            switch (hex[0])
             {
                 case '0':
-                    tmpStr += "P";
+                    serial += "P";
                     break;
                 case '1':
-                    tmpStr += "U";
+                    serial += "U";
                     break;
                 case '2':
-                    tmpStr += "F";
+                    serial += "F";
                     break;
             }
-            tmpStr += str[1];
-            tmpStr += string.Format("-{0:D2}", Convert.ToInt32(str.Substring(2, 2), 16));
-            return tmpStr;
+            serial += hex[1];
+            serial += string.Format("-{0:D2}", Convert.ToInt32(hex.Substring(2, 2), 16));
+            return serial;
         }
         public RealParaItem()
         {
