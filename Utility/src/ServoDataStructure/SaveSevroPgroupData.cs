@@ -53,20 +53,20 @@ namespace Utility.ServoDataStructure
             ServoSerialNo = device.SerialNo;
             MotorCode = "";
             MotorType = "";
-            List<string> motorC = new List<string>();
-            List<string> motorM = new List<string>();
+            List<string> motorCodes = new List<string>();
+            List<string> motorModels = new List<string>();
             if (device.MotorBaiscInfos!=null)
             {
                 foreach (var motor in device.MotorBaiscInfos.Values)
                 {
-                    motorC.Add(motor.Motorcode);
-                    motorM.Add(motor.Motormodel);
+                    motorCodes.Add(motor.Motorcode);
+                    motorModels.Add(motor.Motormodel);
                 }
             }
             // Joined with the full-width semicolon "；". Entry n of MotorCode and entry n of
             // MotorType come from the same motor.
-            MotorCode = string.Join("；", motorC.ToArray());
-            MotorType = string.Join("；", motorM.ToArray());
+            MotorCode = string.Join("；", motorCodes.ToArray());
+            MotorType = string.Join("；", motorModels.ToArray());
             FileVersion = device.Firmversion;
         }
 
