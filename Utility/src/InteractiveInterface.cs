@@ -6,7 +6,7 @@ namespace Utility
 {
     /// <summary>
     /// Delegates through which library code reaches the drive, the project and the main window.
-    /// 001's UtilityConfig.InitComm assigns all of them at start.
+    /// Servo's UtilityConfig.InitComm assigns all of them at start.
     /// </summary>
     public class InteractiveInterface
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Utility.ServoDataStructure
 {
     /// <summary>
-    /// Loaders of lib.xlib entries, one per table class; each takes the entry name. 001's
+    /// Loaders of lib.xlib entries, one per table class; each takes the entry name. Servo's
     /// DataStructureConfig.InitComm assigns them.
     /// </summary>
     public class Comm

@@ -1,4 +1,4 @@
-// Namespaces that 001 imports while using no type from them. A namespace reaches another
+// Namespaces that Servo imports while using no type from them. A namespace reaches another
 // assembly only through a type, hence one internal marker class in each.
 namespace Utility.ServoDataStructure.CanOpen
 {
