@@ -42,7 +42,7 @@ namespace MotorSelection.MotionModel
         /// <summary>
         /// ComboBox
         /// </summary>
-        private readonly ComboBox _cb1 = new ComboBox();
+        private readonly ComboBox _unitComboBox = new ComboBox();
         /// <summary>
         /// 选择变化时，更改曲线颜色，记录以前的行
         /// </summary>
@@ -84,7 +84,7 @@ namespace MotorSelection.MotionModel
             _positionMotionInfos= new List<MotionInfo>();
 
             InitComboBox();
-            dgvModelConfig.Controls.Add(_cb1);
+            dgvModelConfig.Controls.Add(_unitComboBox);
         }
 
         /// <summary>
@@ -107,8 +107,8 @@ namespace MotorSelection.MotionModel
         /// </summary>
         private void InitComboBox()
         {
-            _cb1.DropDownStyle = ComboBoxStyle.DropDownList;
-            _cb1.Visible = false;
+            _unitComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            _unitComboBox.Visible = false;
 
             Action<object, EventArgs> dropDownClosed = (sender, e) =>
             {
@@ -130,8 +130,8 @@ namespace MotorSelection.MotionModel
                 RefreshModelConfig(_motionInfos);
             };
             // Closing the list and losing focus both hide the combo and apply the choice.
-            _cb1.DropDownClosed += (sender, e) => dropDownClosed(sender, e);
-            _cb1.LostFocus += (sender, e) =>
+            _unitComboBox.DropDownClosed += (sender, e) => dropDownClosed(sender, e);
+            _unitComboBox.LostFocus += (sender, e) =>
             {
                 dropDownClosed(sender, e);
             };
@@ -546,14 +546,14 @@ namespace MotorSelection.MotionModel
         {
             if (e.RowIndex == 0)
             {
-                UnitProcess.InitNuit(_cb1, _colUnits[e.ColumnIndex].Type);
+                UnitProcess.InitNuit(_unitComboBox, _colUnits[e.ColumnIndex].Type);
                 // If the column's unit type offers no choices, the combo is not shown.
-                if (_cb1.Items.Count == 0) return;
+                if (_unitComboBox.Items.Count == 0) return;
 
-                _cb1.Tag = dgvModelConfig.CurrentCell;
+                _unitComboBox.Tag = dgvModelConfig.CurrentCell;
                 // For the unit row the text edit is cancelled, and a unit combo is shown over the
                 // cell instead.
-                UtilityControl.ShowControlInDg(dgvModelConfig.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, true), dgvModelConfig.CurrentCell.Value.ToString(), _cb1);
+                UtilityControl.ShowControlInDg(dgvModelConfig.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, true), dgvModelConfig.CurrentCell.Value.ToString(), _unitComboBox);
                 e.Cancel = true;
                 return;
             }
