@@ -46,7 +46,7 @@ namespace MotorSelection.MotionModel
         /// <summary>
         /// 选择变化时，更改曲线颜色，记录以前的行
         /// </summary>
-        private int _rowFlag = -1;
+        private int _highlightedRow = -1;
         /// <summary>
         /// 是否允许转换标志位
         /// </summary>
@@ -645,23 +645,23 @@ namespace MotorSelection.MotionModel
         {
             if (dgvModelConfig.CurrentCell != null && dgvModelConfig.CurrentCell.RowIndex == 0)
             {
-                if (_rowFlag != -1)
+                if (_highlightedRow != -1)
                 {
-                    // Curve index is row minus 1. _rowFlag remembers the highlighted row so that
+                    // Curve index is row minus 1. _highlightedRow remembers the highlighted row so that
                     // its curve can be turned back to blue.
-                    zgcMotionTrack.GraphPane.CurveList[_rowFlag - 1].Color = Color.Blue;
-                    _rowFlag = -1;
+                    zgcMotionTrack.GraphPane.CurveList[_highlightedRow - 1].Color = Color.Blue;
+                    _highlightedRow = -1;
                 }
             }
             if (dgvModelConfig.CurrentCell != null && dgvModelConfig.CurrentCell.RowIndex > 0)
             {
-                if (_rowFlag != -1)
+                if (_highlightedRow != -1)
                 {
-                    zgcMotionTrack.GraphPane.CurveList[_rowFlag - 1].Color = Color.Blue;
+                    zgcMotionTrack.GraphPane.CurveList[_highlightedRow - 1].Color = Color.Blue;
                     
                 }
                 zgcMotionTrack.GraphPane.CurveList[dgvModelConfig.CurrentCell.RowIndex-1].Color = Color.Red;
-                _rowFlag = dgvModelConfig.CurrentCell.RowIndex;
+                _highlightedRow = dgvModelConfig.CurrentCell.RowIndex;
             }
             zgcMotionTrack.AxisChange();
             zgcMotionTrack.Invalidate();
