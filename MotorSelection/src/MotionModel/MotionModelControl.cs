@@ -980,14 +980,14 @@ namespace MotorSelection.MotionModel
         /// <summary>
         /// 计算速度
         /// </summary>
-        private void CalcSpeed(MotionInfo m, double distance)
+        private void CalcSpeed(MotionInfo m, double previousPosition)
         {
             // The speed comes from the trapezoid area: distance = v·(ta/2 + ts + td/2), with ts
             // the constant-speed time left between the ramps. For example, ta = 1, ts = 2, td = 1
             // and a distance of 300 give v = 300 / 3 = 100. Each branch below is this same formula
             // with the zero terms dropped.
             double ta = m.AccelerationTime, td = m.DecelerationTime, ts = m.TimeInterval - m.AccelerationTime - m.DecelerationTime;
-            double deltetL = m.AbsolutePosition - distance;
+            double deltetL = m.AbsolutePosition - previousPosition;
             if (MotorProject.CurProject.IsLinearMotion)
             {
                 deltetL = UnitProcess.DataConversion(deltetL, "mm",
