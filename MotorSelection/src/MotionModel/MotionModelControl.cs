@@ -481,8 +481,8 @@ namespace MotorSelection.MotionModel
         /// </summary>
         private void dgvModelConfig_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            double num;
-            if (!double.TryParse(dgvModelConfig[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString(), out num))
+            double inputNum;
+            if (!double.TryParse(dgvModelConfig[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString(), out inputNum))
             {
                 MotorUtility.ShowErrMsg(Lang.Tr("数据输入错误，请重新输入"));
                 dgvModelConfig.CurrentCell.Value = _currentdata;
@@ -492,7 +492,7 @@ namespace MotorSelection.MotionModel
             Unit unit = _colUnits[e.ColumnIndex];
             // Input is in the column's current unit and is converted to standard units before it
             // is stored.
-            double standardNum = UnitProcess.GetStandardVal(num, unit.Name, unit.Type);
+            double standardNum = UnitProcess.GetStandardVal(inputNum, unit.Name, unit.Type);
 
             switch (e.ColumnIndex)
             {
