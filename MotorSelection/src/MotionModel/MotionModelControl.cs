@@ -1005,8 +1005,7 @@ namespace MotorSelection.MotionModel
             {
                 if (ta == 0 && td == 0)//时间不为0，只有恒速状态
                 {
-                    double result = ts;
-                    v = deltetL/result;
+                    v = deltetL/ts;
                 }
                 else if (ta == 0)
                 {
