@@ -134,7 +134,7 @@ namespace MotorSelection.MotorSelect.StepDriver
                 return;
             }
 
-            var accept = MotorProject.CurProject.MotorShaftData;
+            var shaftData = MotorProject.CurProject.MotorShaftData;
 
             _results.Clear();
             // Rebuilds _motorInfos from the current filter choices and clears the grid before
@@ -146,7 +146,7 @@ namespace MotorSelection.MotorSelect.StepDriver
             {
                 // Catalogue inertia is scaled by 10^-3 before use, for example 120 becomes 0.12.
                 // The inertia ratio below uses the same factor, so the two stay on one scale.
-                var intervalTorques = Calculation.GetIntervalTorque(m.MomentInertia * Math.Pow(10, -3), accept,
+                var intervalTorques = Calculation.GetIntervalTorque(m.MomentInertia * Math.Pow(10, -3), shaftData,
                     MotorProject.CurProject.MotionInfos);
                 // A return inside the lambda skips only this motor; the loop goes on with the next
                 // one.
@@ -174,10 +174,10 @@ namespace MotorSelection.MotorSelect.StepDriver
                     MotorName = m.MotorName,
                     Voltage = m.Voltage,
                     StepDrive = m.StepDrive,
-                    InertiaRatio = accept.JL / (m.MomentInertia * Math.Pow(10, -3)),
+                    InertiaRatio = shaftData.JL / (m.MomentInertia * Math.Pow(10, -3)),
                     Speed = MotorProject.CurProject.GetMaxSpped(),
                     AverageLoad = Calculation.GetAverageLoad(intervalTorques) / m.HoldingTorque,
-                    FrictionTorque = accept.TF / m.HoldingTorque,
+                    FrictionTorque = shaftData.TF / m.HoldingTorque,
                     MaximumTorque = maxTorque / m.HoldingTorque
                 };
                 _results.Add(judgementResult);
@@ -321,22 +321,22 @@ namespace MotorSelection.MotorSelect.StepDriver
             // double-click handler relies on.
             results.Sort((d1, d2) =>
             {
-                var f1 = string.Compare(d1.MotorName, d2.MotorName, StringComparison.Ordinal);
-                if (f1 != 0)
+                var order = string.Compare(d1.MotorName, d2.MotorName, StringComparison.Ordinal);
+                if (order != 0)
                 {
-                    return f1;
+                    return order;
                 }
 
                 // Driver names and voltage texts are compared ordinally as strings, so voltages
                 // sort by text, not by number.
-                f1 = string.Compare(d1.StepDrive.StepDriver, d2.StepDrive.StepDriver, StringComparison.Ordinal);
-                if (f1 != 0)
+                order = string.Compare(d1.StepDrive.StepDriver, d2.StepDrive.StepDriver, StringComparison.Ordinal);
+                if (order != 0)
                 {
-                    return f1;
+                    return order;
                 }
-                f1 = string.Compare(MotorInformation.GetUseTypicalVoltage(d1.Voltage),
+                order = string.Compare(MotorInformation.GetUseTypicalVoltage(d1.Voltage),
                     MotorInformation.GetUseTypicalVoltage(d2.Voltage), StringComparison.Ordinal);
-                return f1;
+                return order;
             });
 
             dgvMotorInfo.Rows.Clear();
