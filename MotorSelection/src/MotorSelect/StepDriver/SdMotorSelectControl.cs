@@ -107,12 +107,12 @@ namespace MotorSelection.MotorSelect.StepDriver
             MotorUtility.InitCombox(cbxUseTypicalVoltage, MotorInformation.GetUseTypicalVoltage());
             MotorUtility.InitCombox(cbxStepDriverFlange, MotorInformation.GetStepDriverFlange());
 
-            MotorUtility.SetUiControl(cbxStepDriverMotorType, 0);
-            MotorUtility.SetUiControl(cbxDriveType, 0);
-            MotorUtility.SetUiControl(cbxZPhaseSignal, 0);
+            MotorUtility.SetUiControl(cbxStepDriverMotorType, (int)Enum.StepDriverMotorType.All);
+            MotorUtility.SetUiControl(cbxDriveType, (int)Enum.StepDriveType.All);
+            MotorUtility.SetUiControl(cbxZPhaseSignal, (int)Enum.ZPhaseSignal.No);
             MotorUtility.SetUiControl(cbxBrake, 0);
-            MotorUtility.SetUiControl(cbxUseTypicalVoltage, 0);
-            MotorUtility.SetUiControl(cbxStepDriverFlange, 0);
+            MotorUtility.SetUiControl(cbxUseTypicalVoltage, (int)Enum.UseTypicalVoltage.All);
+            MotorUtility.SetUiControl(cbxStepDriverFlange, (int)Enum.StepDriverFlange.All);
         }
 
         /// <summary>
@@ -266,22 +266,22 @@ namespace MotorSelection.MotorSelect.StepDriver
 
             // A value of 0 means "any" for flange, motor type, voltage and drive series, and that
             // filter is skipped.
-            if (stepDriverFlange != 0)
+            if (stepDriverFlange != (int)Enum.StepDriverFlange.All)
             {
                 _motorInfos = _motorInfos.FindAll(item => item.StepDriverFlange == stepDriverFlange);
             }
 
-            if (stepDriverMotorType != 0)
+            if (stepDriverMotorType != (int)Enum.StepDriverMotorType.All)
             {
                 _motorInfos = _motorInfos.FindAll(item => item.StepDriverMotorType == stepDriverMotorType);
             }
 
-            if (useTypicalVoltage != 0)
+            if (useTypicalVoltage != (int)Enum.UseTypicalVoltage.All)
             {
                 _motorInfos = _motorInfos.FindAll(item => item.Voltage == useTypicalVoltage);
             }
 
-            if (driveType != 0)
+            if (driveType != (int)Enum.StepDriveType.All)
             {
                 _motorInfos = _motorInfos.FindAll(item => item.StepDrive.DriveSerial == driveType);
             }
