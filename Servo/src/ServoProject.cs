@@ -411,9 +411,9 @@ namespace Servo
             string type = servotype;
             if (serialnum == 0)
                 serialnum = (int)Enum.Parse(typeof(ServoDataStructure.DeviceInfo.ServoModel), servotype.Split(new char[] { '-', '_' })[0], true);
-            if (serialnum == 30 && serialNo == 49 && String.IsNullOrEmpty(servotype))
+            if (serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS3 && serialNo == 49 && String.IsNullOrEmpty(servotype))
                 type = "DS3";
-            if (serialnum == 31 && serialNo == 49 && String.IsNullOrEmpty(servotype))
+            if (serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS3E && serialNo == 49 && String.IsNullOrEmpty(servotype))
                 type = "DS3E_L";
             var files = ParaLibZip.EntryFileNames;
             string fileName = string.Format(type.Contains("ZJ") ? "ZJ/{0}/{1}/AllPara.xml" : "{0}/{1}/AllPara.xml", type, ver);
@@ -421,7 +421,7 @@ namespace Servo
             // Keeps the first three characters of ver and appends "0", for example 3712 becomes
             // 3710. This is evaluated for every model, so a ver shorter than three characters
             // throws here.
-            if (ver != ver.Substring(0, 3) + "0" && serialnum == 63 && serialNo == 49)
+            if (ver != ver.Substring(0, 3) + "0" && serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS5C2 && serialNo == 49)
             {
                 ver = ver.Substring(0, 3) + "0";
                 fileName = string.Format(type.Contains("ZJ") ? "ZJ/{0}/{1}/AllPara.xml" : "{0}/{1}/AllPara.xml", type, ver);
@@ -430,7 +430,7 @@ namespace Servo
             // Replaces the first '-' segment with "DS5C", then "DS5C1", using the exact ver. This
             // happens only when the second segment is longer than four characters; a type without
             // '-' throws IndexOutOfRangeException at str_ds5c[1].
-            bool isDS5C = serialnum == 54 || serialnum == 59;
+            bool isDS5C = serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS5C || serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS5C1;
             if (serialNo == 49 && isDS5C)
             {
                 string[] str_ds5c = type.Split(new char[] { '-' });
@@ -468,8 +468,8 @@ namespace Servo
         {
             // Only DS5C (54/59) and DS5L (52/57) with serialNo 49 can resolve a file; everything
             // else throws the translated "no configuration file" message.
-            bool isDS5C = serialnum == 54 || serialnum == 59;
-            bool isDS5L = serialnum == 52 || serialnum == 57;
+            bool isDS5C = serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS5C || serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS5C1;
+            bool isDS5L = serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS5L || serialnum == (int)ServoDataStructure.DeviceInfo.ServoModel.DS5L1;
             string fileName;
             if (serialNo == 49 && (isDS5C || isDS5L))
             {

@@ -149,9 +149,9 @@ namespace Servo.ServoAndMotorInfo
                     data[1] = 30;
                 }
 
-                if (data[1] == 54 && servotype == 49 && modelVal >= HighPowerModel && data[8] >= DifHareWare)
+                if (data[1] == (int)MachineProtocol.DS5C && servotype == 49 && modelVal >= HighPowerModel && data[8] >= DifHareWare)
                 {
-                    data[1] = 59;
+                    data[1] = (short)MachineProtocol.Ds5C1;
                 }
 
                 // When register 0x1212 holds 0 the series is matched by code, otherwise by
@@ -206,7 +206,7 @@ namespace Servo.ServoAndMotorInfo
             {
                 return name;
             }
-            if (serialNo == 54 && modelVal >= HighPowerModel && hardVer >= DifHareWare)
+            if (serialNo == (int)MachineProtocol.DS5C && modelVal >= HighPowerModel && hardVer >= DifHareWare)
             {
                 // Empty parts are dropped before counting. "X-400-A" and "X--400-A" both become
                 // "DS5C1-400-A"; any other part count leaves the name unchanged.
