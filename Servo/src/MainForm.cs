@@ -686,7 +686,7 @@ namespace Servo
                 return;
             }
 
-            if (!RtMonitor.SetSampleTimesAndIntervals())
+            if (!RtMonitor.CheckBaudRate())
             {
                 CurveCollection.Instance.Enabled = true;
                 return;
@@ -1163,7 +1163,7 @@ namespace Servo
             try
             {
                 realTimeData.ReadSampleData(filepath);
-                if (RtMonitor.SetSampleTimesAndIntervals())
+                if (RtMonitor.CheckBaudRate())
                 {
                     CurveCollection.Instance.Enabled = false;
                     RealTimeMonitor.Instance.IsOpenFile = true;

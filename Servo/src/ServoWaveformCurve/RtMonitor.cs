@@ -50,7 +50,7 @@ namespace ServoWaveformCurve
         /// false, after a message, means the monitor must not sample. Offline a saved record may
         /// still be shown.
         /// </summary>
-        public static bool SetSampleTimesAndIntervals()
+        public static bool CheckBaudRate()
         {
             if (Freq != null || !InteractiveInterface.IsSerialPortOpen())
             {

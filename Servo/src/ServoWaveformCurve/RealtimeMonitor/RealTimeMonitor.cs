@@ -198,7 +198,7 @@ namespace ServoWaveformCurve.RealtimeMonitor
 
         private void btnStart_Click(object sender, EventArgs e)
         {
-            if (!RtMonitor.SetSampleTimesAndIntervals())
+            if (!RtMonitor.CheckBaudRate())
             {
                 return;
             }
