@@ -172,17 +172,21 @@ namespace Tests
             Edit(0, "P1-06", 150);
             Assert.True(Main.ReadFlag);
 
-            // The write dialog's own steps, without its window: under Mono a modal dialog that
-            // disposes itself, as a failed write does, never returns from ShowDialog.
-            var prompt = WritePrompt.Instance;
-            prompt.InitForm();
-            Field<DataGridView>(prompt, "DG").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[2].Value == "P1-06").Cells[0].Value = false;
-            var texts = Run(prompt.WriteData);
+            var texts = Run(() => Click(ParameterForm.Instance, "btnWrite"), inspect: prompt =>
+                Field<DataGridView>(prompt, "DG").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[2].Value == "P1-06").Cells[0].Value = false);
 
             Assert.StartsWith(Lang.Tr("参数写入失败，请确认参数修改值是否正确！"), texts.Single());
+            Assert.Contains("P1-02", texts.Single());
+            Assert.False(WritePrompt.Instance.Visible);
             Assert.Equal(before, Read(0, "P1-02"));
             Assert.True(Main.ReadFlag);
             Assert.Contains(ServoProject.BackgroundProject.ModifiedParas[0], p => p.SerialNumber == "P1-06" && p.Value == 150);
+
+            // The next Write opens the window afresh: both edits still to write, both ticked.
+            var rows = new List<string>();
+            Run(() => Click(ParameterForm.Instance, "btnWrite"), inspect: prompt =>
+                rows.AddRange(Field<DataGridView>(prompt, "DG").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value + " " + r.Cells[0].Value)));
+            Assert.Equal(new[] { "P1-02 True", "P1-06 True" }, rows);
         }
 
         [Fact]

@@ -22,8 +22,8 @@ namespace Servo.ParametersConfiguration
         {
             get
             {
-                // The dialog is rebuilt after disposal, which WriteErrorHandling triggers on
-                // failure.
+                // The dialog is rebuilt after disposal. WriteErrorHandling closes it on failure,
+                // which disposes it only when it was not shown, as in a .svo download.
                 if (_mInstance == null || _mInstance.IsDisposed)
                 {
                     _mInstance = new WritePrompt();
@@ -509,7 +509,7 @@ namespace Servo.ParametersConfiguration
 
             //写出失败，则更新数据有效性
             //关闭
-            Instance.Dispose();
+            Instance.Close();
             NotifyManager.ModbusRead.Notify(null, null);
         }
 
